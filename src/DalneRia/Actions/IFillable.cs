@@ -1,0 +1,9 @@
+namespace DalneRia.Actions
+{
+	public interface IFillable
+	{
+		bool CanBeFilled { get; }
+
+		void Fill();
+	}
+}

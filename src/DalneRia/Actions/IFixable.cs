@@ -1,0 +1,9 @@
+namespace DalneRia.Actions
+{
+	public interface IFixable
+	{
+		bool CanBeFixed { get; }
+
+		void Fix();
+	}
+}

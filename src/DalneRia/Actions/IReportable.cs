@@ -1,0 +1,9 @@
+namespace DalneRia.Actions
+{
+	public interface IReportable
+	{
+		bool CanBeReported { get; }
+
+		void Report();
+	}
+}

@@ -1,0 +1,7 @@
+namespace DalneRia.Actions
+{
+	public interface IToggleable
+	{
+		bool IsOn { get; set; }
+	}
+}

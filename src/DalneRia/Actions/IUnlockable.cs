@@ -1,0 +1,7 @@
+namespace DalneRia.Actions
+{
+	public interface IUnlockable
+	{
+		void Unlock();
+	}
+}

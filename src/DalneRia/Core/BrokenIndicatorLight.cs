@@ -1,0 +1,40 @@
+using UnityEngine;
+using SaveGameSystem;
+
+namespace DalneRia.Core
+{
+    /// <summary>
+    /// Minor fault. Apply fails on an indicator that is already broken.
+    /// </summary>
+    [SaveInstanceFields(Visibilities.None)]
+    [BreakdownInfo("Broken Indicator Light", IsMinor = true)]
+    public class BrokenIndicatorLight : Breakdown<IndicatorLight>
+    {
+        public override SeverityLevel Severity {get {return SeverityLevel.Minor; }}
+        public override int ActionPar {get {return 1; }}
+        public override string StringId {get {return "INDICATOR_LIGHT_OUT"; }}
+        public override string DialogueKey {get {return "SIGNAL_LIGHT"; }}
+
+        public override bool IsFixed
+        {
+            get { return !Target.IsBroken; }
+        }
+
+        public override bool IsRevealed
+        {
+            get { return Target.IsInspected; }
+        }
+
+        public override bool Apply(IVehicleObjectContainer target)
+        {
+            SetContainer(target);
+
+            // Returns false without changing anything when the indicator is already broken, so the
+            // fault is not stacked.
+            if (Target.IsBroken) return false;
+
+            Target.IsBroken = true;
+            return true;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DalneRia.Core
+{
+	public enum IndicatorStatus
+	{
+		Off,
+		Left,
+		Right,
+		Both
+	}
+}

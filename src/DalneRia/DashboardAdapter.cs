@@ -1,0 +1,9 @@
+using DalneRia.UI;
+using DalneRia.Core;
+
+namespace DalneRia
+{
+	public class DashboardAdapter
+	{
+    }
+}

@@ -1,0 +1,7 @@
+namespace DalneRia.UI
+{
+	public interface ITextDisplay
+	{
+		string Text { get; set; }
+	}
+}

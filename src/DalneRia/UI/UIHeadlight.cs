@@ -1,0 +1,99 @@
+using DalneRia.Core.ElectricalSystem;
+using UnityEngine;
+
+namespace DalneRia.UI
+{
+	[AddComponentMenu("CYNOLIN/Vehicle parts/Headlight")]
+	public class UIHeadlight : UIVehiclePart
+	{
+		#region Fields
+
+		/// <summary>
+		/// Shader property used both to find the lit material and to drive its glow between 0 and
+		/// 1.
+		/// </summary>
+		protected const string EmissiveStrenthProperty = "_EmissiveStrength";
+
+		public LightPosition position;
+
+		public Light lightObject;
+
+		private Material _lightMaterial;
+
+		private bool _lightOn;
+
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// The setter always pushes the state to the light and material, even when the value is
+		/// unchanged.
+		/// </summary>
+		public bool LightOn
+		{
+			get { return _lightOn; }
+			set
+			{
+				_lightOn = value;
+				ToggleLight(_lightOn);
+			}
+		}
+
+		#endregion
+
+		#region Methods
+
+		#region UIVehiclePart
+
+		/// <summary>
+		/// Called from base.Awake, so position must already be set in the inspector at that point.
+		/// </summary>
+		protected override VehicleObjectAdapter InstantiateAdapter()
+		{
+			return new HeadlightAdapter(position, this);
+		}
+	
+		#endregion
+
+		protected override void Awake()
+		{
+			base.Awake();
+			// Runs after base.Awake, so the adapter exists before the material is found;
+			// renderer.materials gives this object its own material copies.
+			_lightMaterial = FindLightMaterial( _gameObject.renderer.materials );
+		}
+		
+		protected void ToggleLight(bool isOn)
+		{
+			if ( lightObject != null )
+			{
+				lightObject.enabled = isOn;
+			}
+
+			if ( _lightMaterial != null )
+			{
+				_lightMaterial.SetFloat( EmissiveStrenthProperty, isOn ? 1f : 0f );
+			}
+		}
+
+		/// <summary>
+		/// Returns the first material that has the emissive property, or null, in which case only
+		/// the Light component is toggled.
+		/// </summary>
+		private Material FindLightMaterial(Material[] materials)
+		{
+			foreach ( var material in materials )
+			{
+				if ( material.HasProperty(EmissiveStrenthProperty) )
+				{
+					return material;
+				}
+			}
+
+			return null;
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,7 @@
+namespace Fragment.Graph
+{
+	public interface IVertex
+	{
+		int Id { get; set; }
+	}
+}

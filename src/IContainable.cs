@@ -1,0 +1,4 @@
+public interface IContainable
+{
+    void Complete();
+}

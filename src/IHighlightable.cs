@@ -1,0 +1,8 @@
+public interface IHighlightable
+{
+	bool IsHighlighted { get; }
+
+	void ActivateHighlight();
+
+	void DeactivateHighlight();
+}

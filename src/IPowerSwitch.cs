@@ -1,0 +1,8 @@
+using System;
+
+public interface IPowerSwitch
+{
+	event Action<IPowerSwitch> StatusChanged;
+
+	bool IsOn { get; }
+}

@@ -1,0 +1,6 @@
+public interface IReplaceable
+{
+	bool CanBeReplaced { get; }
+
+	void Replace();
+}

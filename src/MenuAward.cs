@@ -1,0 +1,53 @@
+using DalneRia;
+using UnityEngine;
+
+/// <summary>
+/// The award building: it opens only after all missions are completed and plays fireworks on the
+/// end screen.
+/// </summary>
+public class MenuAward: MenuBuilding
+{
+    public ParticleSystem fireworks;
+
+    public GameObject regular;
+    public GameObject available;
+
+    protected override void OnStateChanged(MenuManager.State state)
+    {
+        base.OnStateChanged(state);
+
+        bool showAvailable = Mission.CompletedMissions() >= Mission.MissionAmount();
+
+        if (state == MenuManager.State.Overview)
+        {
+            // showAvailable turns the regular model on and the available model off.
+            regular.SetActive(showAvailable);
+            available.SetActive(!showAvailable);
+        }
+
+        if (state == MenuManager.State.End)
+        {
+            fireworks.Play();
+
+            MusicManager.Instance.PlayAmbient(MusicManager.Sound.AmbientFireworks);
+        }
+        else
+        {
+            fireworks.Stop();
+            MusicManager.Instance.StopAmbient();
+        }
+    }
+
+    /// <summary>
+    /// Clicks are ignored until every mission is completed.
+    /// </summary>
+    protected override void OnClick()
+    {
+        bool showAvailable = Mission.CompletedMissions() >= Mission.MissionAmount();
+
+        if (showAvailable)
+        {
+            base.OnClick();
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public enum PathLinkCondition
+{
+	Random,
+	OldPathBlocked
+}

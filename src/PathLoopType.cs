@@ -1,0 +1,7 @@
+public enum PathLoopType
+{
+	Once,
+	Loop,
+	PingPong,
+	Continuous
+}

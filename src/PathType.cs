@@ -1,0 +1,7 @@
+public enum PathType
+{
+	Pedestrian,
+	Traffic,
+	Train,
+	Custom
+}

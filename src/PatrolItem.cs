@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the ObjectItem behaviour unchanged.
+/// </summary>
+public class PatrolItem : ObjectItem {
+}

@@ -1,0 +1,35 @@
+using System;
+
+public static class Reputation {
+
+    static float _additionalReputation = 0;
+
+    public static float AdditionalReputation { get { return _additionalReputation; } set { _additionalReputation = value; } }
+
+    public static void AddReputation(float amount) {
+        _additionalReputation += amount;
+    }
+
+    public static int GetReputatation() {
+        // Rounds toward zero and covers only the extra reputation, not the regions.
+        return (int)_additionalReputation;
+    }
+
+    public static void Init() {
+        _additionalReputation = 0;
+    }
+
+    public static float GetTotalReputation() {
+
+        float total = _additionalReputation;
+        
+        // Regions may not exist yet, and then only the extra amount counts.
+        if(Region.Regions != null) {
+            Array.ForEach<Region>(Region.Regions, delegate(Region region) {
+                total += region.CurrentReputation;
+            });
+        }
+
+        return total;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SaveGameSystem
+{
+	public interface IHeaderFactory
+	{
+		SaveHeader GetHeaderInstance(string description);
+	}
+}

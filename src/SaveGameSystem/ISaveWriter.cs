@@ -1,0 +1,11 @@
+using System.IO;
+
+namespace SaveGameSystem
+{
+	public interface ISaveWriter
+	{
+		SaveGame ReadSave(Stream stream);
+
+		void WriteSave(SaveGame save, Stream stream);
+	}
+}

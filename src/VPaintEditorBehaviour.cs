@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[ExecuteInEditMode()]
+public class VPaintEditorBehaviour : MonoBehaviour 
+{
+	public void OnEnable ()
+	{
+		gameObject.hideFlags = HideFlags.HideInHierarchy;
+	}
+}

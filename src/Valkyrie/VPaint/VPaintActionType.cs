@@ -1,0 +1,12 @@
+namespace Valkyrie.VPaint
+{
+    public enum VPaintActionType
+    {
+        HueShift,
+        Saturation,
+        Brightness,
+        OpacityAdjustment,
+        Contrast,
+        TintColor
+    }
+}

@@ -1,0 +1,8 @@
+namespace Valkyrie.VPaint
+{
+    public struct VPaintProgress
+    {
+        public float progress;
+        public string message;
+    };
+}

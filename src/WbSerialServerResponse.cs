@@ -1,0 +1,10 @@
+/// <summary>
+/// Server response enumeration.
+/// </summary>
+	public enum WbSerialServerResponse
+	{
+		OK,
+		TooManyRegistrations,
+		InvalidSerial,
+		InternalError
+	}
