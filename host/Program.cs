@@ -1,0 +1,22 @@
+// The engine host's part: the scene table (scene name -> the root views under src/Resources that
+// make it, the serial scene first), then the player runs the typed commands.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class SceneTable
+{
+    public static readonly List<KeyValuePair<string, string[]>> Scenes = new List<KeyValuePair<string, string[]>>
+    {
+        new KeyValuePair<string, string[]>("Serial", new string[] { "Scenes/Serial" }),
+        new KeyValuePair<string, string[]>("Intro", new string[] { "Scenes/Intro" }),
+        new KeyValuePair<string, string[]>("HQ_Menu", new string[0]),
+    };
+}
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        return Player.Run(args, SceneTable.Scenes);
+    }
+}

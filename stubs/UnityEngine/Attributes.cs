@@ -1,0 +1,62 @@
+// Stand-in for the Unity 4 engine (UnityEngine): the attributes scripts put on classes and fields.
+// Only RequireComponent and SerializeField change what the stand-in does.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>AddComponent adds these types first.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        private readonly Type _type0;
+        private readonly Type _type1;
+
+        public RequireComponent(Type requiredComponent)
+        {
+            _type0 = requiredComponent;
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2)
+        {
+            _type0 = requiredComponent;
+            _type1 = requiredComponent2;
+        }
+
+        internal Type[] Types()
+        {
+            return new Type[] { _type0, _type1 };
+        }
+    }
+
+    /// <summary>A private field that Instantiate copies and resources may set.</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class ContextMenu : Attribute
+    {
+        public ContextMenu(string name)
+        {
+        }
+    }
+}

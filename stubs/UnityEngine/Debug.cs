@@ -1,0 +1,56 @@
+// Stand-in for the Unity 4 engine (UnityEngine): the console log, written to standard error.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// Log messages; errors are also counted for the host.
+    /// </summary>
+    public static class Debug
+    {
+        private static int _errorCount;
+
+        /// <summary>Stand-in addition: errors and exceptions logged since start.</summary>
+        public static int errorCount
+        {
+            get { return _errorCount; }
+        }
+
+        public static void Log(object message)
+        {
+            Console.Error.WriteLine("[Log] " + message);
+        }
+
+        public static void Log(object message, Object context)
+        {
+            Log(message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.Error.WriteLine("[Warning] " + message);
+        }
+
+        public static void LogWarning(object message, Object context)
+        {
+            LogWarning(message);
+        }
+
+        public static void LogError(object message)
+        {
+            _errorCount++;
+            Console.Error.WriteLine("[Error] " + message);
+        }
+
+        public static void LogError(object message, Object context)
+        {
+            LogError(message);
+        }
+
+        public static void LogException(Exception exception)
+        {
+            _errorCount++;
+            Console.Error.WriteLine("[Exception] " + exception);
+        }
+    }
+}

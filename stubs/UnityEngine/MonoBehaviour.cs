@@ -1,0 +1,287 @@
+// Stand-in for the Unity 4 engine (UnityEngine): the script base class and its coroutines
+// (by enumerator and by name, nested, WaitForSeconds in scaled time, WWW).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// Base of every script. The player calls Awake, OnEnable, Start, Update, LateUpdate, OnGUI,
+    /// OnDisable and OnDestroy by name, as Unity does.
+    /// </summary>
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awakeCalled;
+        internal bool onEnableCalled;
+        internal bool startCalled;
+        internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+        private bool _useGUILayout = true;
+
+        public bool useGUILayout
+        {
+            get { return _useGUILayout; }
+            set { _useGUILayout = value; }
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+
+        /// <summary>
+        /// Runs the routine at once up to its first yield, then each frame as it asks.
+        /// </summary>
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            return StartCoroutine(routine, null);
+        }
+
+        public Coroutine StartCoroutine(string methodName)
+        {
+            return StartCoroutine(methodName, null);
+        }
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo method = Messages.Find(GetType(), methodName, value);
+            if (method == null)
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!", this);
+                return null;
+            }
+            object[] args = method.GetParameters().Length == 0 ? new object[0] : new object[] { value };
+            IEnumerator routine = method.Invoke(this, args) as IEnumerator;
+            return StartCoroutine(routine, methodName);
+        }
+
+        private Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        {
+            if (routine == null)
+            {
+                return null;
+            }
+            Coroutine coroutine = new Coroutine(this, routine, methodName);
+            coroutines.Add(coroutine);
+            coroutine.Step();
+            return coroutine;
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+            {
+                if (c.methodName == methodName)
+                {
+                    c.Stop();
+                }
+            }
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+            {
+                if (c.IsRunning(routine))
+                {
+                    c.Stop();
+                }
+            }
+        }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+            {
+                c.Stop();
+            }
+        }
+
+        public void Invoke(string methodName, float time)
+        {
+            StartCoroutine(InvokeLater(methodName, time, -1.0f), methodName);
+        }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            StartCoroutine(InvokeLater(methodName, time, repeatRate), methodName);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            StopCoroutine(methodName);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            foreach (Coroutine c in coroutines)
+            {
+                if (c.methodName == methodName && !c.done)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private IEnumerator InvokeLater(string methodName, float time, float repeatRate)
+        {
+            yield return new WaitForSeconds(time);
+            do
+            {
+                Messages.Call(this, methodName);
+                if (repeatRate < 0.0f)
+                {
+                    yield break;
+                }
+                yield return new WaitForSeconds(repeatRate);
+            }
+            while (true);
+        }
+    }
+
+    /// <summary>
+    /// Base of what a coroutine may yield.
+    /// </summary>
+    public class YieldInstruction
+    {
+    }
+
+    /// <summary>
+    /// Waits the given seconds of scaled game time.
+    /// </summary>
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds)
+        {
+            this.seconds = seconds;
+        }
+    }
+
+    /// <summary>
+    /// Resumes after the frame's rendering: here, at the end of the frame.
+    /// </summary>
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+
+    /// <summary>
+    /// A running coroutine; yielding it waits until it ends.
+    /// </summary>
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour owner;
+        internal readonly string methodName;
+        private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
+        private object _waitingFor;
+        private float _resumeTime;
+        internal bool done;
+        internal int lastFrame = -1;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        {
+            this.owner = owner;
+            this.methodName = methodName;
+            _stack.Push(routine);
+        }
+
+        internal bool IsRunning(IEnumerator routine)
+        {
+            return _stack.Contains(routine);
+        }
+
+        internal void Stop()
+        {
+            done = true;
+            _stack.Clear();
+            owner.coroutines.Remove(this);
+        }
+
+        /// <summary>
+        /// True when what the routine waits for is over.
+        /// </summary>
+        internal bool Ready()
+        {
+            if (_waitingFor == null)
+            {
+                return true;
+            }
+            if (_waitingFor is WaitForSeconds)
+            {
+                return Time.time >= _resumeTime - 0.00001f;
+            }
+            Coroutine other = _waitingFor as Coroutine;
+            if (other != null)
+            {
+                return other.done;
+            }
+            WWW www = _waitingFor as WWW;
+            if (www != null)
+            {
+                www.WaitUntilDone();
+                return true;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Runs the routine up to its next yield.
+        /// </summary>
+        internal void Step()
+        {
+            lastFrame = Time.frameCount;
+            _waitingFor = null;
+            while (_stack.Count > 0 && !done)
+            {
+                IEnumerator top = _stack.Peek();
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    Stop();
+                    return;
+                }
+                if (done)
+                {
+                    return;
+                }
+                if (!more)
+                {
+                    _stack.Pop();
+                    continue;
+                }
+                object current = top.Current;
+                IEnumerator nested = current as IEnumerator;
+                if (nested != null)
+                {
+                    _stack.Push(nested);
+                    continue;
+                }
+                WaitForSeconds wait = current as WaitForSeconds;
+                if (wait != null)
+                {
+                    _resumeTime = Time.time + wait.seconds;
+                }
+                _waitingFor = current;
+                return;
+            }
+            if (!done)
+            {
+                done = true;
+                owner.coroutines.Remove(this);
+            }
+        }
+
+        internal bool WaitsForEndOfFrame
+        {
+            get { return _waitingFor is WaitForEndOfFrame; }
+        }
+    }
+}

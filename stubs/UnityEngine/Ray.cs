@@ -1,0 +1,33 @@
+// Stand-in for the Unity 4 engine (UnityEngine): the Ray struct. Real math; it draws/plays nothing.
+namespace UnityEngine
+{
+    /// <summary>Half-line from an origin along a normalized direction.</summary>
+    public struct Ray
+    {
+        private Vector3 m_Origin;
+        private Vector3 m_Direction;
+
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            m_Origin = origin;
+            m_Direction = direction.normalized;
+        }
+
+        public Vector3 origin
+        {
+            get { return m_Origin; }
+            set { m_Origin = value; }
+        }
+
+        public Vector3 direction
+        {
+            get { return m_Direction; }
+            set { m_Direction = value.normalized; }
+        }
+
+        public Vector3 GetPoint(float distance)
+        {
+            return m_Origin + m_Direction * distance;
+        }
+    }
+}
