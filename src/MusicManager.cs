@@ -1,5 +1,7 @@
 using UnityEngine;
 
+namespace CALRILIO {
+
 /// <summary>
 /// Plays sound on three channels: looping music, looping ambience and one-shot interface sound,
 /// with a shared fade multiplier.
@@ -318,4 +320,5 @@ public class MusicManager : MonoSingleton<MusicManager> {
         float volume = isPaused ? 0.5f : 1f;
         SetFadeTo(volume, 0.3f);
     }
+}
 }

@@ -1,0 +1,16 @@
+// Namespaces that files import but take nothing from here.
+namespace CALRILIO.UserControl
+{
+}
+
+namespace DalneRia.Serialization
+{
+}
+
+namespace DalneRia.Utilities
+{
+}
+
+namespace NGUI.Extensions
+{
+}
