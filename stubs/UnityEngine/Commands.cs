@@ -209,7 +209,7 @@ namespace UnityEngine
 
         private static void ShowObject(GameObject go, int depth, StringBuilder sb)
         {
-            if (go.destroyed || !go.activeInHierarchy)
+            if (go.destroyed || !go.activeInHierarchy || (go.hideFlags & HideFlags.HideInHierarchy) != 0)
             {
                 return;
             }
