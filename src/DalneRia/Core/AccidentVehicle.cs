@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DalneRia.Core.ElectricalSystem;
 using UnityEngine;
 
 namespace DalneRia.Core
@@ -272,7 +271,7 @@ namespace DalneRia.Core
 			{
 				// A second MAIN breakdown replaces the first in MainBreakdown without undoing its
 				// Apply.
-				if ( breakdown.Severity == Breakdown.BreakdownSeverity.MAIN )
+				if ( breakdown.Severity != Breakdown.SeverityLevel.Minor )
 				{
 					MainBreakdown = breakdown;
 				}

@@ -1,6 +1,6 @@
 namespace DalneRia.UI
 {
-	using DalneRia.Core.BrakeSystem;
+	using static DalneRia.Core.BrakeSystem;
 	using UnityEngine;
 
 	/// <summary>

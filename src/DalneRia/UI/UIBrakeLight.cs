@@ -1,4 +1,3 @@
-using DalneRia.Core.ElectricalSystem;
 using UnityEngine;
 
 namespace DalneRia.UI

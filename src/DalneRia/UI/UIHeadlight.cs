@@ -1,4 +1,4 @@
-using DalneRia.Core.ElectricalSystem;
+using static DalneRia.Core.ElectricalSystem;
 using UnityEngine;
 
 namespace DalneRia.UI

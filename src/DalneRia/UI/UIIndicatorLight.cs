@@ -1,6 +1,6 @@
 using System.Collections;
 
-using DalneRia.Core.ElectricalSystem;
+using static DalneRia.Core.ElectricalSystem;
 
 using UnityEngine;
 

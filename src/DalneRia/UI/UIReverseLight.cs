@@ -1,6 +1,6 @@
 namespace DalneRia.UI
 {
-	using DalneRia.Core.ElectricalSystem;
+	using static DalneRia.Core.ElectricalSystem;
 	using UnityEngine;
 
 	[AddComponentMenu("CYNOLIN/Vehicle parts/Reverse Light")]

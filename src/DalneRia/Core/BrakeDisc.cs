@@ -1,0 +1,7 @@
+namespace DalneRia.Core {
+	/// <summary>
+	/// Front brake disc.
+	/// </summary>
+	public class BrakeDisc : BreakableVehicleObject {
+	}
+}

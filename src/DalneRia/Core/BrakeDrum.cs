@@ -1,0 +1,7 @@
+namespace DalneRia.Core {
+	/// <summary>
+	/// Back brake drum.
+	/// </summary>
+	public class BrakeDrum : BreakableVehicleObject {
+	}
+}

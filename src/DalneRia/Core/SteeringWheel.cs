@@ -1,0 +1,7 @@
+namespace DalneRia.Core {
+	/// <summary>
+	/// The steering wheel.
+	/// </summary>
+	public class SteeringWheel : BreakableVehicleObject {
+	}
+}

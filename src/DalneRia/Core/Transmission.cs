@@ -1,0 +1,7 @@
+namespace DalneRia.Core {
+	/// <summary>
+	/// The transmission.
+	/// </summary>
+	public class Transmission : BreakableVehicleObject {
+	}
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using DalneRia.Core;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The vehicle the repair mission builds: its warning lights, its lookups and how it keeps the
+    /// breakdowns applied to it.
+    /// </summary>
+    public class AccidentVehicleTests
+    {
+        [Fact]
+        public void WarningLights_FollowTheVehicle()
+        {
+            AccidentVehicle vehicle = new AccidentVehicle();
+            ElectricalSystem electrical = vehicle.GetFirstObjectOfType<ElectricalSystem>();
+            BrakeSystem brakes = vehicle.GetFirstObjectOfType<BrakeSystem>();
+            CoolingSystem cooling = vehicle.GetFirstObjectOfType<CoolingSystem>();
+            WarningLights lights = vehicle.GetFirstObjectOfType<WarningLights>();
+            Assert.Same(electrical.WarningLights, lights);
+            int raised = 0;
+            lights.StatusChanged += delegate { raised++; };
+
+            electrical.Battery.Charge = 0.3f;
+            vehicle.GetFirstObjectOfType<FuelTank>().FluidLevel = 0.05f;
+            brakes.Handbrake.IsOn = true;
+            electrical.GetHeadlight(ElectricalSystem.LightPosition.Right).IsBroken = true;
+            brakes.BrakeFluidContainer.FluidLevel = 0.5f;
+            cooling.OilTank.FluidLevel = 0.85f;
+            cooling.CoolantFluidContainer.FluidLevel = 0.5f;
+            vehicle.GetFirstObjectOfType<FuelTank>().FluidLevel = 0.5f;
+            vehicle.GetFirstObjectOfType<Engine>().Start();
+            Assert.Equal(Engine.EngineStatus.RunningOK, vehicle.EngineStatus);
+            Assert.Equal(new[] { true, false, true, true, true, false, true, true }, Lit(lights));
+            Assert.Equal(8, raised);
+
+            electrical.Battery.Fill();
+            brakes.Handbrake.IsOn = false;
+            electrical.GetHeadlight(ElectricalSystem.LightPosition.Right).IsBroken = false;
+            brakes.BrakeFluidContainer.FluidLevel = 1;
+            cooling.OilTank.FluidLevel = 0.5f;
+            cooling.CoolantFluidContainer.FluidLevel = 1;
+            Assert.Equal(new[] { false, false, false, false, false, true, false, true }, Lit(lights));
+            vehicle.KillEngine();
+            Assert.False(lights.GetLight(WarningLights.Lights.TemperatureWarning));
+        }
+
+        private static bool[] Lit(WarningLights lights)
+        {
+            return Enum.GetValues(typeof(WarningLights.Lights)).Cast<WarningLights.Lights>()
+                .Where(light => light != WarningLights.Lights.None).Select(lights.GetLight).ToArray();
+        }
+
+        [Fact]
+        public void Vehicle_FindsBrakeHandbrakeAndWheelsInOrderAndKeepsAppliedBreakdowns()
+        {
+            AccidentVehicle vehicle = new AccidentVehicle();
+            Assert.Same(vehicle.GetFirstObjectOfType<BrakeSystem>().Handbrake, vehicle.GetFirstObjectOfType<Handbrake>());
+            Assert.NotNull(vehicle.GetWheelSystem(AccidentVehicle.WheelLocation.FrontRight).TieRod);
+            Assert.Null(vehicle.GetWheelSystem(AccidentVehicle.WheelLocation.RearLeft).TieRod);
+            Assert.True(vehicle.TiresAttached && vehicle.SerpentineBeltAttached && !vehicle.DoorOpen);
+
+            BrokenSuspensionBreakdown main = new BrokenSuspensionBreakdown();
+            OilLowBreakdown minor = new OilLowBreakdown();
+            BrokenHeadlightBreakdown headlight = new BrokenHeadlightBreakdown();
+            vehicle.AddBreakdowns(main, minor, headlight);
+            foreach (Headlight light in vehicle.GetObjectsOfType<Headlight>())
+                light.IsBroken = true;
+            vehicle.AddBreakdown(new BrokenHeadlightBreakdown());
+            Assert.Same(main, vehicle.MainBreakdown);
+            Assert.Equal(new Breakdown[] { minor, headlight }, vehicle.MinorBreakdowns);
+
+            WheelSystem wheel = vehicle.GetWheelSystem(0);
+            wheel.Rim.RemoveNuts();
+            wheel.RemoveTire();
+            Assert.False(vehicle.TiresAttached);
+            wheel.AttachTire();
+            Assert.False(vehicle.TiresAttached);
+            wheel.Rim.ReplaceNuts();
+            Assert.True(vehicle.TiresAttached);
+        }
+    }
+}
