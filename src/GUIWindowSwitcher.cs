@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UIButton = UIImageButton;
 
 /// <summary>
 /// Tab control. buttonObjects[i] selects windowObjects[i], so both arrays must have the same length
@@ -59,13 +58,13 @@ public class GUIWindowSwitcher : MonoBehaviour {
             _currentWindowNumber = 0;
 
         windowObjects[_currentWindowNumber].Hide();
-        UIButton button = buttonObjects[_currentWindowNumber].GetComponent<UIButton>();
+        UIImageButton button = buttonObjects[_currentWindowNumber].GetComponent<UIImageButton>();
         if (button != null)
             button.isEnabled = true;
         
         
         windowObjects[windowNumber].Show();
-        button = buttonObjects[windowNumber].GetComponent<UIButton>();
+        button = buttonObjects[windowNumber].GetComponent<UIImageButton>();
         // The active tab's button is disabled, so clicking it again does nothing.
         if (button != null)
             button.isEnabled = false;
