@@ -35,7 +35,7 @@ public class BreakdownMission : Mission
     private void Elapse()
     {
         // The countdown only runs while no unit is working the mission.
-        if (_state != State.Idle) return;
+        if (_state != State.Decrease) return;
         RemainingTicks--;
     }
 

@@ -73,7 +73,7 @@ public class GameManager : MonoSingleton<GameManager>
    
       if (next == State.Mission)
       {
-         Mission.Scenery scenery = Mission.CurrentMission.MissionScenery;
+         DalneRia.Mission.Scenery scenery = DalneRia.Mission.CurrentMission.MissionScenery;
          LoadingController.LoadMissionScene(scenery, wasMenu);
       }
       else if (next == State.Region)
@@ -102,7 +102,7 @@ public class GameManager : MonoSingleton<GameManager>
    void StartFirstMission()
    {
       // Linq First throws if the mission list is empty.
-      Mission.CurrentMission = Mission.Missions.First();
+      DalneRia.Mission.CurrentMission = DalneRia.Mission.Missions.First();
       GameState = State.Mission;
    }
 

@@ -17,7 +17,7 @@ public class InfoPanel : MonoBehaviour
 
     private void OnStateChanged(MenuManager.State next)
     {
-        // The panel is hidden, rather than deactivated, when no menu is open.
-        _panel.alpha = next == MenuManager.State.None ? 0f : 1f;
+        // The panel is hidden, rather than deactivated, in the main menu, before any game.
+        _panel.alpha = next == MenuManager.State.Main ? 0f : 1f;
     }
 }

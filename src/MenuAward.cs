@@ -16,7 +16,7 @@ public class MenuAward: MenuBuilding
     {
         base.OnStateChanged(state);
 
-        bool showAvailable = Mission.CompletedMissions() >= Mission.MissionAmount();
+        bool showAvailable = DalneRia.Mission.CompletedMissions() >= DalneRia.Mission.MissionAmount();
 
         if (state == MenuManager.State.Overview)
         {
@@ -43,7 +43,7 @@ public class MenuAward: MenuBuilding
     /// </summary>
     protected override void OnClick()
     {
-        bool showAvailable = Mission.CompletedMissions() >= Mission.MissionAmount();
+        bool showAvailable = DalneRia.Mission.CompletedMissions() >= DalneRia.Mission.MissionAmount();
 
         if (showAvailable)
         {

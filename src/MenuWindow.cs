@@ -5,14 +5,14 @@ public class MenuWindow : GUIWindow
 	public MenuManager.State state;
 
 	/// <summary>
-	/// Starts hidden unless the game is Off; it is only shown again once a matching state change
+	/// Starts hidden unless the game is in the menu; it is only shown again once a matching state change
 	/// arrives.
 	/// </summary>
 	protected override void Awake()
 	{
 		MenuManager.StateChanged += OnStateChanged;
 		
-		if(GameManager.Instance.GameState != GameManager.State.Off)
+		if(GameManager.Instance.GameState != GameManager.State.Menu)
 			Hide();
 	}
 	
@@ -26,7 +26,7 @@ public class MenuWindow : GUIWindow
 	/// </summary>
 	void OnStateChanged(MenuManager.State state)
 	{
-		if(this.state == state && GameManager.Instance.GameState == GameManager.State.Off)
+		if(this.state == state && GameManager.Instance.GameState == GameManager.State.Menu)
 			Show();
 		else
 			Hide();

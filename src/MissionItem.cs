@@ -80,14 +80,14 @@ public class MissionItem : ObjectItem {
 	}
 
 	/// <summary>
-	/// In the Start state the ring empties as ticks run out; otherwise it fills with completed
+	/// In the Decrease state the ring empties as ticks run out; otherwise it fills with completed
 	/// ticks, e.g. 30 of 120 ticks gives 0.25.
 	/// </summary>
 	private float GetAmountByState(Mission.State state) {
-		return (state == Mission.State.Start) ? (float)_mission.RemainingTicks / (float)_mission.MaxTicks : (float)_mission.CompletedTicks / (float)_mission.MaxTicks;
+		return (state == Mission.State.Decrease) ? (float)_mission.RemainingTicks / (float)_mission.MaxTicks : (float)_mission.CompletedTicks / (float)_mission.MaxTicks;
 	}
 
 	private Color GetColorByState(Mission.State state) {
-		return (state == Mission.State.Start) ? decrease : increase;
+		return (state == Mission.State.Decrease) ? decrease : increase;
 	}
 }

@@ -302,7 +302,7 @@ public class RegionController : MonoSingleton<RegionController>
 		if (!endedPrematurely) 
 		{
 			// With no rated missions the previous month's Rating is kept. Otherwise it is the
-			// weighted average clamped to [-0.5, 2.5]; for example 1 None and 3 Complete give (-2
+			// weighted average clamped to [-0.5, 2.5]; for example 1 Fail and 3 Ok give (-2
 			// + 6) / 4 = 1.0.
 			if (total != 0)
 				Rating = Mathf.Clamp(ratingSum / total, -0.5f, 2.5f);
@@ -404,20 +404,20 @@ public class RegionController : MonoSingleton<RegionController>
 
 	private int CalculateTotalSum()
 	{
-		return _ratingAmounts[(int)Mission.Rating.None] +
-			   _ratingAmounts[(int)Mission.Rating.Fail] +
-			   _ratingAmounts[(int)Mission.Rating.Complete] +
-			   _ratingAmounts[(int)Mission.Rating.Perfect];
+		return _ratingAmounts[(int)Mission.Rating.Fail] +
+			   _ratingAmounts[(int)Mission.Rating.Bad] +
+			   _ratingAmounts[(int)Mission.Rating.Ok] +
+			   _ratingAmounts[(int)Mission.Rating.Good];
 	}
 
 	private int CalculateRatingSum()
 	{
-		// Weights are None -2, Fail 1, Complete 2, Perfect 3, so a failed mission still scores
-		// above an unanswered one.
-		return _ratingAmounts[(int)Mission.Rating.None] * -2 +
-			   _ratingAmounts[(int)Mission.Rating.Fail] * 1 +
-			   _ratingAmounts[(int)Mission.Rating.Complete] * 2 +
-			   _ratingAmounts[(int)Mission.Rating.Perfect] * 3;
+		// Weights are Fail -2, Bad 1, Ok 2, Good 3, so a late mission still scores above a failed
+		// one.
+		return _ratingAmounts[(int)Mission.Rating.Fail] * -2 +
+			   _ratingAmounts[(int)Mission.Rating.Bad] * 1 +
+			   _ratingAmounts[(int)Mission.Rating.Ok] * 2 +
+			   _ratingAmounts[(int)Mission.Rating.Good] * 3;
 	}
 
     public int GetRatingAmount(Mission.Rating rating)
@@ -545,8 +545,8 @@ public class RegionController : MonoSingleton<RegionController>
 
 	private void UpdateRoute(Unit unit)
 	{
-		// Idle units draw no route, and the line keeps its last state.
-		if (unit == null || unit.CurrentState == Unit.State.Idle) return;
+		// Unassigned units, which cannot be sent, draw no route, and the line keeps its last state.
+		if (unit == null || unit.CurrentState == Unit.State.Unassigned) return;
 
 		// Checks if Unit is hovering over a location
 		if (UICamera.hoveredObject != null)

@@ -71,7 +71,7 @@ public class UpgradeBuilding : MenuBuilding
         gameObject.SetActive(false);
         regular.SetActive(state == Building.State.Owned);
         available.SetActive(state == Building.State.Available);
-        unavailable.SetActive(state == Building.State.Unavailable);
+        unavailable.SetActive(state == Building.State.Locked);
         gameObject.SetActive(true);
     }
 

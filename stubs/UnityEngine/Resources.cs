@@ -252,7 +252,8 @@ namespace UnityEngine
         {
             foreach (JsonProperty p in data.EnumerateObject())
             {
-                if (p.Name == "type")
+                // "type" names the class of a component or data asset; in a nested object it is a field.
+                if (p.Name == "type" && target is Object)
                 {
                     continue;
                 }
@@ -348,7 +349,9 @@ namespace UnityEngine
             {
                 return Reference(v.GetString(), t, prefab);
             }
-            object instance = Activator.CreateInstance(t, true);
+            // Like Unity, a serialized class without a parameterless constructor is made without one.
+            object instance = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
             SetFields(instance, v, prefab);
             return instance;
         }
