@@ -23,6 +23,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             _out = new StringWriter();
             Player.Out = _out;
+            Language.SwitchLanguage(LanguageCode.EN);
             Player.Init(SceneTable.Scenes);
             Player.StartScene(scene);
         }
