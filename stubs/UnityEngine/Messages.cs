@@ -9,16 +9,22 @@ namespace UnityEngine
     internal static class Messages
     {
         private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        private static readonly Dictionary<string, MethodInfo> _cache = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> _cache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
         /// <summary>
         /// The most derived method of that name taking no argument or one that fits the value.
         /// </summary>
         internal static MethodInfo Find(Type type, string name, object value)
         {
-            string key = type.AssemblyQualifiedName + ":" + name + ":" + (value == null ? "null" : value.GetType().FullName);
+            Dictionary<string, MethodInfo> methods;
+            if (!_cache.TryGetValue(type, out methods))
+            {
+                methods = new Dictionary<string, MethodInfo>();
+                _cache[type] = methods;
+            }
+            string key = value == null ? name : name + ":" + value.GetType().FullName;
             MethodInfo found;
-            if (_cache.TryGetValue(key, out found))
+            if (methods.TryGetValue(key, out found))
             {
                 return found;
             }
@@ -52,7 +58,7 @@ namespace UnityEngine
                     found = noArgument;
                 }
             }
-            _cache[key] = found;
+            methods[key] = found;
             return found;
         }
 
