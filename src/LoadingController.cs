@@ -22,4 +22,9 @@ public static class LoadingController
     {
         Application.LoadLevel(sceneName);
     }
+
+    public static void LoadMissionScene(DalneRia.Mission.Scenery scenery, bool showLoadingScreen)
+    {
+        LoadScene("Mission_" + scenery, showLoadingScreen);
+    }
 }

@@ -62,9 +62,9 @@ public class MissionListItem : MonoBehaviour
 		
 		// Stars fill cumulatively by rating: a rating above Two lights all three, above None only
 		// the first.
-		star1.enabled = mission.MissionRating > DalneRia.Rating.None;
-		star2.enabled = mission.MissionRating > DalneRia.Rating.One;
-		star3.enabled = mission.MissionRating > DalneRia.Rating.Two;
+		star1.enabled = mission.MissionRating > DalneRia.Mission.Rating.None;
+		star2.enabled = mission.MissionRating > DalneRia.Mission.Rating.One;
+		star3.enabled = mission.MissionRating > DalneRia.Mission.Rating.Two;
 	}
 	
 	void OnButtonClick()

@@ -25,9 +25,7 @@ namespace DalneRia
 
 		protected override void CreateProperties()
 		{
-			// The initial value comes from IsLocked, while updates read IsBroken, so the shown
-			// status follows IsBroken after the first update.
-			_open = new BooleanProperty(PartName + "_STATUS", _door.IsLocked)
+			_open = new BooleanProperty(PartName + "_STATUS", !_door.IsLocked)
 			{
 				FalseText = PartName + "_LOCKED",
 				TrueText = PartName + "_UNLOCKED"
@@ -37,7 +35,7 @@ namespace DalneRia
 
 		protected override void UpdateProperties()
 		{
-			_open.Value = _door.IsBroken;
+			_open.Value = !_door.IsLocked;
 		} 
 
 		protected override void CreateActions()

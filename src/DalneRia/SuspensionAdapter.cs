@@ -65,7 +65,7 @@ namespace DalneRia
 
         protected override void CreateActions()
         {
-            AddAction(new InspectAction(PartName, this));
+            AddAction(new InspectAction(PartName, this) { UnfixableIdentified = _shockAbsorber.IsBroken });
             AddAction(new ReportAction(PartName, this));
         }
 

@@ -63,7 +63,7 @@ namespace DalneRia
 
         protected override void CreateActions()
         {
-            AddAction(new InspectAction(PartName, this));
+            AddAction(new InspectAction(PartName, this) { UnfixableIdentified = _tieRod.IsBroken });
             AddAction(new ReportAction(PartName, this));
         }
 

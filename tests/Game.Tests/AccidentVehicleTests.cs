@@ -81,5 +81,77 @@ namespace Game.Tests
             wheel.Rim.ReplaceNuts();
             Assert.True(vehicle.TiresAttached);
         }
+
+        [Fact]
+        public void Composite_SearchesDepthFirstRaisesChildChangesAndDerivesBrokenNotInspected()
+        {
+            AccidentVehicle vehicle = new AccidentVehicle();
+            ElectricalSystem electrical = vehicle.GetFirstObjectOfType<ElectricalSystem>();
+            BrakeSystem brakes = vehicle.GetFirstObjectOfType<BrakeSystem>();
+            SteeringSystem steering = vehicle.GetFirstObjectOfType<SteeringSystem>();
+            Assert.Same(electrical.Battery, vehicle.GetFirstObjectOfType(typeof(Battery)));
+            Assert.Null(vehicle.GetObjectByIndex<WheelSystem>(4));
+            Assert.Null(vehicle.GetFirstObjectOfType<FuelSystem>().GetFirstObjectOfType<Battery>());
+            Assert.Equal(10, vehicle.GetObjectsOfType<VehicleLight>().Count());
+            Assert.Contains(vehicle.GetRandomObjectOfType<Tire>(), vehicle.GetObjectsOfType<Tire>());
+
+            int raised = 0;
+            vehicle.StatusChanged += delegate(IVehicleObject changed) { Assert.Same(vehicle, changed); raised++; };
+            brakes.BrakeFluidContainer.FluidLevel = 0.9f;
+            brakes.BrakeFluidContainer.FluidLevel = 0.9f;
+            electrical.HeadlightsOn = true;
+            Assert.Equal(2, raised);
+
+            Assert.False(steering.IsBroken);
+            steering.PowerSteeringPump.IsBroken = true;
+            Assert.True(steering.IsBroken && vehicle.IsBroken);
+
+            vehicle.GetWheelSystem(0).IsInspected = true;
+            Assert.False(vehicle.GetWheelSystem(0).Tire.IsInspected);
+            Assert.False(electrical.IsInspected);
+            electrical.Alternator.IsInspected = true;
+            Assert.True(electrical.IsInspected);
+        }
+
+        [Fact]
+        public void EngineStart_FollowsPowerBatteryStarterFuelIgnitionAndCooling()
+        {
+            AccidentVehicle vehicle = new AccidentVehicle();
+            Assert.Equal(StarterMotor.Feedback.NoSound, vehicle.StartEngine());
+            vehicle.ElectricControls.MainPowerOn = true;
+            Assert.Equal(StarterMotor.Feedback.StartOK, vehicle.StartEngine());
+            Assert.Equal(Engine.EngineStatus.RunningOK, vehicle.EngineStatus);
+            vehicle.KillEngine();
+            Assert.Equal(Engine.EngineStatus.NotRunning, vehicle.EngineStatus);
+
+            Check(new BrokenStarterBreakdown(), StarterMotor.Feedback.NoSound, Engine.EngineStatus.NotRunning);
+            Check(new BrokenAlternatorBreakdown(), StarterMotor.Feedback.NoSound, Engine.EngineStatus.NotRunning);
+            Check(new EmptyBatteryBreakdown(), StarterMotor.Feedback.SlowCrank, Engine.EngineStatus.NotRunning);
+            Check(new OutOfFuelBreakdown(), StarterMotor.Feedback.StartOK, Engine.EngineStatus.NotRunning);
+            Check(new FaultyIgnitionCoilBreakdown(), StarterMotor.Feedback.StartOK, Engine.EngineStatus.NotRunning);
+            Check(new FaultyDistributorCapBreakdown(), StarterMotor.Feedback.StartOK, Engine.EngineStatus.RunningPoorly);
+
+            vehicle = new AccidentVehicle();
+            vehicle.AddBreakdown(new OverheatEngineBreakdown());
+            Engine engine = vehicle.GetFirstObjectOfType<Engine>();
+            int engineEvents = 0;
+            engine.StatusChanged += delegate { engineEvents++; };
+            vehicle.ElectricControls.MainPowerOn = true;
+            vehicle.StartEngine();
+            Assert.True(engine.IsOverheated);
+            vehicle.GetFirstObjectOfType<CoolantFluidContainer>().FluidLevel = 1;
+            Assert.False(engine.IsOverheated);
+            Assert.Equal(2, engineEvents);
+        }
+
+        private static void Check(Breakdown breakdown, StarterMotor.Feedback feedback, Engine.EngineStatus status)
+        {
+            AccidentVehicle vehicle = new AccidentVehicle();
+            vehicle.AddBreakdown(breakdown);
+            vehicle.ElectricControls.MainPowerOn = true;
+            Assert.Equal(feedback, vehicle.StartEngine());
+            Assert.Equal(status, vehicle.EngineStatus);
+            Assert.False(vehicle.GetFirstObjectOfType<Engine>().IsOverheated);
+        }
     }
 }

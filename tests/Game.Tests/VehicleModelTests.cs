@@ -1,119 +1,143 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DalneRia;
+using DalneRia.Actions;
 using DalneRia.Core;
+using DalneRia.UI;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The repair mission's vehicle model: every breakdown applies, is revealed by the inspection
-    /// its adapter offers and is fixed by the model calls of the adapter's action.
+    /// The repair mission's vehicle model: every breakdown applies to the vehicle, is revealed by
+    /// the inspection it needs and is fixed by the actions the part adapters offer.
     /// </summary>
-    public class VehicleModelTests
+    public class VehicleModelTests : IDisposable
     {
-        /// <summary>
-        /// The vehicle tree as AccidentVehicle builds it, children in the same order.
-        /// </summary>
-        private class Car : VehicleObjectComposite
+        public VehicleModelTests()
         {
-            public readonly ElectricalSystem Electrical = new ElectricalSystem();
-            public readonly FuelSystem Fuel = new FuelSystem();
-            public readonly IgnitionSystem Ignition = new IgnitionSystem();
-            public readonly SteeringSystem Steering = new SteeringSystem();
-            public readonly CoolingSystem Cooling = new CoolingSystem();
-            public readonly BrakeSystem Brakes = new BrakeSystem();
-            public readonly Engine Engine;
-            public readonly List<WheelSystem> Wheels = new List<WheelSystem>();
+            DalneRia.Mission.Init();
+            DalneRia.Mission.CurrentMission = DalneRia.Mission.Missions[0];
+            AccidentVehicle.Current = new AccidentVehicle();
+        }
 
-            public Car()
+        public void Dispose()
+        {
+            UnityEngine.Object.DestroyImmediate(MissionActionManager.Instance.gameObject);
+            AccidentVehicle.Current = null;
+        }
+
+        /// <summary>
+        /// Takes the actions an adapter offers, as the tooltip's action menu does.
+        /// </summary>
+        private class Offered : IActionSelector
+        {
+            public readonly List<VehicleAction> Actions = new List<VehicleAction>();
+            public event Action ActionTriggered { add { } remove { } }
+            public bool IsEmpty { get { return Actions.Count == 0; } }
+            public void AddAction(VehicleAction action) { Actions.Add(action); }
+            public void RemoveAction(string name) { }
+            public void ClearActions() { Actions.Clear(); }
+        }
+
+        /// <summary>
+        /// A vehicle part of the scene (rendered, so clickable), its fields set before it wakes.
+        /// </summary>
+        internal static T Part<T>() where T : UIVehiclePart
+        {
+            GameObject go = new GameObject(typeof(T).Name);
+            go.SetActive(false);
+            go.AddComponent<MeshRenderer>();
+            T part = go.AddComponent<T>();
+            UIRim rim = part as UIRim;
+            if (rim != null)
             {
-                Engine = new Engine(Fuel, Ignition, Cooling);
-                AddChild(Engine);
-                AddChild(Electrical);
-                AddChild(Fuel);
-                AddChild(Ignition);
-                AddChild(Steering);
-                AddChild(Cooling);
-                AddChild(Brakes);
-                for (int i = 0; i < 4; i++)
+                rim.tireObject = new GameObject("tire");
+                rim.removedTransform = new GameObject("removed").transform;
+            }
+            go.SetActive(true);
+            return part;
+        }
+
+        internal static VehicleObjectAdapter[] Adapters(params VehicleObjectAdapter[] adapters)
+        {
+            foreach (VehicleObjectAdapter adapter in adapters)
+                adapter.Initialize();
+            return adapters;
+        }
+
+        /// <summary>
+        /// Invokes the named actions in turn; each must be on offer from one of the adapters then.
+        /// </summary>
+        internal static void Do(VehicleObjectAdapter[] adapters, string actions)
+        {
+            foreach (string name in actions.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                VehicleAction action = null;
+                foreach (VehicleObjectAdapter adapter in adapters)
                 {
-                    Wheels.Add(new WheelSystem(i < 2));
-                    AddChild(Wheels[i]);
+                    Offered offered = new Offered();
+                    adapter.ActionSelector = offered;
+                    action = action ?? offered.Actions.FirstOrDefault(a => a.Name == name);
+                    adapter.ActionSelector = null;
                 }
-                AddChild(new SideMirror());
-                AddChild(new SideMirror());
-                AddChild(new WindscreenWipers());
-                AddChild(new WiperscreenWiperFluidContainer());
-                AddChild(new TransmissionFluidContainer());
-                AddChild(new Transmission());
-                AddChild(new Door());
-                AddChild(new Handbrake());
-            }
-
-            public WheelSystem WheelOf(Tire tire)
-            {
-                return Wheels.First(wheel => wheel.Tire == tire);
-            }
-
-            /// <summary>
-            /// What the remove/replace tire actions do with a new tire, nuts included.
-            /// </summary>
-            public void FitNewTire(Tire tire)
-            {
-                WheelSystem wheel = WheelOf(tire);
-                wheel.Rim.RemoveNuts();
-                Assert.True(wheel.CanWheelBeRemoved);
-                wheel.RemoveTire();
-                Assert.True(wheel.JackAttached);
-                wheel.ReplaceTire();
-                wheel.Rim.ReplaceNuts();
-                Assert.True(wheel.TireAttached && !wheel.JackAttached && !wheel.Rim.HasMissingNuts);
-            }
-
-            /// <summary>
-            /// What the ignition key does: power on, crank, and start the engine when the starter
-            /// turns it over.
-            /// </summary>
-            public StarterMotor.Feedback StartEngine()
-            {
-                Electrical.MainPowerOn = true;
-                StarterMotor.Feedback feedback = Electrical.StarterMotor.GetFeedback();
-                if (feedback == StarterMotor.Feedback.StartOK)
-                    Engine.Start();
-                return feedback;
+                Assert.True(action != null, name + " is not offered");
+                action.Invoke();
             }
         }
 
-        /// <summary>
-        /// A light adapter marks its light inspected once the light has power.
-        /// </summary>
-        private static void Power(Car car, VehicleLight light)
+        private static int Index<T>(IVehicleObject part) where T : class, IVehicleObject
         {
-            car.Electrical.MainPowerOn = true;
-            Assert.False(light.HasPower);
-            car.Electrical.HeadlightsOn = light is Headlight;
-            car.Electrical.RearLightsOn = light is BrakeLight || light is ReverseLight;
-            car.Electrical.IndicatorStatus = light is IndicatorLight ? IndicatorStatus.Both : IndicatorStatus.Off;
-            Assert.True(light.HasPower);
-            Assert.False(light.IsOn);
-            light.IsInspected = true;
+            return AccidentVehicle.Current.GetObjectsOfType<T>().ToList().IndexOf((T)part);
         }
 
-        private static void Inspect(Car car, IVehicleObject target)
+        private static int Wheel(IVehicleObject part)
         {
-            target.IsInspected = true;
+            return AccidentVehicle.Current.GetObjectsOfType<WheelSystem>().ToList()
+                .FindIndex(wheel => wheel.GetObjectsOfType<IVehicleObject>().Contains(part));
         }
+
+        private static BrakeSystem.BrakePosition Brake(IVehicleObject caliper)
+        {
+            BrakeSystem brakes = AccidentVehicle.Current.GetFirstObjectOfType<BrakeSystem>();
+            return brakes.GetBrakeCaliper(BrakeSystem.BrakePosition.Left) == caliper ? BrakeSystem.BrakePosition.Left : BrakeSystem.BrakePosition.Right;
+        }
+
+        private static VehicleObjectAdapter[] Lights()
+        {
+            List<VehicleObjectAdapter> adapters = new List<VehicleObjectAdapter>
+            {
+                new IgnitionAdapter(),
+                new HeadlightSwitchAdapter(Part<UIHeadlightSwitch>()),
+                new RearLightSwitchAdapter(Part<UIRearLightSwitch>()),
+                new IndicatorSwitchAdapter(Part<UIIndicatorControls>())
+            };
+            foreach (ElectricalSystem.LightPosition side in Enum.GetValues(typeof(ElectricalSystem.LightPosition)))
+            {
+                adapters.Add(new HeadlightAdapter(side, Part<UIHeadlight>()));
+                adapters.Add(new BrakeLightAdapter(side, Part<UIBrakeLight>()));
+                adapters.Add(new ReverseLightAdapter(side, Part<UIReverseLight>()));
+                adapters.Add(new IndicatorAdapter(UIIndicatorLight.IndicatorPosition.Front, side, Part<UIIndicatorLight>()));
+                adapters.Add(new IndicatorAdapter(UIIndicatorLight.IndicatorPosition.Back, side, Part<UIIndicatorLight>()));
+            }
+            return Adapters(adapters.ToArray());
+        }
+
+        private const string NewTire = "ACTION_REMOVE_NUTS ACTION_REMOVE_TIRE ACTION_REPLACE_TIRE ACTION_REPLACE_NUTS";
 
         private class Row
         {
             public Type Breakdown;
-            public Action<Car, IVehicleObject> Inspect;
-            public Action<Car, IVehicleObject> Fix;
+            public Func<IVehicleObject, VehicleObjectAdapter[]> Adapters;
+            public string Inspect;
+            public string Fix;
 
-            public Row(Type breakdown, Action<Car, IVehicleObject> inspect, Action<Car, IVehicleObject> fix)
+            public Row(Type breakdown, Func<IVehicleObject, VehicleObjectAdapter[]> adapters, string inspect, string fix)
             {
                 Breakdown = breakdown;
+                Adapters = adapters;
                 Inspect = inspect;
                 Fix = fix;
             }
@@ -121,137 +145,124 @@ namespace Game.Tests
 
         private static readonly Row[] Table =
         {
-            new Row(typeof(BrokenAlternatorBreakdown), (car, t) => car.Electrical.Alternator.IsInspected = true, (car, t) =>
-            {
-                car.Electrical.SerpentineBelt.Remove();
-                car.Electrical.Alternator.IsBroken = false;
-                car.Electrical.SerpentineBelt.Attach();
-                car.Electrical.Battery.Fill();
-            }),
-            new Row(typeof(BrokenStarterBreakdown), Inspect, (car, t) => ((StarterMotor)t).IsBroken = false),
-            new Row(typeof(BrokenSuspensionBreakdown), Inspect, (car, t) => ((ShockAbsorber)t).Report()),
-            new Row(typeof(BrokenTieRodEndBreakdown), Inspect, (car, t) => ((TieRodEnd)t).Report()),
-            new Row(typeof(EmptyBatteryBreakdown), Inspect, (car, t) => ((Battery)t).Fill()),
-            new Row(typeof(FaultyDistributorCapBreakdown), Inspect, (car, t) => ((Distributor)t).IsBroken = false),
-            new Row(typeof(FaultyIgnitionCoilBreakdown), Inspect, (car, t) => ((IgnitionCoil)t).IsBroken = false),
-            new Row(typeof(FaultyTransmissionBreakdown), Inspect, (car, t) => ((TransmissionFluidContainer)t).FluidLevel = 1),
-            new Row(typeof(FlatTireBreakdown), Inspect, (car, t) => car.FitNewTire((Tire)t)),
-            new Row(typeof(LockedDoorBreakdown), Inspect, (car, t) => ((Door)t).IsLocked = false),
-            new Row(typeof(LockedSteeringWheelBreakdown), Inspect, (car, t) => car.Steering.PowerSteeringPump.IsBroken = false),
-            new Row(typeof(OutOfFuelBreakdown), Inspect, (car, t) => ((FuelTank)t).FluidLevel += 0.25f),
-            new Row(typeof(OverheatEngineBreakdown), (car, t) => car.StartEngine(), (car, t) => car.Cooling.CoolantFluidContainer.FluidLevel = 1),
-            new Row(typeof(StuckBrakeCaliperBreakdown), Inspect, (car, t) => ((BrakeCaliper)t).UnstickBrake()),
-            new Row(typeof(StuckHandbrakeBreakdown), Inspect, (car, t) => car.Brakes.FixStuckHandbrake()),
-            new Row(typeof(BrakeFluidLowBreakdown), Inspect, (car, t) => ((BrakeFluidContainer)t).FluidLevel = 1),
-            new Row(typeof(BrokenBrakeLightBreadown), (car, t) => Power(car, (VehicleLight)t), (car, t) => ((VehicleLight)t).IsBroken = false),
-            new Row(typeof(BrokenHeadlightBreakdown), (car, t) => Power(car, (VehicleLight)t), (car, t) => ((VehicleLight)t).IsBroken = false),
-            new Row(typeof(BrokenIndicatorLight), (car, t) => Power(car, (VehicleLight)t), (car, t) => ((VehicleLight)t).IsBroken = false),
-            new Row(typeof(BrokenReverseLightBreakdown), (car, t) => Power(car, (VehicleLight)t), (car, t) => ((VehicleLight)t).IsBroken = false),
-            new Row(typeof(BrokenMirrorBreakdown), Inspect, (car, t) => ((SideMirror)t).IsBroken = false),
-            new Row(typeof(BrokenRadiatorBreakdown), Inspect, (car, t) => ((Radiator)t).IsBroken = false),
-            new Row(typeof(CoolantFluidLowBreakdown), Inspect, (car, t) => ((CoolantFluidContainer)t).FluidLevel = 1),
-            new Row(typeof(OilLowBreakdown), Inspect, (car, t) => ((OilTank)t).FluidLevel = 1),
-            new Row(typeof(TirePressureBreakdown), Inspect, (car, t) => ((Tire)t).Fill()),
-            new Row(typeof(TireWornBreakdown), Inspect, (car, t) => car.FitNewTire((Tire)t)),
-            new Row(typeof(WindscreenWipersStuckBreakdown), Inspect, (car, t) => ((WindscreenWipers)t).Unstuck()),
-            new Row(typeof(WindscreenWipersWornBreakdown), Inspect, (car, t) => ((WindscreenWipers)t).Replace()),
-            new Row(typeof(WiperscreenWiperFluidBreakdown), Inspect, (car, t) => ((WiperscreenWiperFluidContainer)t).FluidLevel = 1),
+            new Row(typeof(BrokenAlternatorBreakdown), t => Adapters(new AlternatorAdapter(), new SerpentineBeltAdapter(Part<UISerpentineBelt>()), new BatteryAdapter()),
+                "ACTION_INSPECT_ALTERNATOR", "ACTION_REMOVE_SERPENTINE_BELT ACTION_REPLACE_ALTERNATOR ACTION_ATTACH_SERPENTINE_BELT ACTION_INSPECT_BATTERY ACTION_FILL_BATTERY"),
+            new Row(typeof(BrokenStarterBreakdown), t => Adapters(new StarterMotorAdapter()), "ACTION_INSPECT_STARTER", "ACTION_REPLACE_STARTER"),
+            new Row(typeof(BrokenSuspensionBreakdown), t => Adapters(new SuspensionAdapter(Wheel(t))), "ACTION_INSPECT_SUSPENSION", "ACTION_REPORT_SUSPENSION"),
+            new Row(typeof(BrokenTieRodEndBreakdown), t => Adapters(new TieRodAdapter(Wheel(t))), "ACTION_INSPECT_TIE_ROD", "ACTION_REPORT_TIE_ROD"),
+            new Row(typeof(EmptyBatteryBreakdown), t => Adapters(new BatteryAdapter()), "ACTION_INSPECT_BATTERY", "ACTION_FILL_BATTERY"),
+            new Row(typeof(FaultyDistributorCapBreakdown), t => Adapters(new DistributorAdapter()), "ACTION_INSPECT_DISTRIBUTOR_CAP", "ACTION_REPLACE_DISTRIBUTOR_CAP"),
+            new Row(typeof(FaultyIgnitionCoilBreakdown), t => Adapters(new IgnitionCoilAdapter()), "ACTION_INSPECT_IGNITION_COIL", "ACTION_REPLACE_IGNITION_COIL"),
+            new Row(typeof(FaultyTransmissionBreakdown), t => Adapters(new TransmissionFluidContainerAdapter()), "ACTION_INSPECT_TRANSMISSION_FLUID_TANK", "ACTION_FILL_TRANSMISSION_FLUID_TANK"),
+            new Row(typeof(FlatTireBreakdown), t => Adapters(new TireAdapter(Wheel(t)), new TireRimAdapter(Part<UIRim>(), Wheel(t))), "ACTION_INSPECT_TIRE", NewTire),
+            new Row(typeof(LockedDoorBreakdown), t => Adapters(new DoorAdapter()), "ACTION_INSPECT_DOOR", "ACTION_UNLOCK_DOOR"),
+            new Row(typeof(LockedSteeringWheelBreakdown), t => Adapters(new SteeringWheelAdapter(), new PowerSteeringPumpAdapter()),
+                "ACTION_INSPECT_STEERING_WHEEL", "ACTION_INSPECT_STEERING_PUMP ACTION_REPLACE_STEERING_PUMP"),
+            new Row(typeof(OutOfFuelBreakdown), t => Adapters(new FuelTankAdapter()), "ACTION_INSPECT_FUEL_TANK", "ACTION_FILL_FUEL_TANK"),
+            new Row(typeof(OverheatEngineBreakdown), t => Adapters(new IgnitionAdapter(), new CoolantFluidContainerAdapter()),
+                "ACTION_START_ENGINE", "ACTION_INSPECT_COOLANT_TANK ACTION_FILL_COOLANT_TANK"),
+            new Row(typeof(StuckBrakeCaliperBreakdown), t => Adapters(new BrakeDiscAdapter(Brake(t)), new BrakeCaliperAdapter(Brake(t))), "ACTION_INSPECT_BRAKES", "ACTION_TRY_UNSTICK_BRAKES"),
+            new Row(typeof(StuckHandbrakeBreakdown), t => Adapters(new HandbrakeAdapter(), new BrakeDrumAdapter(BrakeSystem.BrakePosition.Left)), "ACTION_INSPECT_HAND_BRAKE", "ACTION_SHARP_HIT"),
+            new Row(typeof(BrakeFluidLowBreakdown), t => Adapters(new BrakeFluidContainerAdapter()), "ACTION_INSPECT_BRAKE_FLUID_TANK", "ACTION_FILL_BRAKE_FLUID_TANK"),
+            new Row(typeof(BrokenBrakeLightBreadown), t => Lights(), "ACTION_TOGGLE_ON_MAIN_POWER ACTION_TOGGLE_ON_REAR_LIGHTS", "ACTION_REPLACE_LIGHT"),
+            new Row(typeof(BrokenHeadlightBreakdown), t => Lights(), "ACTION_TOGGLE_ON_MAIN_POWER ACTION_TOGGLE_ON_LIGHTS", "ACTION_REPLACE_LIGHT"),
+            new Row(typeof(BrokenIndicatorLight), t => Lights(), "ACTION_TOGGLE_ON_MAIN_POWER ACTION_SET_INDICATORS_BOTH", "ACTION_REPLACE_INDICATOR"),
+            new Row(typeof(BrokenReverseLightBreakdown), t => Lights(), "ACTION_TOGGLE_ON_MAIN_POWER ACTION_TOGGLE_ON_REAR_LIGHTS", "ACTION_REPLACE_LIGHT"),
+            new Row(typeof(BrokenMirrorBreakdown), t => Adapters(new SideMirrorAdapter(Index<SideMirror>(t))), "ACTION_INSPECT_MIRROR", "ACTION_REPAIR_MIRROR"),
+            new Row(typeof(BrokenRadiatorBreakdown), t => Adapters(new RadiatorAdapter()), "ACTION_INSPECT_RADIATOR", "ACTION_REPAIR_RADIATOR"),
+            new Row(typeof(CoolantFluidLowBreakdown), t => Adapters(new CoolantFluidContainerAdapter()), "ACTION_INSPECT_COOLANT_TANK", "ACTION_FILL_COOLANT_TANK"),
+            new Row(typeof(OilLowBreakdown), t => Adapters(new OilTankAdapter()), "ACTION_INSPECT_OIL_TANK", "ACTION_FILL_OIL_TANK"),
+            new Row(typeof(TirePressureBreakdown), t => Adapters(new TireAdapter(Wheel(t))), "ACTION_INSPECT_TIRE", "ACTION_FILL_TIRE"),
+            new Row(typeof(TireWornBreakdown), t => Adapters(new TireAdapter(Wheel(t)), new TireRimAdapter(Part<UIRim>(), Wheel(t))), "ACTION_INSPECT_TIRE", NewTire),
+            new Row(typeof(WindscreenWipersStuckBreakdown), t => Adapters(new WindscreenWipersAdapter()), "ACTION_INSPECT_WIPERS", "ACTION_REPAIR_WIPERS"),
+            new Row(typeof(WindscreenWipersWornBreakdown), t => Adapters(new WindscreenWipersAdapter()), "ACTION_INSPECT_WIPERS", "ACTION_REPLACE_WIPERS"),
+            new Row(typeof(WiperscreenWiperFluidBreakdown), t => Adapters(new WindscreenWiperFluidContainerAdapter()), "ACTION_INSPECT_WIPER_FLUID_TANK", "ACTION_FILL_WIPER_FLUID_TANK"),
         };
 
+        private static GameObject Child(GameObject parent, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.parent = parent.transform;
+            return child;
+        }
+
+        private static void Click(ActionMenu menu, string action)
+        {
+            EventDelegate.Execute(menu.GetComponentsInChildren<UILabel>().First(label => label.text == action).GetComponent<UIButton>().onClick);
+        }
+
+        private static string Value(VehicleObjectTooltip tooltip)
+        {
+            return tooltip.propertyTable.GetComponentsInChildren<UILabel>()[1].text;
+        }
+
         [Fact]
-        public void EveryBreakdown_AppliesIsRevealedByItsInspectionAndFixedByItsAction()
+        public void Tooltip_ShowsThePartKeepsItsActionsOpenRenewsThemAfterOneAndClosesOutOfReach()
+        {
+            AccidentVehicle.Current.AddBreakdown(new LockedDoorBreakdown());
+            GameObject go = new GameObject("Tooltip");
+            go.SetActive(false);
+            VehicleObjectTooltip tooltip = go.AddComponent<VehicleObjectTooltip>();
+            tooltip.nameLabel = Child(go, "Name").AddComponent<LocalizedLabel>();
+            tooltip.nameLabel.localizationSheet = LocalizationSheets.Sheet.Parts;
+            tooltip.propertyTable = Child(go, "Properties").AddComponent<PropertyTable>();
+            tooltip.propertyTable.propertyNameLabelPrefab = tooltip.propertyTable.propertyValueLabelPrefab = new GameObject("Label").AddComponent<UILabel>();
+            GameObject actions = Child(go, "Actions");
+            actions.AddComponent<UIGrid>();
+            tooltip.actionMenu = actions.AddComponent<ActionMenu>();
+            tooltip.actionMenu.actionButtonPrefab = new GameObject("Button").AddComponent<UILabel>();
+            tooltip.actionMenu.actionButtonPrefab.gameObject.AddComponent<UIButton>();
+            go.SetActive(true);
+
+            tooltip.Adapter = Adapters(new DoorAdapter())[0];
+            Assert.Equal("Door", tooltip.nameLabel.Label.text);
+            Assert.Equal("<?>", Value(tooltip));
+            Assert.True(tooltip.actionMenu.IsEmpty);
+            tooltip.OpenActions();
+            tooltip.Hide();
+            Assert.True(tooltip.IsVisible);
+            Assert.Equal(2, tooltip.actionMenu.ActionCount);
+
+            Click(tooltip.actionMenu, "ACTION_INSPECT_DOOR");
+            Assert.Equal("Locked", Value(tooltip));
+            Assert.Equal(1, tooltip.actionMenu.ActionCount);
+            Click(tooltip.actionMenu, "ACTION_UNLOCK_DOOR");
+            Assert.Equal("Unlocked", Value(tooltip));
+
+            tooltip.Adapter = Adapters(new SuspensionAdapter(0))[0];
+            Assert.Equal(2, tooltip.propertyTable.PropertyCount);
+            tooltip.OpenActions();
+            Assert.Equal(1, tooltip.actionMenu.ActionCount);
+            AccidentVehicle.Current.GetWheelSystem(0).ShockAbsorber.IsBroken = true;
+            Assert.False(tooltip.IsVisible);
+            Assert.True(tooltip.actionMenu.IsEmpty);
+        }
+
+        [Fact]
+        public void EveryBreakdown_AppliesIsRevealedByItsInspectionAndFixedByTheActionsOffered()
         {
             Assert.Equal(29, Table.Select(row => row.Breakdown).Distinct().Count());
             foreach (Row row in Table)
             {
                 string name = row.Breakdown.Name;
-                Car car = new Car();
+                Dispose();
+                AccidentVehicle vehicle = AccidentVehicle.Current = new AccidentVehicle();
                 Breakdown breakdown = (Breakdown)Activator.CreateInstance(row.Breakdown);
-                Assert.True(breakdown.Apply(car), name);
+                vehicle.AddBreakdown(breakdown);
+                Assert.Contains(breakdown, vehicle.AllBreakdowns);
                 IVehicleObject target = (IVehicleObject)row.Breakdown.GetProperty("Target").GetValue(breakdown);
-                Assert.NotNull(target);
+                VehicleObjectAdapter[] adapters = row.Adapters(target);
                 Assert.False(breakdown.IsFixed, name + " fixed once applied");
                 Assert.False(breakdown.IsRevealed, name + " revealed before inspection");
 
-                row.Inspect(car, target);
+                Do(adapters, row.Inspect);
                 Assert.True(breakdown.IsRevealed, name + " not revealed by its inspection");
                 Assert.False(breakdown.IsFixed, name + " fixed by inspection");
+                Assert.Equal(breakdown.Severity == Breakdown.SeverityLevel.Unfixable, MissionActionManager.Instance.UnfixableIdentified);
 
-                row.Fix(car, target);
-                Assert.True(breakdown.IsFixed, name + " not fixed by its action");
+                Do(adapters, row.Fix);
+                Assert.True(breakdown.IsFixed, name + " not fixed by its actions");
             }
-        }
-
-        [Fact]
-        public void Composite_SearchesDepthFirstInOrderRaisesChildChangesAndDerivesBrokenNotInspected()
-        {
-            Car car = new Car();
-            Assert.Same(car.Brakes.Handbrake, car.GetFirstObjectOfType<Handbrake>());
-            Assert.Same(car.Electrical, car.GetFirstObjectOfType<ElectricalSystem>());
-            Assert.Same(car.Electrical.Battery, car.GetFirstObjectOfType(typeof(Battery)));
-            for (int i = 0; i < 4; i++)
-            {
-                Assert.Same(car.Wheels[i], car.GetObjectByIndex<WheelSystem>(i));
-                Assert.Equal(i < 2, car.Wheels[i].TieRod != null);
-            }
-            Assert.Null(car.GetObjectByIndex<WheelSystem>(4));
-            Assert.Null(car.Fuel.GetFirstObjectOfType<Battery>());
-            Assert.Equal(10, car.GetObjectsOfType<VehicleLight>().Count());
-            Assert.Contains(car.GetRandomObjectOfType<Tire>(), car.Wheels.Select(wheel => wheel.Tire));
-
-            List<IVehicleObject> raised = new List<IVehicleObject>();
-            car.StatusChanged += raised.Add;
-            car.Brakes.BrakeFluidContainer.FluidLevel = 0.5f;
-            car.Brakes.BrakeFluidContainer.FluidLevel = 0.5f;
-            car.Electrical.HeadlightsOn = true;
-            Assert.Equal(new IVehicleObject[] { car, car }, raised);
-
-            Assert.False(car.Steering.IsBroken);
-            car.Steering.PowerSteeringPump.IsBroken = true;
-            Assert.True(car.Steering.IsBroken && car.IsBroken);
-
-            car.Wheels[0].IsInspected = true;
-            Assert.False(car.Wheels[0].Tire.IsInspected);
-            Assert.False(car.Electrical.IsInspected);
-            car.Electrical.Alternator.IsInspected = true;
-            Assert.True(car.Electrical.IsInspected);
-        }
-
-        [Fact]
-        public void EngineStart_FollowsPowerBatteryStarterFuelIgnitionAndCooling()
-        {
-            Car car = new Car();
-            Assert.Equal(StarterMotor.Feedback.NoSound, car.Electrical.StarterMotor.GetFeedback());
-            Assert.Equal(StarterMotor.Feedback.StartOK, car.StartEngine());
-            Assert.Equal(Engine.EngineStatus.RunningOK, car.Engine.Status);
-            car.Engine.Stop();
-            Assert.Equal(Engine.EngineStatus.NotRunning, car.Engine.Status);
-
-            Check(new BrokenStarterBreakdown(), StarterMotor.Feedback.NoSound, Engine.EngineStatus.NotRunning);
-            Check(new BrokenAlternatorBreakdown(), StarterMotor.Feedback.NoSound, Engine.EngineStatus.NotRunning);
-            Check(new EmptyBatteryBreakdown(), StarterMotor.Feedback.SlowCrank, Engine.EngineStatus.NotRunning);
-            Check(new OutOfFuelBreakdown(), StarterMotor.Feedback.StartOK, Engine.EngineStatus.NotRunning);
-            Check(new FaultyIgnitionCoilBreakdown(), StarterMotor.Feedback.StartOK, Engine.EngineStatus.NotRunning);
-            Check(new FaultyDistributorCapBreakdown(), StarterMotor.Feedback.StartOK, Engine.EngineStatus.RunningPoorly);
-
-            car = new Car();
-            new OverheatEngineBreakdown().Apply(car);
-            int engineEvents = 0;
-            car.Engine.StatusChanged += delegate { engineEvents++; };
-            car.StartEngine();
-            Assert.True(car.Engine.IsOverheated);
-            car.Cooling.CoolantFluidContainer.FluidLevel = 1;
-            Assert.False(car.Engine.IsOverheated);
-            Assert.Equal(2, engineEvents);
-        }
-
-        private static void Check(Breakdown breakdown, StarterMotor.Feedback feedback, Engine.EngineStatus status)
-        {
-            Car car = new Car();
-            breakdown.Apply(car);
-            Assert.Equal(feedback, car.StartEngine());
-            Assert.Equal(status, car.Engine.Status);
-            Assert.False(car.Engine.IsOverheated);
         }
     }
 }

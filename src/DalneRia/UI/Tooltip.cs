@@ -40,7 +40,7 @@ namespace DalneRia.UI
             FollowPointer();
         }
 
-        public void Hide()
+        public virtual void Hide()
         {
             gameObject.SetActive(false);
         }
