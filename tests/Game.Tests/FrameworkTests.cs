@@ -25,14 +25,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MonoSingleton_IsKeptAcrossALoad()
+        public void MonoSingleton_IsKeptAcrossALoadUnlessTurnedOffBeforeStart()
         {
             GameRun.Start("Intro");
             Ticker ticker = Ticker.Instance;
+            MissionController missions = MissionController.Instance;
             GameRun.Do("frames 1", "key Escape");
             Assert.Equal("HQ_Menu\n", GameRun.Do("scene"));
             Assert.True(ticker != null);
             Assert.Same(ticker, Ticker.Instance);
+            Assert.True(missions == null);
         }
 
         [Fact]
