@@ -12,28 +12,20 @@ namespace UnityEngine
     public static class Application
     {
         private static string _loadedLevelName = string.Empty;
-        private static int _loadedLevel = -1;
 
         internal static void Reset()
         {
             _loadedLevelName = string.Empty;
-            _loadedLevel = -1;
         }
 
-        internal static void SetLoadedLevel(string name, int index)
+        internal static void SetLoadedLevel(string name)
         {
             _loadedLevelName = name;
-            _loadedLevel = index;
         }
 
         public static string loadedLevelName
         {
             get { return _loadedLevelName; }
-        }
-
-        public static int loadedLevel
-        {
-            get { return _loadedLevel; }
         }
 
         /// <summary>
@@ -53,11 +45,6 @@ namespace UnityEngine
         public static void OpenURL(string url)
         {
             Player.Out.WriteLine("[Application.OpenURL] " + url);
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Instantiate(Object original)
         {
             if (Object.IsNull(original))
             {
@@ -31,14 +31,6 @@ namespace UnityEngine
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject clone = CloneTree(go, map);
             clone.name = go.name + "(Clone)";
-            if (position.HasValue)
-            {
-                clone.transform.localPosition = position.Value;
-            }
-            if (rotation.HasValue)
-            {
-                clone.transform.localRotation = rotation.Value;
-            }
             MakeSceneRoot(clone);
             Player.Activate(new GameObject[] { clone });
             return component != null ? map[component] : clone;

@@ -4,18 +4,10 @@ using System;
 namespace UnityEngine
 {
     /// <summary>
-    /// Log messages; errors are also counted for the host.
+    /// Log messages.
     /// </summary>
     public static class Debug
     {
-        private static int _errorCount;
-
-        /// <summary>Stand-in addition: errors and exceptions logged since start.</summary>
-        public static int errorCount
-        {
-            get { return _errorCount; }
-        }
-
         public static void Log(object message)
         {
             Console.Error.WriteLine("[Log] " + message);
@@ -38,7 +30,6 @@ namespace UnityEngine
 
         public static void LogError(object message)
         {
-            _errorCount++;
             Console.Error.WriteLine("[Error] " + message);
         }
 
@@ -49,7 +40,6 @@ namespace UnityEngine
 
         public static void LogException(Exception exception)
         {
-            _errorCount++;
             Console.Error.WriteLine("[Exception] " + exception);
         }
     }

@@ -80,11 +80,6 @@ namespace UnityEngine
             return Invoke(target, method, value);
         }
 
-        internal static bool Has(MonoBehaviour target, string name)
-        {
-            return Find(target.GetType(), name, null) != null;
-        }
-
         internal static object Invoke(object target, MethodInfo method, object value)
         {
             object[] args = method.GetParameters().Length == 0 ? new object[0] : new object[] { value };

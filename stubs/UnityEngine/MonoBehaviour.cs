@@ -17,19 +17,6 @@ namespace UnityEngine
         internal bool onEnableCalled;
         internal bool startCalled;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-        private bool _useGUILayout = true;
-
-        public bool useGUILayout
-        {
-            get { return _useGUILayout; }
-            set { _useGUILayout = value; }
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         /// <summary>
         /// Runs the routine at once up to its first yield, then each frame as it asks.
         /// </summary>
@@ -98,47 +85,6 @@ namespace UnityEngine
             }
         }
 
-        public void Invoke(string methodName, float time)
-        {
-            StartCoroutine(InvokeLater(methodName, time, -1.0f), methodName);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            StartCoroutine(InvokeLater(methodName, time, repeatRate), methodName);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            StopCoroutine(methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            foreach (Coroutine c in coroutines)
-            {
-                if (c.methodName == methodName && !c.done)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        private IEnumerator InvokeLater(string methodName, float time, float repeatRate)
-        {
-            yield return new WaitForSeconds(time);
-            do
-            {
-                Messages.Call(this, methodName);
-                if (repeatRate < 0.0f)
-                {
-                    yield break;
-                }
-                yield return new WaitForSeconds(repeatRate);
-            }
-            while (true);
-        }
     }
 
     /// <summary>
@@ -159,13 +105,6 @@ namespace UnityEngine
         {
             this.seconds = seconds;
         }
-    }
-
-    /// <summary>
-    /// Resumes after the frame's rendering: here, at the end of the frame.
-    /// </summary>
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 
     /// <summary>
@@ -277,11 +216,6 @@ namespace UnityEngine
                 done = true;
                 owner.coroutines.Remove(this);
             }
-        }
-
-        internal bool WaitsForEndOfFrame
-        {
-            get { return _waitingFor is WaitForEndOfFrame; }
         }
     }
 }

@@ -34,11 +34,6 @@ namespace UnityEngine
             set { _hideFlags = value; }
         }
 
-        public int GetInstanceID()
-        {
-            return _instanceId;
-        }
-
         internal static bool IsNull(Object obj)
         {
             return ReferenceEquals(obj, null) || obj.destroyed;
@@ -90,16 +85,11 @@ namespace UnityEngine
         /// </summary>
         public static void Destroy(Object obj)
         {
-            Destroy(obj, 0.0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
             if (IsNull(obj))
             {
                 return;
             }
-            Player.ScheduleDestroy(obj, t);
+            Player.ScheduleDestroy(obj);
         }
 
         public static void DestroyImmediate(Object obj)
@@ -127,17 +117,12 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Cloner.Instantiate(original, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Instantiate(original, position, rotation);
+            return Cloner.Instantiate(original);
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Instantiate(original, null, null);
+            return (T)Cloner.Instantiate(original);
         }
 
         public static Object FindObjectOfType(Type type)
@@ -182,11 +167,6 @@ namespace UnityEngine
                 result.SetValue(found[i], i);
             }
             return (Object[])result;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return (T[])FindObjectsOfType(typeof(T));
         }
     }
 }

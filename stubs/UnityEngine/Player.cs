@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         private static readonly List<GameObject> _roots = new List<GameObject>();
         private static readonly List<Object> _pendingDestroys = new List<Object>();
-        private static readonly List<KeyValuePair<float, Object>> _timedDestroys = new List<KeyValuePair<float, Object>>();
         private static IDictionary<string, string[]> _scenes = new Dictionary<string, string[]>();
         private static List<string> _sceneOrder = new List<string>();
         private static string _pendingLevel;
@@ -31,12 +30,6 @@ namespace UnityEngine
             set { _out = value; }
         }
 
-        /// <summary>True once Application.Quit or the host's quit was called.</summary>
-        public static bool HasQuit
-        {
-            get { return _quit; }
-        }
-
         /// <summary>
         /// Clears the scene and the engine's state and takes the host's scene table: scene name to
         /// the root prefabs (paths under Resources) that make it, the first scene first.
@@ -49,7 +42,6 @@ namespace UnityEngine
             }
             _roots.Clear();
             _pendingDestroys.Clear();
-            _timedDestroys.Clear();
             _pendingLevel = null;
             _quit = false;
             _scenes = new Dictionary<string, string[]>();
@@ -265,13 +257,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScheduleDestroy(Object obj, float delay)
+        internal static void ScheduleDestroy(Object obj)
         {
-            if (delay > 0.0f)
-            {
-                _timedDestroys.Add(new KeyValuePair<float, Object>(Time.time + delay, obj));
-            }
-            else if (!_pendingDestroys.Contains(obj))
+            if (!_pendingDestroys.Contains(obj))
             {
                 _pendingDestroys.Add(obj);
             }
@@ -380,7 +368,7 @@ namespace UnityEngine
             {
                 foreach (Coroutine c in mb.coroutines.ToArray())
                 {
-                    if (!c.done && c.lastFrame != Time.frameCount && !c.WaitsForEndOfFrame && mb.gameObject.live && c.Ready())
+                    if (!c.done && c.lastFrame != Time.frameCount && mb.gameObject.live && c.Ready())
                     {
                         c.Step();
                     }
@@ -393,25 +381,6 @@ namespace UnityEngine
             CallOnLive("OnGUI");
             GUI.EndPass();
 
-            foreach (MonoBehaviour mb in LiveBehaviours())
-            {
-                foreach (Coroutine c in mb.coroutines.ToArray())
-                {
-                    if (!c.done && c.WaitsForEndOfFrame && mb.gameObject.live)
-                    {
-                        c.Step();
-                    }
-                }
-            }
-
-            foreach (KeyValuePair<float, Object> timed in _timedDestroys.ToArray())
-            {
-                if (Time.time >= timed.Key)
-                {
-                    _timedDestroys.Remove(timed);
-                    _pendingDestroys.Add(timed.Value);
-                }
-            }
             while (_pendingDestroys.Count > 0)
             {
                 Object obj = _pendingDestroys[0];
@@ -454,7 +423,7 @@ namespace UnityEngine
                     DestroyNow(root);
                 }
             }
-            Application.SetLoadedLevel(level, LevelIndex(level));
+            Application.SetLoadedLevel(level);
             List<GameObject> built = new List<GameObject>();
             foreach (string path in _scenes[level])
             {

@@ -90,11 +90,6 @@ namespace UnityEngine
             Values.Remove(key);
         }
 
-        public static void DeleteAll()
-        {
-            Values.Clear();
-        }
-
         public static void SetInt(string key, int value)
         {
             Values[key] = value;

@@ -52,12 +52,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return _localRotation.eulerAngles; }
-            set { _localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale
         {
             get
@@ -117,11 +111,6 @@ namespace UnityEngine
             return rotation * direction;
         }
 
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
         public void Translate(Vector3 translation)
         {
             Translate(translation, Space.Self);
@@ -161,13 +150,6 @@ namespace UnityEngine
             {
                 rotation = q * rotation;
             }
-        }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
         }
 
         public void LookAt(Transform target)
@@ -264,51 +246,6 @@ namespace UnityEngine
             return children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return _parent == null ? 0 : _parent.children.IndexOf(this);
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (_parent != null)
-            {
-                _parent.children.Remove(this);
-                _parent.children.Add(this);
-            }
-        }
-
-        public void SetAsFirstSibling()
-        {
-            if (_parent != null)
-            {
-                _parent.children.Remove(this);
-                _parent.children.Insert(0, this);
-            }
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in children.ToArray())
-            {
-                child.parent = null;
-            }
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            Transform t = this;
-            while (t != null)
-            {
-                if (t == other)
-                {
-                    return true;
-                }
-                t = t._parent;
-            }
-            return false;
-        }
-
         /// <summary>
         /// Finds a child by name, or by a path of names separated by '/'.
         /// </summary>
@@ -333,11 +270,6 @@ namespace UnityEngine
                 current = next;
             }
             return current;
-        }
-
-        public Transform FindChild(string name)
-        {
-            return Find(name);
         }
 
         public IEnumerator GetEnumerator()
