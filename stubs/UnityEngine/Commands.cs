@@ -79,10 +79,7 @@ namespace UnityEngine
                 return error;
             }
             Input.PointAt(go);
-            Input.PressMouse(button);
-            Player.RunFrames(1);
-            Input.ReleaseMouse(button);
-            Player.RunFrames(1);
+            PressAndRelease(new KeyCode[] { KeyCode.Mouse0 + button });
             return string.Empty;
         }
 
@@ -103,16 +100,12 @@ namespace UnityEngine
         {
             string[] xy = rest.Split(' ');
             Input.PointAt(new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0.0f));
-            Input.PressMouse(button);
-            Player.RunFrames(1);
-            Input.ReleaseMouse(button);
-            Player.RunFrames(1);
+            PressAndRelease(new KeyCode[] { KeyCode.Mouse0 + button });
             return string.Empty;
         }
 
         /// <summary>
-        /// "key Escape", or a chord such as "key LeftShift+F6": held and down together for one
-        /// frame, released on the next.
+        /// "key Escape", or a chord such as "key LeftShift+F6".
         /// </summary>
         private static string Key(string rest)
         {
@@ -126,6 +119,15 @@ namespace UnityEngine
                 }
                 keys.Add(code);
             }
+            PressAndRelease(keys.ToArray());
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The keys (mouse buttons too) go down together for one frame and up on the next.
+        /// </summary>
+        private static void PressAndRelease(KeyCode[] keys)
+        {
             foreach (KeyCode code in keys)
             {
                 Input.PressKey(code);
@@ -136,7 +138,6 @@ namespace UnityEngine
                 Input.ReleaseKey(code);
             }
             Player.RunFrames(1);
-            return string.Empty;
         }
 
         /// <summary>

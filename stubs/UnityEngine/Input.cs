@@ -40,16 +40,6 @@ namespace UnityEngine
             _releaseNext.Add(key);
         }
 
-        internal static void PressMouse(int button)
-        {
-            PressKey(KeyCode.Mouse0 + button);
-        }
-
-        internal static void ReleaseMouse(int button)
-        {
-            ReleaseKey(KeyCode.Mouse0 + button);
-        }
-
         /// <summary>
         /// The host put the pointer on a scene object (interface or 3D).
         /// </summary>

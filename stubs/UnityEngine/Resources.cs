@@ -364,7 +364,7 @@ namespace UnityEngine
         {
             if (text.StartsWith("@"))
             {
-                return Resources.Load(text.Substring(1), t == typeof(Object) ? typeof(Object) : t);
+                return Resources.Load(text.Substring(1), t);
             }
             if (text.StartsWith("#") && prefab != null)
             {
