@@ -24,7 +24,7 @@ namespace UnityEngine
             {
                 Dictionary<Object, Object> none = new Dictionary<Object, Object>();
                 Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, none, true);
+                CopyFields(original, copy, none, IsEngineType(original));
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
@@ -63,7 +63,7 @@ namespace UnityEngine
                 GameObject clone = CloneNode(source, null, map, pairs);
                 foreach (KeyValuePair<Component, Component> pair in pairs)
                 {
-                    CopyFields(pair.Key, pair.Value, map, pair.Key.GetType().Assembly == typeof(Object).Assembly);
+                    CopyFields(pair.Key, pair.Value, map, IsEngineType(pair.Key));
                 }
                 return clone;
             }
@@ -130,6 +130,11 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        private static bool IsEngineType(object obj)
+        {
+            return obj.GetType().Assembly == typeof(Object).Assembly;
         }
 
         private static bool IsBase(Type t)
