@@ -262,10 +262,12 @@ namespace UnityEngine
                     ((Behaviour)target).enabled = p.Value.GetBoolean();
                     continue;
                 }
-                FieldInfo field = FindField(target.GetType(), p.Name);
+                // A field that is itself named "type" is written "@type", as C# writes such a name.
+                string name = p.Name == "@type" ? "type" : p.Name;
+                FieldInfo field = FindField(target.GetType(), name);
                 if (field == null)
                 {
-                    Debug.LogError("Resource: " + target.GetType().FullName + " has no field " + p.Name);
+                    Debug.LogError("Resource: " + target.GetType().FullName + " has no field " + name);
                     continue;
                 }
                 field.SetValue(target, Convert(p.Value, field.FieldType, prefab));
