@@ -10,6 +10,10 @@ public static class SceneTable
         new KeyValuePair<string, string[]>("Serial", new string[] { "Scenes/Serial" }),
         new KeyValuePair<string, string[]>("Intro", new string[] { "Scenes/Intro" }),
         new KeyValuePair<string, string[]>("HQ_Menu", new string[0]),
+        new KeyValuePair<string, string[]>("Region1", new string[] { "Scenes/Region", "Scenes/Region1", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager" }),
+        new KeyValuePair<string, string[]>("Region2", new string[] { "Scenes/Region", "Scenes/Region2", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager" }),
+        new KeyValuePair<string, string[]>("Region3", new string[] { "Scenes/Region", "Scenes/Region3", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager" }),
+        new KeyValuePair<string, string[]>("Region4", new string[] { "Scenes/Region", "Scenes/Region4", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager" }),
     };
 }
 

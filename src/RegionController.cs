@@ -38,6 +38,7 @@ public class RegionController : MonoSingleton<RegionController>
 
 	protected override void Start()
 	{
+		DontDestroy = false;
 		base.Start();
 
         // Weather multiplies one mission weight by 4 for the month; EndMonth divides the same slot
