@@ -115,7 +115,7 @@ public class MissionController : MonoSingleton<MissionController>
 
 	/// <summary>
 	/// Puts a call-out of the type on the map: listed with its district and region, given a marker,
-	/// announced by its sound.
+	/// announced by its sound and a toast of its description.
 	/// </summary>
 	public void CreateMission(Vector3 position, District district, Region.MissionType type)
 	{
@@ -140,6 +140,7 @@ public class MissionController : MonoSingleton<MissionController>
 		district.MyRegion.Missions.Add(mission);
 		AObject.Create(mission);
 		MonoSingleton<MusicManager>.Instance.PlayUISound(mission.CreatedSound);
+		ToastDisplay.CreateToast(Language.Get(mission.DescriptionKey, LocalizationSheets.Get(LocalizationTools.MissionDescriptionsSheet)), 3f, Toast.ToastType.Mission);
 	}
 
 	/// <summary>

@@ -129,13 +129,20 @@ namespace UnityEngine
             return null;
         }
 
-        internal static ScriptableObject LoadScriptableObject(JsonElement root, string name)
+        internal static Object LoadScriptableObject(JsonElement root, string name)
         {
             Type type = FindType(root.GetProperty("type").GetString());
             if (type == null)
             {
                 Debug.LogError("Resource " + name + ": unknown type " + root.GetProperty("type").GetString());
                 return null;
+            }
+            if (!typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                // A file that names an art type (a material) stands for that art's placeholder.
+                Object art = (Object)Activator.CreateInstance(type, true);
+                art.name = name;
+                return art;
             }
             ScriptableObject so = ScriptableObject.Create(type);
             so.name = name;
