@@ -23,6 +23,18 @@ public static class LoadingController
         Application.LoadLevel(sceneName);
     }
 
+    /// <summary>
+    /// Restores the slot's game and goes to the menu with it; the load menu is closed first, as
+    /// the scene change would leave it flagged open.
+    /// </summary>
+    public static void LoadSave(int slot)
+    {
+        SaveGameSystem.GUI.LoadMenu.Close();
+        SaveGameSystem.SaveSystem.LoadGameFromSlot(slot);
+        GameManager.Instance.ForceGameState(GameManager.State.Menu);
+        LoadScene(Scene.Menu, true);
+    }
+
     public static void LoadMissionScene(DalneRia.Mission.Scenery scenery, bool showLoadingScreen)
     {
         LoadScene("Mission_" + scenery, showLoadingScreen);
