@@ -10,6 +10,8 @@ public static class SceneTable
         new KeyValuePair<string, string[]>("Serial", new string[] { "Scenes/Serial" }),
         new KeyValuePair<string, string[]>("Intro", new string[] { "Scenes/Intro" }),
         new KeyValuePair<string, string[]>("HQ_Menu", new string[0]),
+        new KeyValuePair<string, string[]>("Mission_Countryside", new string[] { "Scenes/Mission", "Prefabs/GUI/PromptHolder" }),
+        new KeyValuePair<string, string[]>("Mission_City", new string[] { "Scenes/Mission", "Prefabs/GUI/PromptHolder" }),
     };
 }
 

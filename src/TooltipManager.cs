@@ -19,6 +19,15 @@ namespace CALRILIO
             get { return tooltip; }
         }
 
+        /// <summary>
+        /// Belongs to its scene, like the tooltip it shows: each scene has its own.
+        /// </summary>
+        protected override void Start()
+        {
+            DontDestroy = false;
+            base.Start();
+        }
+
         public void ShowTooltip(string text)
         {
             tooltip.Text = text;

@@ -503,6 +503,8 @@ namespace UnityEngine
 
         /// <summary>
         /// The scene object at a path of names from a root ("Root/Child/..."), active ones first.
+        /// Below the root, "Name[N]" is the N-th (from 0) active child of that name, as in a list of
+        /// copies of one prefab.
         /// </summary>
         public static GameObject FindPath(string path)
         {
@@ -531,12 +533,28 @@ namespace UnityEngine
         private static Transform FindActiveFirst(Transform from, string path)
         {
             string[] parts = path.Split(new char[] { '/' }, 2);
+            string name = parts[0];
+            int index = -1;
+            int open = name.LastIndexOf('[');
+            if (open > 0 && name.EndsWith("]"))
+            {
+                index = int.Parse(name.Substring(open + 1, name.Length - open - 2));
+                name = name.Substring(0, open);
+            }
             Transform inactive = null;
             foreach (Transform child in from.children)
             {
-                if (child.destroyed || child.name != parts[0])
+                if (child.destroyed || child.name != name)
                 {
                     continue;
+                }
+                if (index >= 0)
+                {
+                    if (!child.gameObject.activeInHierarchy || index-- > 0)
+                    {
+                        continue;
+                    }
+                    return parts.Length == 1 ? child : FindActiveFirst(child, parts[1]);
                 }
                 Transform t = parts.Length == 1 ? child : FindActiveFirst(child, parts[1]);
                 if (t != null && t.gameObject.activeInHierarchy)

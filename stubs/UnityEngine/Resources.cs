@@ -96,6 +96,13 @@ namespace UnityEngine
                     result = ResourceLoader.LoadPrefab(root);
                 }
             }
+            // Asked as a component type, a prefab gives the component of its root, as a field that
+            // references a prefab does.
+            GameObject prefab = result as GameObject;
+            if (prefab != null && typeof(Component).IsAssignableFrom(type))
+            {
+                return prefab.GetComponent(type);
+            }
             return type.IsInstanceOfType(result) ? result : null;
         }
     }

@@ -223,10 +223,10 @@ namespace Game.Tests
             Assert.True(tooltip.IsVisible);
             Assert.Equal(2, tooltip.actionMenu.ActionCount);
 
-            Click(tooltip.actionMenu, "ACTION_INSPECT_DOOR");
+            Click(tooltip.actionMenu, "Inspect the door");
             Assert.Equal("Locked", Value(tooltip));
             Assert.Equal(1, tooltip.actionMenu.ActionCount);
-            Click(tooltip.actionMenu, "ACTION_UNLOCK_DOOR");
+            Click(tooltip.actionMenu, "Unlock the door");
             Assert.Equal("Unlocked", Value(tooltip));
 
             tooltip.Adapter = Adapters(new SuspensionAdapter(0))[0];

@@ -77,8 +77,8 @@ namespace DalneRia.UI
             // zero. Otherwise, only use the name.
             var costString = action.Cost > 0 ? " (" + action.Cost + ")" : string.Empty;
 
-            // Instantiate the button prefab.
-            GameObject button = CreateButtonObject(action.Name, costString);
+            // Instantiate the button prefab, labelled with the action's text.
+            GameObject button = CreateButtonObject(Language.Get(action.Name, LocalizationSheets.Get(VehicleAction.localizationSheet)), costString);
 
             // Add an action entry to the list of actions
             var entry = new ActionEntry

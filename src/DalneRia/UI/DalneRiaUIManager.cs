@@ -195,9 +195,9 @@ namespace DalneRia.UI
         protected virtual void Start()
         {
             RegisterEventHandlers();
-            // Start runs after every Awake, so the camera mover is already resolved when the first
-            // view is opened.
-            OpenView(topLevelView);
+            // The camera starts at the top-level view, which the stack already holds, so the view
+            // comes up as on arrival; Start runs after every Awake, so its objects exist.
+            OnCameraMoveFinished(null);
         }
 
         protected virtual void OnDestroy()

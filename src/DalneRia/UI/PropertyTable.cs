@@ -72,7 +72,7 @@ namespace DalneRia.UI
             // Labels are named with the count followed by "0 name" or "1 value", so that for 2
             // entries they read "20 name" and "21 value", keeping each name before its value when
             // the table orders children by name.
-            nameLabel.text = property.Name;
+            nameLabel.text = Language.Get(property.Name, LocalizationSheets.Get(LocalizationSheets.Sheet.Parts));
 
             // Instantiate a prefab object for the property value.
             UILabel valueLabel = InstantiateLabel(propertyValueLabelPrefab,
