@@ -255,7 +255,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void X10_TheMechanicIdlesAndTheCustomerTalksWhenSpokenTo()
+        public void X10_TheMechanicIdlesTheCustomerTalksWhenSpokenToAndTheMissionMenuHeaderDimsWithNothingNew()
         {
             Enter(0);
             Animator mechanic = Find("Mission/Actors/Mechanic").GetComponent<Animator>();
@@ -274,6 +274,19 @@ namespace Game.Tests
             Assert.True(customer.GetBool("Talk"));
             GameRun.Do("frames 1");
             Assert.False(customer.GetBool("Talk"));
+
+            GameRun.Start("HQ_Menu");
+            GameObject header = new GameObject("MissionsHeader");
+            header.SetActive(false);
+            header.AddComponent<UILabel>();
+            header.AddComponent<DalneRiaHeader>().worldObject = new GameObject("Missions");
+            header.SetActive(true);
+            Assert.Equal(1f, header.GetComponent<UILabel>().alpha);
+            Mission.Missions[0].Complete(Mission.Rating.OneStar);
+            Mission.Missions[1].Complete(Mission.Rating.Fail);
+            header.SetActive(false);
+            header.SetActive(true);
+            Assert.Equal(0.2f, header.GetComponent<UILabel>().alpha);
         }
     }
 }
