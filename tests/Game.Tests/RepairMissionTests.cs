@@ -182,7 +182,7 @@ namespace Game.Tests
             Assert.Contains("MoreInfo\n      Label [UILabel text=\"Anything else?\"]", window);
             Assert.Contains("Close\n      Label [UILabel text=\"Close\"]", window);
             string name = Find("Mission/UI/Customer GUI/DialogueWindow(Clone)/Name").GetComponent<UILabel>().text;
-            Assert.Equal(name, MissionActorCustomer().Name);
+            Assert.Equal(name, DalneRia.MissionActorManager.Instance.Customer.Name);
             Assert.Contains(name.Split(' ')[0], new[] { "NAME_1", "NAME_2", "NAME_3", "NAME_4", "NAME_5" }.Select(key => Language.Get(key, "MaleNames")));
 
             GameRun.Do("click Mission/UI/Customer GUI/DialogueWindow(Clone)/MoreInfo");
@@ -193,11 +193,6 @@ namespace Game.Tests
             GameRun.Do("click Mission/UI/Customer GUI/DialogueWindow(Clone)/Close", "wait 1");
             Assert.Equal(string.Empty, GameRun.Show("Mission/UI/Customer GUI"));
             Assert.True(Find("Mission/Actors/Customer").collider.enabled);
-        }
-
-        private static DalneRia.Customer MissionActorCustomer()
-        {
-            return DalneRia.MissionActorManager.Instance.Customer;
         }
 
         [Fact]
