@@ -511,7 +511,7 @@ namespace Game.Tests
             Assert.Contains("Members [UILabel text=\"New members: 12\"]", screen);
             Assert.Contains("Budget [UILabel text=\"Budget gained: 1\"]", screen);
             Assert.Contains("Opened [UILabel text=\"No new district this month.\"]", screen);
-            Assert.Contains("Performance [UILabel text=\"An average month.\"]", screen);
+            Assert.Contains("Performance [UILabel text=\"One star\"]", screen);
             Assert.DoesNotContain("FloatingItems", screen);
             Assert.DoesNotContain("InfoControl", screen);
 
