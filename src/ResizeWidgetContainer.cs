@@ -44,6 +44,7 @@ public class ResizeWidgetContainer : MonoBehaviour
         var childWidgets = transform.GetComponentsInChildren<UIWidget>();
 
         Bounds result = new Bounds();
+        bool empty = true;
         
         // With no child widgets the bounds stay empty at zero size, so the widget becomes just the
         // offset.
@@ -64,10 +65,11 @@ public class ResizeWidgetContainer : MonoBehaviour
                     // the widget's own size units.
                     corners[index2] = localMat.MultiplyPoint3x4(corners[index2]);
 
-                    if (index == 0 && index2 == 0)
+                    if (empty)
                         result = new Bounds(corners[index2], Vector3.zero);
                     else
                         result.Encapsulate(corners[index2]);
+                    empty = false;
                 }
             }
         }
