@@ -9,7 +9,7 @@ public static class SceneTable
     {
         new KeyValuePair<string, string[]>("Serial", new string[] { "Scenes/Serial" }),
         new KeyValuePair<string, string[]>("Intro", new string[] { "Scenes/Intro" }),
-        new KeyValuePair<string, string[]>("HQ_Menu", new string[0]),
+        new KeyValuePair<string, string[]>("HQ_Menu", new string[] { "Prefabs/Managers/GameManager", "Prefabs/Managers/MusicManager", "Scenes/HQ_Menu", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/OptionsMenu", "Prefabs/GUI/HelpScreen", "Prefabs/GUI/DebugActions" }),
     };
 }
 

@@ -67,11 +67,11 @@ public class AudioOptions : MonoBehaviour {
 
     public  void SaveSettings () {
         AudioSettingsManager.SetAudioLevel(AudioSettingsManager.AudioChannel.Master, masterVolumeInput.Level);
-        AudioSettingsManager.SetChannelMuted(AudioSettingsManager.AudioChannel.Master, !masterVolumeInput.IsMuted);
+        AudioSettingsManager.SetChannelMuted(AudioSettingsManager.AudioChannel.Master, masterVolumeInput.IsMuted);
         AudioSettingsManager.SetAudioLevel(AudioSettingsManager.AudioChannel.Music, musicVolumeInput.Level);
-        AudioSettingsManager.SetChannelMuted(AudioSettingsManager.AudioChannel.Music, !musicVolumeInput.IsMuted);
+        AudioSettingsManager.SetChannelMuted(AudioSettingsManager.AudioChannel.Music, musicVolumeInput.IsMuted);
         AudioSettingsManager.SetAudioLevel(AudioSettingsManager.AudioChannel.SFX, sfxVolumeInput.Level);
-        AudioSettingsManager.SetChannelMuted(AudioSettingsManager.AudioChannel.SFX, !sfxVolumeInput.IsMuted);
+        AudioSettingsManager.SetChannelMuted(AudioSettingsManager.AudioChannel.SFX, sfxVolumeInput.IsMuted);
 
         AudioSettingsManager.SpeakerMode = GetSelectedSpeakerMode();
         AudioSettingsManager.SaveSettings();
@@ -86,13 +86,13 @@ public class AudioOptions : MonoBehaviour {
 
     private void SetWidgets () {
         masterVolumeInput.Level = AudioSettingsManager.GetAudioLevel(AudioSettingsManager.AudioChannel.Master);
-        masterVolumeInput.IsMuted = !AudioSettingsManager.IsChannelMuted(AudioSettingsManager.AudioChannel.Master);
+        masterVolumeInput.IsMuted = AudioSettingsManager.IsChannelMuted(AudioSettingsManager.AudioChannel.Master);
 
         musicVolumeInput.Level = AudioSettingsManager.GetAudioLevel(AudioSettingsManager.AudioChannel.Music);
-        musicVolumeInput.IsMuted = !AudioSettingsManager.IsChannelMuted(AudioSettingsManager.AudioChannel.Music);
+        musicVolumeInput.IsMuted = AudioSettingsManager.IsChannelMuted(AudioSettingsManager.AudioChannel.Music);
 
         sfxVolumeInput.Level = AudioSettingsManager.GetAudioLevel(AudioSettingsManager.AudioChannel.SFX);
-        sfxVolumeInput.IsMuted = !AudioSettingsManager.IsChannelMuted(AudioSettingsManager.AudioChannel.SFX);
+        sfxVolumeInput.IsMuted = AudioSettingsManager.IsChannelMuted(AudioSettingsManager.AudioChannel.SFX);
 
         // This throws if the current speaker mode has no entry in the dictionary.
         speakerSetupDropdown.value = _speakerModeStrings[AudioSettings.speakerMode];

@@ -134,6 +134,7 @@ public static class AudioSettingsManager {
             _channels[i].Level = PlayerPrefsHelper.GetFloatOrDefault(volumeKey, DefaultVolume);
             _channels[i].IsMuted = PlayerPrefsHelper.GetBoolOrDefault(muteKey, DefaultMuteStatus);
         }
+        AudioListener.volume = _channels[(int) AudioChannel.Master].Level;
         // With no saved key, the current speaker mode is kept, as long as the driver supports it.
         int speakerMode = PlayerPrefsHelper.GetIntOrDefault(SpeakerModePrefKey, (int) AudioSettings.speakerMode);
         if (!Enum.IsDefined(typeof(AudioSpeakerMode), speakerMode)) {

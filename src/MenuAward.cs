@@ -20,9 +20,9 @@ public class MenuAward: MenuBuilding
 
         if (state == MenuManager.State.Overview)
         {
-            // showAvailable turns the regular model on and the available model off.
-            regular.SetActive(showAvailable);
-            available.SetActive(!showAvailable);
+            // Once every mission is completed the available model replaces the regular one.
+            regular.SetActive(!showAvailable);
+            available.SetActive(showAvailable);
         }
 
         if (state == MenuManager.State.End)

@@ -1,5 +1,6 @@
 // Stand-in for the Unity 4 engine (UnityEngine): the host's commands (frames, wait, click, rclick,
-// hover, clickat, rclickat, key, type, guitype, guiclick, show, scene, quit). Not part of Unity's API.
+// hover, clickat, rclickat, key, type, slide, pick, guitype, guiclick, show, scene, quit). Not part of
+// Unity's API.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -42,6 +43,10 @@ namespace UnityEngine
                     return Key(rest);
                 case "type":
                     return Type(rest);
+                case "slide":
+                    return Slide(rest);
+                case "pick":
+                    return Pick(rest);
                 case "guitype":
                     string[] field = rest.Split(new char[] { ' ' }, 2);
                     GUI.TypeInto(int.Parse(field[0], CultureInfo.InvariantCulture), field.Length > 1 ? field[1] : string.Empty);
@@ -168,6 +173,71 @@ namespace UnityEngine
                 }
             }
             return "no text input at " + parts[0] + "\n";
+        }
+
+        /// <summary>
+        /// The slider (a component with a float "value" from 0 to 1) at PATH dragged to VALUE; the
+        /// slider runs its own change events.
+        /// </summary>
+        private static string Slide(string rest)
+        {
+            string[] parts = rest.Split(new char[] { ' ' }, 2);
+            string error;
+            GameObject go = Target(parts[0], out error);
+            if (go == null)
+            {
+                return error;
+            }
+            float amount;
+            if (parts.Length < 2 || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out amount))
+            {
+                return "slide needs a value from 0 to 1\n";
+            }
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                PropertyInfo value = c.GetType().GetProperty("value");
+                if (value != null && value.PropertyType == typeof(float) && value.CanWrite)
+                {
+                    Input.PointAt(go);
+                    value.SetValue(c, amount, null);
+                    Player.RunFrames(1);
+                    return string.Empty;
+                }
+            }
+            return "no slider at " + parts[0] + "\n";
+        }
+
+        /// <summary>
+        /// The item ITEM picked from the popup list (a component with a list of string "items" and a
+        /// string "value") at PATH; the list runs its own change events.
+        /// </summary>
+        private static string Pick(string rest)
+        {
+            string[] parts = rest.Split(new char[] { ' ' }, 2);
+            string error;
+            GameObject go = Target(parts[0], out error);
+            if (go == null)
+            {
+                return error;
+            }
+            string item = parts.Length > 1 ? parts[1] : string.Empty;
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                FieldInfo items = c.GetType().GetField("items");
+                PropertyInfo value = c.GetType().GetProperty("value");
+                if (items != null && items.FieldType == typeof(List<string>) && value != null && value.PropertyType == typeof(string) && value.CanWrite)
+                {
+                    if (!((List<string>)items.GetValue(c)).Contains(item))
+                    {
+                        return "no item " + item + " in " + parts[0] + "\n";
+                    }
+                    Input.PointAt(go);
+                    value.SetValue(c, item, null);
+                    Player.RunFrames(1);
+                    return string.Empty;
+                }
+            }
+            return "no popup list at " + parts[0] + "\n";
         }
 
         private static readonly string[] ShownMembers = new string[] { "text", "spriteName", "value" };

@@ -77,10 +77,13 @@ namespace UnityEngine
             _pass.Add(kind + " \"" + (text == null ? string.Empty : text.Replace("\n", "\\n")) + "\"" + (_enabled ? string.Empty : " disabled"));
         }
 
+        /// <summary>
+        /// The host's lines are trimmed, so a button's text matches without its outer spaces.
+        /// </summary>
         internal static bool DoButton(string text)
         {
             Record("Button", text);
-            if (_enabled && _pressed != null && _pressed == text)
+            if (_enabled && _pressed != null && text != null && _pressed == text.Trim())
             {
                 _pressed = null;
                 return true;
