@@ -43,6 +43,14 @@ namespace Game.Tests
             GameRun.Do("frames 2");
         }
 
+        /// <summary>
+        /// From the game state: the overview, the transportation centre taken over and opened.
+        /// </summary>
+        private static void OpenTransportationCentre()
+        {
+            GameRun.Do("key W", "click HQ_Menu/World/Buildings/TransportationCentre", "click " + Menu + "Popups/BuildingPopup(Clone)/OK", "click HQ_Menu/World/Buildings/TransportationCentre");
+        }
+
         private static AudioSource Source(string name)
         {
             return MusicManager.Instance.transform.Find(name).GetComponent<AudioSource>();
@@ -106,6 +114,8 @@ namespace Game.Tests
 
             GameRun.Do("rclickat 10 10");
             Assert.Equal(MenuManager.State.Game, MenuManager.MenuState);
+            GameRun.Do("hover HQ_Menu/World/Workshop");
+            Assert.True(Player.FindPath("HQ_Menu/World/Workshop").GetComponent<HighlightableObject>().constantlyOn);
             GameRun.Do("click HQ_Menu/World/Workshop");
             Assert.Equal(MenuManager.State.Mission, MenuManager.MenuState);
             GameRun.Do("click " + Menu + "Mission/Back");
@@ -151,7 +161,7 @@ namespace Game.Tests
         {
             Start(true);
             string slots = Menu + "Upgrade/TransportationCentre/VehicleSlots";
-            GameRun.Do("key W", "click HQ_Menu/World/Buildings/TransportationCentre", "click " + Menu + "Popups/BuildingPopup(Clone)/OK", "click HQ_Menu/World/Buildings/TransportationCentre");
+            OpenTransportationCentre();
             Assert.Contains("Unlock [UILabel text=\"Needs 100 members\"]", GameRun.Show(Menu + "Upgrade/TransportationCentre/VehicleFuelConsumption"));
             GameRun.Do("click " + slots + "/Active/Purchase");
             Assert.Equal(0, Upgrade.GetUpgradeOfType(Upgrade.Type.VehicleSlots).Level);
@@ -163,6 +173,9 @@ namespace Game.Tests
             Assert.Contains("Level [UILabel text=\"1\"]", screen);
             Assert.Contains("Price [UILabel text=\"3\"]", screen);
             Assert.Equal(1, Upgrade.GetUpgradeOfType(Upgrade.Type.VehicleSlots).Level);
+            UpgradeBar bar = Player.FindPath(slots + "/Bar").GetComponent<UpgradeBar>();
+            Assert.Equal(bar.activeColor, Player.FindPath(slots + "/Bar/0_UpgradeBarSlot").GetComponent<UISprite>().color);
+            Assert.Equal(bar.inactiveColor, Player.FindPath(slots + "/Bar/1_UpgradeBarSlot").GetComponent<UISprite>().color);
             Assert.Contains("Value [UILabel text=\"18\"]", GameRun.Show(Menu + "Info/Budget"));
         }
 
@@ -171,7 +184,7 @@ namespace Game.Tests
         {
             Start(true);
             string car = Menu + "Upgrade/TransportationCentre/Car";
-            GameRun.Do("key W", "click HQ_Menu/World/Buildings/TransportationCentre", "click " + Menu + "Popups/BuildingPopup(Clone)/OK", "click HQ_Menu/World/Buildings/TransportationCentre");
+            OpenTransportationCentre();
             Assert.Contains("Unlock [UILabel text=\"Opens after 1 completed repair missions\"]", GameRun.Show(car));
 
             GameRun.Do("key F9", "guiclick Add additional members (1000)", "guiclick Complete all 11 missions.", "guiclick Close menu", "click " + Menu + "HQ", "click HQ_Menu/World/Buildings/TransportationCentre");
