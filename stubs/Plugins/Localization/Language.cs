@@ -1,6 +1,7 @@
 // Replacement for the third-party localization package the game uses (Language, LanguageCode): the
 // members the game calls, reading the sheets Languages/<CODE>/<Sheet>.json from the resources.
-// A language without a file for a sheet uses the English one; a missing key gives the key itself.
+// A language without a file for a sheet uses the English one, and so does a key its sheet lacks; a key
+// missing in English too gives the key itself.
 using System.Collections.Generic;
 using System.Text.Json;
 using UnityEngine;
@@ -46,14 +47,24 @@ public static class Language
 
     public static string Get(string key, string sheet)
     {
-        foreach (KeyValuePair<string, string> entry in Sheet(sheet))
+        string text = Find(_current, key, sheet);
+        if (text == null)
+        {
+            text = Find(LanguageCode.EN, key, sheet);
+        }
+        return text == null ? key : text;
+    }
+
+    private static string Find(LanguageCode language, string key, string sheet)
+    {
+        foreach (KeyValuePair<string, string> entry in Sheet(language, sheet))
         {
             if (entry.Key == key)
             {
                 return entry.Value;
             }
         }
-        return key;
+        return null;
     }
 
     /// <summary>
@@ -62,7 +73,7 @@ public static class Language
     public static List<string> GetKeysBeginningWith(string prefix, string sheet)
     {
         List<string> keys = new List<string>();
-        foreach (KeyValuePair<string, string> entry in Sheet(sheet))
+        foreach (KeyValuePair<string, string> entry in Sheet(_current, sheet))
         {
             if (entry.Key.StartsWith(prefix))
             {
@@ -72,16 +83,16 @@ public static class Language
         return keys;
     }
 
-    private static List<KeyValuePair<string, string>> Sheet(string sheet)
+    private static List<KeyValuePair<string, string>> Sheet(LanguageCode language, string sheet)
     {
-        string cacheKey = _current + "/" + sheet;
+        string cacheKey = language + "/" + sheet;
         List<KeyValuePair<string, string>> entries;
         if (_sheets.TryGetValue(cacheKey, out entries))
         {
             return entries;
         }
         entries = new List<KeyValuePair<string, string>>();
-        TextAsset asset = Resources.Load<TextAsset>("Languages/" + _current + "/" + sheet);
+        TextAsset asset = Resources.Load<TextAsset>("Languages/" + language + "/" + sheet);
         if (asset == null)
         {
             asset = Resources.Load<TextAsset>("Languages/" + LanguageCode.EN + "/" + sheet);
