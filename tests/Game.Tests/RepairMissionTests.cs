@@ -23,6 +23,7 @@ namespace Game.Tests
         private static void Enter(int mission)
         {
             GameRun.Start("HQ_Menu");
+            GameRun.Do("frames 1");
             PlayerData.CreateNewData();
             Mission.CurrentMission = Mission.Missions[mission];
             GameManager.Instance.GameState = GameManager.State.Mission;
