@@ -207,7 +207,11 @@ namespace Game.Tests
             string screen = GameRun.Show(Menu + "Mission");
             Assert.Contains("Label [UILabel text=\"11. A hard knock\"]", screen);
             Assert.DoesNotContain("Random", screen.Replace("RandomUnavailable", string.Empty));
-            GameRun.Do("click " + Menu + "Mission/Grid/MissionListItem(Clone)");
+            GameRun.Do("click " + Menu + "Mission/Grid/MissionListItem(Clone)[2]");
+            screen = GameRun.Show(Menu + "Mission/Info");
+            Assert.Contains("Unavailable [UILabel text=\"Needs 30 members\"]", screen);
+            Assert.DoesNotContain("Enter", screen);
+            GameRun.Do("click " + Menu + "Mission/Grid/MissionListItem(Clone)[0]");
             Assert.Contains("Title [UILabel text=\"Running on empty\"]", GameRun.Show(Menu + "Mission/Info"));
             GameRun.Do("click " + Menu + "Mission/Info/Enter", "frames 1");
             Assert.Equal("Mission_Countryside\n", GameRun.Do("scene"));
