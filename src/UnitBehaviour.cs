@@ -35,12 +35,12 @@ public class UnitBehaviour : MonoBehaviour
 	private void Awake()
 	{
 		_follower = new Follower(transform, -1);
-		RegisterEventHandlers();
 	}
 
 	private void Start()
 	{
 		SetupDriverAI();
+		RegisterEventHandlers();
 
 		// A unit with no target heads back to its own station.
 		if (_unit.ActiveTarget == null)

@@ -274,6 +274,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void R5_UnitSentOutOnTheFrameOfATick_TheMonthGoesOnTicking()
+        {
+            Car car = StartWithCar(1);
+            NoCallOuts();
+            MissionController.Instance.CreateMission(new Vector3(-60, 0, -60), Region.Current.Districts[0], Region.MissionType.Breakdown);
+            GameRun.Do("click " + Panel + "Unit1");
+
+            // The click goes up (and the car's object is made) on the frame of the next tick.
+            bool ticked = false;
+            Action onTick = delegate { ticked = true; };
+            Ticker.OnTick += onTick;
+            Until(delegate { return ticked; }, 40);
+            Ticker.OnTick -= onTick;
+            int elapsed = Timer.MonthTicksElapsed;
+            GameRun.Do("frames 28", "rclick " + Items + "BreakdownMissionItem(Clone)");
+            Assert.Equal(elapsed + 1, Timer.MonthTicksElapsed);
+            Assert.NotNull(car.MyBehaviour);
+            GameRun.Do("wait 2");
+            Assert.Equal(elapsed + 3, Timer.MonthTicksElapsed);
+        }
+
+        [Fact]
         public void R6_Resolve_EachCallOutTypeByItsUnit_RatedOverTheMapAndInTheLog()
         {
             NewGame(4, 2000);
