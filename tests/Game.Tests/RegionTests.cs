@@ -30,12 +30,16 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The region's scene with a car bought and assigned to the first station; the map
-        /// tutorial is closed, which starts the month.
+        /// The region's scene with the upgrades and a car bought, the car assigned to the first
+        /// station; the map tutorial is closed, which starts the month.
         /// </summary>
-        private static Car StartWithCar(int region)
+        private static Car StartWithCar(int region, float members, params Upgrade.Type[] upgrades)
         {
-            NewGame(region, 100);
+            NewGame(region, members);
+            foreach (Upgrade.Type upgrade in upgrades)
+            {
+                Assert.True(Upgrade.PurchaseUpgrade(upgrade));
+            }
             PlayerData.Current.PurchaseUnit<Car>(1);
             GameRun.Start("Region" + region);
             GameRun.Do("frames 2", "click " + Items + "VehicleStationItem(Clone)", "click " + Panel + "AssignCar", "click PromptHolder/Prompt(Clone)/OK");
@@ -236,7 +240,7 @@ namespace Game.Tests
         [Fact]
         public void R5_Dispatch_ToCallOutGroundAndStation_UnitGoesHomeWhenIdle()
         {
-            Car car = StartWithCar(1);
+            Car car = StartWithCar(1, 100);
             GameRun.Do("click Region/UI/RegionControl/Timer/Pause");
             NoCallOuts();
             MissionController.Instance.CreateMission(new Vector3(-60, 0, -60), Region.Current.Districts[0], Region.MissionType.Breakdown);
@@ -276,7 +280,7 @@ namespace Game.Tests
         [Fact]
         public void R5_UnitSentOutOnTheFrameOfATick_TheMonthGoesOnTicking()
         {
-            Car car = StartWithCar(1);
+            Car car = StartWithCar(1, 100);
             NoCallOuts();
             MissionController.Instance.CreateMission(new Vector3(-60, 0, -60), Region.Current.Districts[0], Region.MissionType.Breakdown);
             GameRun.Do("click " + Panel + "Unit1");
@@ -361,12 +365,7 @@ namespace Game.Tests
         [Fact]
         public void R7_Patrol_CarWandersItsCircle_AndTakesABreakdownInRange()
         {
-            NewGame(1, 500);
-            Assert.True(Upgrade.PurchaseUpgrade(Upgrade.Type.VehiclePatrol));
-            PlayerData.Current.PurchaseUnit<Car>(1);
-            GameRun.Start("Region1");
-            GameRun.Do("frames 2", "click " + Items + "VehicleStationItem(Clone)", "click " + Panel + "AssignCar", "click PromptHolder/Prompt(Clone)/OK");
-            Car car = (Car)Unit.Units[0];
+            Car car = StartWithCar(1, 500, Upgrade.Type.VehiclePatrol);
             NoCallOuts();
 
             // A right click on the ground offers Move and Patrol.
@@ -392,12 +391,7 @@ namespace Game.Tests
         [Fact]
         public void R8_Fuel_EmptyUnitIsSentHome_StationsRefuel()
         {
-            NewGame(1, 500);
-            Assert.True(Upgrade.PurchaseUpgrade(Upgrade.Type.RefuellingDeal));
-            PlayerData.Current.PurchaseUnit<Car>(1);
-            GameRun.Start("Region1");
-            GameRun.Do("frames 2", "click " + Items + "VehicleStationItem(Clone)", "click " + Panel + "AssignCar", "click PromptHolder/Prompt(Clone)/OK");
-            Car car = (Car)Unit.Units[0];
+            Car car = StartWithCar(1, 500, Upgrade.Type.RefuellingDeal);
             NoCallOuts();
             Assert.Contains("ServiceStationItem(Clone) [UISprite spriteName=\"gen_icon_gasstation\"]", GameRun.Show("Region/UI/FloatingItems"));
 
@@ -420,7 +414,7 @@ namespace Game.Tests
         [Fact]
         public void R9_GameSpeed_ButtonsAndSpace_ChangeTheTickRate_CountdownBar()
         {
-            Car car = StartWithCar(1);
+            StartWithCar(1, 100);
             string timer = "Region/UI/RegionControl/Timer/";
             Assert.Equal("31", GameRun.Show(timer + "Time").Split('"')[1]);
 
@@ -457,7 +451,7 @@ namespace Game.Tests
         [Fact]
         public void R10_MapCameraAndControls_ZoomPanRotate_CompassAndInfo()
         {
-            StartWithCar(1);
+            StartWithCar(1, 100);
             Camera camera = Camera.main;
             string controls = "Region/UI/GameControl/MapControls/";
             Assert.Equal(100f, camera.orthographicSize);
@@ -493,12 +487,7 @@ namespace Game.Tests
         [Fact]
         public void R11_MonthEnd_ClosesTheMonth_ShowsTheScreen_BackToTheMenu_AndASecondMonthStartsClean()
         {
-            NewGame(1, 190);
-            Assert.True(Upgrade.PurchaseUpgrade(Upgrade.Type.Mechanics));
-            PlayerData.Current.PurchaseUnit<Car>(1);
-            Car car = (Car)Unit.Units[0];
-            GameRun.Start("Region1");
-            GameRun.Do("frames 2", "click " + Items + "VehicleStationItem(Clone)", "click " + Panel + "AssignCar", "click PromptHolder/Prompt(Clone)/OK");
+            Car car = StartWithCar(1, 190, Upgrade.Type.Mechanics);
             NoCallOuts();
             District district = Region.Current.Districts[0];
             MissionController.Instance.CreateMission(new Vector3(-45, 0, -45), district, Region.MissionType.Breakdown);
