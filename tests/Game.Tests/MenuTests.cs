@@ -20,7 +20,7 @@ namespace Game.Tests
         /// asked for. The mission and region scenes the menu loads are in the table (empty where
         /// their views are not there).
         /// </summary>
-        private static void Start(bool withGame, bool tutorials = false)
+        internal static void Start(bool withGame, bool tutorials = false)
         {
             foreach (string name in new string[] { "Mission_Countryside", "Mission_City", "Region1" })
             {

@@ -13,36 +13,30 @@ namespace Game.Tests
     public class SaveSystemTests
     {
         [Fact]
-        public void M16_SaveIntoASlotAndLoadItBack_RestoresTheSavedGame()
+        public void M16_SaveFromTheMainMenuAndLoadTheSlotBack_RestoresTheSavedGame()
         {
-            GameRun.Start("HQ_Menu");
-            PlayerData.CreateNewData();
+            const string ui = "HQ_Menu/UI/";
+            MenuTests.Start(true);
             Region.Regions[0].CurrentReputation = 1000;
             PlayerData.Current.PurchaseUnit<Car>(1, 2);
             Upgrade.PurchaseUpgrade(Upgrade.Upgrades[0].UpgradeType);
             float reputation = Region.Regions[0].CurrentReputation;
             int budget = Budget.Available;
 
-            Transform ui = new GameObject("UI").transform;
-            ui.gameObject.AddComponent<Camera>();
-            ui.gameObject.AddComponent<UICamera>();
-            SaveMenu.Open(ui);
-            GameRun.Do("frames 1", "click UI/SaveMenu(Clone)/Slots/Slot2", "type UI/SaveMenu(Clone)/Name First month", "click UI/SaveMenu(Clone)/Save");
-            Assert.Contains("Name [UILabel text=\"First month\"]", GameRun.Show("UI/SaveMenu(Clone)/Slots/Slot2"));
+            GameRun.Do("key S", "click " + ui + "MainMenu/Grid/Save", "click " + ui + "SaveMenu(Clone)/Slots/Slot2", "type " + ui + "SaveMenu(Clone)/Name First month", "click " + ui + "SaveMenu(Clone)/Save");
+            Assert.Contains("Name [UILabel text=\"First month\"]", GameRun.Show(ui + "SaveMenu(Clone)/Slots/Slot2"));
+            GameRun.Do("click " + ui + "SaveMenu(Clone)/Cancel");
 
             PlayerData.Current.PurchaseUnit<Car>(1, 3);
             Upgrade.PurchaseUpgrade(Upgrade.Upgrades[0].UpgradeType);
             Region.Regions[0].CurrentReputation = 0;
 
-            GameRun.Do("key Escape");
-            LoadMenu.Open(ui);
-            GameRun.Do("frames 1", "click UI/LoadMenu(Clone)/Slots/Slot2", "click UI/LoadMenu(Clone)/Load");
-            Assert.Equal("HQ_Menu\n", GameRun.Do("scene"));
+            GameRun.Do("click " + ui + "MainMenu/Grid/Load", "click " + ui + "LoadMenu(Clone)/Slots/Slot2", "click " + ui + "LoadMenu(Clone)/Load", "frames 2");
             Assert.False(LoadMenu.IsOpen);
             Assert.Equal(2, Unit.GetUnits<Car>().Length);
             Assert.Equal(1, Upgrade.Upgrades[0].Level);
             Assert.Equal(reputation, Region.Regions[0].CurrentReputation);
-            Assert.Equal(budget, Budget.Available);
+            Assert.Contains("Value [UILabel text=\"" + budget + "\"]", GameRun.Show(ui + "Info/Budget"));
         }
 
         [Fact]
