@@ -12,10 +12,10 @@ public static class SceneTable
         new KeyValuePair<string, string[]>("HQ_Menu", new string[] { "Prefabs/Managers/GameManager", "Prefabs/Managers/MusicManager", "Scenes/HQ_Menu", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/OptionsMenu", "Prefabs/GUI/HelpScreen", "Prefabs/GUI/DebugActions" }),
         new KeyValuePair<string, string[]>("Mission_Countryside", new string[] { "Scenes/Mission", "Prefabs/GUI/PromptHolder" }),
         new KeyValuePair<string, string[]>("Mission_City", new string[] { "Scenes/Mission", "Prefabs/GUI/PromptHolder" }),
-        new KeyValuePair<string, string[]>("Region1", new string[] { "Scenes/Region", "Scenes/Region1", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager" }),
-        new KeyValuePair<string, string[]>("Region2", new string[] { "Scenes/Region", "Scenes/Region2", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager" }),
-        new KeyValuePair<string, string[]>("Region3", new string[] { "Scenes/Region", "Scenes/Region3", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager" }),
-        new KeyValuePair<string, string[]>("Region4", new string[] { "Scenes/Region", "Scenes/Region4", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager" }),
+        new KeyValuePair<string, string[]>("Region1", new string[] { "Scenes/Region", "Scenes/Region1", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager", "Prefabs/GUI/DebugActions" }),
+        new KeyValuePair<string, string[]>("Region2", new string[] { "Scenes/Region", "Scenes/Region2", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager", "Prefabs/GUI/DebugActions" }),
+        new KeyValuePair<string, string[]>("Region3", new string[] { "Scenes/Region", "Scenes/Region3", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager", "Prefabs/GUI/DebugActions" }),
+        new KeyValuePair<string, string[]>("Region4", new string[] { "Scenes/Region", "Scenes/Region4", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager", "Prefabs/GUI/DebugActions" }),
     };
 }
 

@@ -75,8 +75,12 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>
+        /// "click PATH", or with keys held through the click: "click LeftShift+PATH".
+        /// </summary>
         private static string Click(string path, int button)
         {
+            List<KeyCode> held = HeldKeys(ref path);
             string error;
             GameObject go = Target(path, out error);
             if (go == null)
@@ -84,7 +88,7 @@ namespace UnityEngine
                 return error;
             }
             Input.PointAt(go);
-            PressAndRelease(new KeyCode[] { KeyCode.Mouse0 + button });
+            ClickHolding(held, button);
             return string.Empty;
         }
 
@@ -103,10 +107,43 @@ namespace UnityEngine
 
         private static string ClickAt(string rest, int button)
         {
+            List<KeyCode> held = HeldKeys(ref rest);
             string[] xy = rest.Split(' ');
             Input.PointAt(new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0.0f));
-            PressAndRelease(new KeyCode[] { KeyCode.Mouse0 + button });
+            ClickHolding(held, button);
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Takes the key names before a '+' off the front of a click's argument.
+        /// </summary>
+        private static List<KeyCode> HeldKeys(ref string rest)
+        {
+            List<KeyCode> held = new List<KeyCode>();
+            KeyCode code;
+            int plus;
+            while ((plus = rest.IndexOf('+')) > 0 && Enum.TryParse<KeyCode>(rest.Substring(0, plus), true, out code))
+            {
+                held.Add(code);
+                rest = rest.Substring(plus + 1);
+            }
+            return held;
+        }
+
+        /// <summary>
+        /// The held keys stay down while the mouse button goes down and up.
+        /// </summary>
+        private static void ClickHolding(List<KeyCode> held, int button)
+        {
+            foreach (KeyCode code in held)
+            {
+                Input.PressKey(code);
+            }
+            PressAndRelease(new KeyCode[] { KeyCode.Mouse0 + button });
+            foreach (KeyCode code in held)
+            {
+                Input.ReleaseKey(code);
+            }
         }
 
         /// <summary>

@@ -278,7 +278,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void R5_UnitSentOutOnTheFrameOfATick_TheMonthGoesOnTicking()
+        public void R5_UnitSentOutOnTheFrameOfATick_TheMonthGoesOnTicking_ShiftChainsTargets()
         {
             Car car = StartWithCar(1, 100);
             NoCallOuts();
@@ -297,6 +297,12 @@ namespace Game.Tests
             Assert.NotNull(car.MyBehaviour);
             GameRun.Do("wait 2");
             Assert.Equal(elapsed + 3, Timer.MonthTicksElapsed);
+
+            // Shift chains a second target behind the first; a plain right click replaces them.
+            GameRun.Do("rclickat LeftShift+" + At(new Vector3(-20, 0, -70)));
+            Assert.Equal(2, car.Targets.Count);
+            GameRun.Do("rclickat " + At(new Vector3(-20, 0, -70)));
+            Assert.Single(car.Targets);
         }
 
         [Fact]

@@ -9,6 +9,34 @@ namespace Game.Tests
     public class ToolTests
     {
         [Fact]
+        public void T1_DebugPanel_F9OpensItInARegion_ShortcutsAndButtonsActOnTheMonth()
+        {
+            PlayerData.CreateNewData();
+            Timer.MonthTicksElapsed = 0;
+            Region.Current = Region.Regions[0];
+            GameRun.Start("Region1");
+            GameRun.Do("frames 2", "click PromptHolder/Prompt(Clone)/OK");
+            Assert.DoesNotContain("End Month", GameRun.Show("DebugActions"));
+
+            string screen = GameRun.Do("key F9", "show DebugActions");
+            Assert.Contains("Button \"End Month\"", screen);
+            GameRun.Do("guiclick + Breakdown", "guiclick + Car");
+            Assert.Single(Region.Current.Missions);
+            Assert.Single(Unit.GetUnits<Car>());
+
+            float reputation = Region.Current.CurrentReputation;
+            GameRun.Do("key LeftShift+F6");
+            Assert.Equal(reputation + 100, Region.Current.CurrentReputation);
+            int controlled = System.Array.FindAll(Region.Current.Districts, delegate(District d) { return d.Controlled; }).Length;
+            GameRun.Do("key LeftShift+F7");
+            Assert.Equal(controlled + 1, System.Array.FindAll(Region.Current.Districts, delegate(District d) { return d.Controlled; }).Length);
+
+            screen = GameRun.Do("guiclick End Month", "wait 3", "show");
+            Assert.Empty(Region.Current.Missions);
+            Assert.Contains("Month [UILabel text=\"Month: January\"]", screen);
+        }
+
+        [Fact]
         public void T2_BreakdownGeneratorTester_LogsTheShareOfEachBreakdownOfARun()
         {
             GameRun.Start("Intro");
