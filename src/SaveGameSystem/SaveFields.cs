@@ -23,11 +23,7 @@ namespace SaveGameSystem
 			if(_instanceFields.TryGetValue(type, out fields))
 				return fields;
 
-			Visibilities visibilities = Visibilities.All;
-			SaveInstanceFieldsAttribute attribute = (SaveInstanceFieldsAttribute)Attribute.GetCustomAttribute(type, typeof(SaveInstanceFieldsAttribute), true);
-			if(attribute != null)
-				visibilities = attribute.IncludedVisibilities;
-
+			Visibilities visibilities = Selection(type, typeof(SaveInstanceFieldsAttribute), true);
 			bool baseClasses = !type.IsDefined(typeof(DontSaveBaseClassAttribute), false);
 			fields = new Dictionary<string, FieldInfo>();
 			for(Type t = type; t != null && t != typeof(object) && t != typeof(ValueType); t = baseClasses ? t.BaseType : null)
@@ -51,11 +47,7 @@ namespace SaveGameSystem
 			if(_staticFields.TryGetValue(type, out fields))
 				return fields;
 
-			Visibilities visibilities = Visibilities.All;
-			SaveStaticFieldsAttribute attribute = (SaveStaticFieldsAttribute)Attribute.GetCustomAttribute(type, typeof(SaveStaticFieldsAttribute), false);
-			if(attribute != null)
-				visibilities = attribute.IncludedVisibilities;
-
+			Visibilities visibilities = Selection(type, typeof(SaveStaticFieldsAttribute), false);
 			fields = new Dictionary<string, FieldInfo>();
 			foreach(FieldInfo field in type.GetFields(Declared | BindingFlags.Static))
 			{
@@ -72,6 +64,15 @@ namespace SaveGameSystem
 		public static bool IsData(Type type)
 		{
 			return !typeof(Delegate).IsAssignableFrom(type) && !typeof(UnityEngine.Object).IsAssignableFrom(type);
+		}
+
+		///<summary>
+		///The visibilities the type's attribute selects, all when it has none.
+		///</summary>
+		private static Visibilities Selection(Type type, Type attributeType, bool inherit)
+		{
+			SaveFieldsAttribute attribute = (SaveFieldsAttribute)Attribute.GetCustomAttribute(type, attributeType, inherit);
+			return attribute == null ? Visibilities.All : attribute.IncludedVisibilities;
 		}
 
 		private static bool IsSaved(FieldInfo field, Visibilities visibilities)

@@ -197,16 +197,10 @@ namespace UnityEngine
             string text = parts.Length > 1 ? parts[1] : string.Empty;
             foreach (Component c in go.GetComponents<Component>())
             {
-                if (c.GetType().Name.Contains("Input"))
+                PropertyInfo value = ValueOf(c, typeof(string));
+                if (c.GetType().Name.Contains("Input") && value != null)
                 {
-                    PropertyInfo value = c.GetType().GetProperty("value");
-                    if (value != null && value.PropertyType == typeof(string) && value.CanWrite)
-                    {
-                        Input.PointAt(go);
-                        value.SetValue(c, text, null);
-                        Player.RunFrames(1);
-                        return string.Empty;
-                    }
+                    return SetValue(go, c, value, text);
                 }
             }
             return "no text input at " + parts[0] + "\n";
@@ -232,13 +226,10 @@ namespace UnityEngine
             }
             foreach (Component c in go.GetComponents<Component>())
             {
-                PropertyInfo value = c.GetType().GetProperty("value");
-                if (value != null && value.PropertyType == typeof(float) && value.CanWrite)
+                PropertyInfo value = ValueOf(c, typeof(float));
+                if (value != null)
                 {
-                    Input.PointAt(go);
-                    value.SetValue(c, amount, null);
-                    Player.RunFrames(1);
-                    return string.Empty;
+                    return SetValue(go, c, value, amount);
                 }
             }
             return "no slider at " + parts[0] + "\n";
@@ -261,20 +252,37 @@ namespace UnityEngine
             foreach (Component c in go.GetComponents<Component>())
             {
                 FieldInfo items = c.GetType().GetField("items");
-                PropertyInfo value = c.GetType().GetProperty("value");
-                if (items != null && items.FieldType == typeof(List<string>) && value != null && value.PropertyType == typeof(string) && value.CanWrite)
+                PropertyInfo value = ValueOf(c, typeof(string));
+                if (items != null && items.FieldType == typeof(List<string>) && value != null)
                 {
                     if (!((List<string>)items.GetValue(c)).Contains(item))
                     {
                         return "no item " + item + " in " + parts[0] + "\n";
                     }
-                    Input.PointAt(go);
-                    value.SetValue(c, item, null);
-                    Player.RunFrames(1);
-                    return string.Empty;
+                    return SetValue(go, c, value, item);
                 }
             }
             return "no popup list at " + parts[0] + "\n";
+        }
+
+        /// <summary>
+        /// The component's writable "value" property of the type, or null.
+        /// </summary>
+        private static PropertyInfo ValueOf(Component c, System.Type type)
+        {
+            PropertyInfo value = c.GetType().GetProperty("value");
+            return value != null && value.PropertyType == type && value.CanWrite ? value : null;
+        }
+
+        /// <summary>
+        /// Sets the value as the pointer on the object does, then runs a frame.
+        /// </summary>
+        private static string SetValue(GameObject go, Component c, PropertyInfo value, object newValue)
+        {
+            Input.PointAt(go);
+            value.SetValue(c, newValue, null);
+            Player.RunFrames(1);
+            return string.Empty;
         }
 
         private static readonly string[] ShownMembers = new string[] { "text", "spriteName", "value" };
