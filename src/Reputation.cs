@@ -1,8 +1,13 @@
 using System;
+using SaveGameSystem;
 
 public static class Reputation {
 
     static float _additionalReputation = 0;
+
+    static Reputation() {
+        SaveSystem.RegisterStaticsForSaving(typeof(Reputation));
+    }
 
     public static float AdditionalReputation { get { return _additionalReputation; } set { _additionalReputation = value; } }
 

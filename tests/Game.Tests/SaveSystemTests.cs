@@ -18,9 +18,11 @@ namespace Game.Tests
             const string ui = "HQ_Menu/UI/";
             MenuTests.Start(true);
             Region.Regions[0].CurrentReputation = 1000;
+            Reputation.AddReputation(60);
             PlayerData.Current.PurchaseUnit<Car>(1, 2);
             Upgrade.PurchaseUpgrade(Upgrade.Upgrades[0].UpgradeType);
             float reputation = Region.Regions[0].CurrentReputation;
+            float members = Reputation.GetTotalReputation();
             int budget = Budget.Available;
 
             GameRun.Do("key S", "click " + ui + "MainMenu/Grid/Save", "click " + ui + "SaveMenu(Clone)/Slots/Slot2", "type " + ui + "SaveMenu(Clone)/Name First month", "click " + ui + "SaveMenu(Clone)/Save");
@@ -30,12 +32,14 @@ namespace Game.Tests
             PlayerData.Current.PurchaseUnit<Car>(1, 3);
             Upgrade.PurchaseUpgrade(Upgrade.Upgrades[0].UpgradeType);
             Region.Regions[0].CurrentReputation = 0;
+            Reputation.AddReputation(500);
 
             GameRun.Do("click " + ui + "MainMenu/Grid/Load", "click " + ui + "LoadMenu(Clone)/Slots/Slot2", "click " + ui + "LoadMenu(Clone)/Load", "frames 2");
             Assert.False(LoadMenu.IsOpen);
             Assert.Equal(2, Unit.GetUnits<Car>().Length);
             Assert.Equal(1, Upgrade.Upgrades[0].Level);
             Assert.Equal(reputation, Region.Regions[0].CurrentReputation);
+            Assert.Equal(members, Reputation.GetTotalReputation());
             Assert.Contains("Value [UILabel text=\"" + budget + "\"]", GameRun.Show(ui + "Info/Budget"));
         }
 
