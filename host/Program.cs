@@ -16,6 +16,7 @@ public static class SceneTable
         new KeyValuePair<string, string[]>("Region2", new string[] { "Scenes/Region", "Scenes/Region2", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager", "Prefabs/GUI/DebugActions" }),
         new KeyValuePair<string, string[]>("Region3", new string[] { "Scenes/Region", "Scenes/Region3", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager", "Prefabs/GUI/DebugActions" }),
         new KeyValuePair<string, string[]>("Region4", new string[] { "Scenes/Region", "Scenes/Region4", "Prefabs/GUI/StationPanel", "Prefabs/GUI/PromptHolder", "Prefabs/GUI/TooltipManager", "Prefabs/GUI/DebugActions" }),
+        new KeyValuePair<string, string[]>("BreakdownGeneratorTester", new string[] { "Scenes/BreakdownGeneratorTester" }),
     };
 }
 
