@@ -32,7 +32,7 @@ namespace DalneRia
 
         public override String PartName
         {
-            get { return "BRAKE_CALIPER"; }
+            get { return "BRAKE_DISC"; }
         }
 
         protected override void CreateProperties()

@@ -122,7 +122,8 @@ namespace DalneRia
 
         /// <summary>
         /// A random mission in the scenery: random time, weather, customer and vehicle, a main
-        /// breakdown and one to three minor ones from the default pools that can happen there.
+        /// breakdown and one to three minor ones from the default pools that can happen there, none
+        /// of the main one's fault (a low coolant would fill an overheating engine's empty tank).
         /// </summary>
         public Mission(Scenery scenery)
         {
@@ -144,7 +145,7 @@ namespace DalneRia
             while ((_mainBreakdown.AllowedSpawnLocations & location) == 0);
 
             _minorBreakdowns = BreakdownGenerator.GetRandomMinorBreakdowns(null, Random.Range(1, MaxRandomMinorBreakdowns + 1))
-                .Where(breakdown => (breakdown.AllowedSpawnLocations & location) != 0)
+                .Where(breakdown => (breakdown.AllowedSpawnLocations & location) != 0 && breakdown.StringId != _mainBreakdown.StringId)
                 .ToArray();
         }
 

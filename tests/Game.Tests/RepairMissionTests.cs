@@ -72,6 +72,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void X1_ARandomMissionWithAnOverheatDrawn_OpensNotFixed()
+        {
+            // This seed draws an overheating engine with a low coolant among the minor faults.
+            UnityEngine.Random.seed = 48;
+            Mission.CurrentMission = new Mission(Mission.Scenery.Countryside);
+            GameRun.Start("Mission_Countryside");
+            GameRun.Do("frames 2");
+            Assert.IsType<OverheatEngineBreakdown>(AccidentVehicle.Current.MainBreakdown);
+            Assert.Contains("Status [UILabel text=\"The car is not fixed yet\"]", GameRun.Show("Mission/UI/HUD/MissionControl"));
+        }
+
+        [Fact]
         public void X2_CameraViews_OpenByTheirTriggerAndGoBackByBackButtonOrRightClick()
         {
             Enter(0);
@@ -108,6 +120,11 @@ namespace Game.Tests
             GameRun.Do("hover " + Car + "Hood", "wait 0.6");
             Assert.Equal(string.Empty, GameRun.Show("Mission/UI/Tooltip"));
             Assert.False(Find(Car + "FuelTank").GetComponent<HighlightableObject>().constantlyOn);
+
+            Enter(1);
+            GameRun.Do("hover " + Car + "Door", "wait 0.6");
+            Assert.Equal("Tooltip\n  Name [UILabel text=\"Door\"]\n  Properties\n    00 name [UILabel text=\"Door\"]\n    01 value [UILabel text=\"<?>\"]\n  Actions\n",
+                GameRun.Show("Mission/UI/Tooltip"));
         }
 
         [Fact]
@@ -220,7 +237,10 @@ namespace Game.Tests
         public void X9_EndTheMission_WarnsWhenNotDoneOrPartsAreOffThenRatesItAndKeepsTheBestRating()
         {
             Enter(0);
-            GameRun.Do("click PromptHolder/Prompt(Clone)/OK", "click Mission/UI/HUD/MissionControl/Exit");
+            Assert.DoesNotContain("Close", GameRun.Show("Mission/UI/EndScreen"));
+            GameRun.Do("click PromptHolder/Prompt(Clone)/OK", "click Mission/UI/EndScreen/Slide/Close", "frames 1");
+            Assert.Equal("Mission_Countryside\n", GameRun.Do("scene"));
+            GameRun.Do("click Mission/UI/HUD/MissionControl/Exit");
             Assert.Contains("Headline [UILabel text=\"Leave the car?\"]", GameRun.Show("PromptHolder"));
             GameRun.Do("click PromptHolder/Dialogue(Clone)/Cancel");
             Act("FuelTank", 0);
@@ -244,7 +264,7 @@ namespace Game.Tests
             Assert.Contains("Performance [UILabel text=\"Two stars\"]", end);
             Assert.Equal(string.Empty, GameRun.Show("Mission/UI/HUD"));
 
-            GameRun.Do("click Mission/UI/EndScreen/Close", "frames 1");
+            GameRun.Do("click Mission/UI/EndScreen/Slide/Close", "frames 1");
             Assert.Equal("HQ_Menu\n", GameRun.Do("scene"));
             Assert.Equal(Mission.Rating.TwoStar, Mission.Missions[0].MissionRating);
             Assert.Equal(1, Mission.CompletedMissions());

@@ -76,6 +76,7 @@ namespace DalneRia.UI
 		{
 			base.Awake();
 			_showTooltip = GetComponent<ShowTooltip>() ?? gameObject.AddComponent<ShowTooltip>();
+			_showTooltip.MouseEvents = MouseEvents;
 			_adapter = InstantiateAdapter();
 			_adapter.Initialize();
 		}
