@@ -207,6 +207,9 @@ public class OptionsMenu : MonoBehaviour
 	void Show()
 	{
 		MonoSingleton<MusicManager>.Instance.PlayUISound(MusicManager.Sound.OpenPanel);
+		// Off and on again, so the panels' OnEnable refresh their widgets from the kept settings.
+		_panel.gameObject.SetActive(false);
+		_panel.gameObject.SetActive(true);
 		
 		Holoville.HOTween.HOTween.To(_panel.transform, hideSpeed, _showParms);
 		Timer.Pause(); //Pause timer while the options menu is open

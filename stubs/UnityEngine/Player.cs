@@ -32,7 +32,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Clears the scene and the engine's state and takes the host's scene table: scene name to
-        /// the root prefabs (paths under Resources) that make it, the first scene first.
+        /// the root prefabs (paths under Resources) that make it, the first scene first; a path
+        /// followed by ">Root/Child" places that prefab under an object of one listed before it.
         /// </summary>
         public static void Init(IList<KeyValuePair<string, string[]>> sceneTable)
         {
@@ -425,15 +426,22 @@ namespace UnityEngine
             }
             Application.SetLoadedLevel(level);
             List<GameObject> built = new List<GameObject>();
-            foreach (string path in _scenes[level])
+            foreach (string entry in _scenes[level])
             {
+                string[] parts = entry.Split('>');
+                string path = parts[0];
                 GameObject prefab = Resources.Load(path, typeof(GameObject)) as GameObject;
                 if (prefab == null)
                 {
                     Debug.LogError("Scene " + level + ": no prefab at Resources/" + path);
                     continue;
                 }
-                built.Add(Cloner.CloneIntoScene(prefab, prefab.name));
+                GameObject clone = Cloner.CloneIntoScene(prefab, prefab.name);
+                if (parts.Length > 1)
+                {
+                    clone.transform.SetParent(FindPath(parts[1]).transform, false);
+                }
+                built.Add(clone);
             }
             Activate(built);
             foreach (GameObject go in kept)

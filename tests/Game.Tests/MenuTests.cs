@@ -14,6 +14,7 @@ namespace Game.Tests
     public class MenuTests
     {
         private const string Menu = "HQ_Menu/UI/";
+        private const string Options = Menu + "OptionsMenu/";
 
         /// <summary>
         /// The menu scene with no game, or with a new game whose tutorials are shown already unless
@@ -206,7 +207,8 @@ namespace Game.Tests
             GameRun.Do("click HQ_Menu/World/Workshop");
             string screen = GameRun.Show(Menu + "Mission");
             Assert.Contains("Label [UILabel text=\"11. A hard knock\"]", screen);
-            Assert.DoesNotContain("Random", screen.Replace("RandomUnavailable", string.Empty));
+            Assert.Contains("RandomUnavailable [UILabel text=\"Random missions open once every campaign mission is completed.\"]", screen);
+            Assert.Equal(string.Empty, GameRun.Show(Menu + "Mission/Random"));
             GameRun.Do("click " + Menu + "Mission/Grid/MissionListItem(Clone)[2]");
             screen = GameRun.Show(Menu + "Mission/Info");
             Assert.Contains("Unavailable [UILabel text=\"Needs 30 members\"]", screen);
@@ -248,25 +250,26 @@ namespace Game.Tests
             GameRun.Do("click " + Menu + "Bar/Options", "wait 0.6");
             Assert.True(OptionsMenu.OptionsOpen);
             Assert.True(Timer.Paused);
-            GameRun.Do("slide OptionsMenu/Panel/Audio/Master/Level 0.5", "slide OptionsMenu/Panel/Audio/Music/Level 0.3", "pick OptionsMenu/Panel/Audio/Speakers Mono",
-                "click OptionsMenu/Panel/Graphics/Bloom", "slide OptionsMenu/Panel/Graphics/Quality 0.4", "click OptionsMenu/Panel/Graphics/Fullscreen", "slide OptionsMenu/Panel/Gameplay/UIScale 1");
-            Assert.Contains("Label [UILabel text=\"Low\"]", GameRun.Show("OptionsMenu/Panel/Graphics/Quality"));
-            GameRun.Do("click OptionsMenu/ApplyOptions", "wait 0.6");
+            GameRun.Do("slide " + Options + "Panel/Audio/Master/Level 0.5", "slide " + Options + "Panel/Audio/Music/Level 0.3", "pick " + Options + "Panel/Audio/Speakers Mono",
+                "click " + Options + "Panel/Graphics/Bloom", "slide " + Options + "Panel/Graphics/Quality 0.4", "click " + Options + "Panel/Graphics/Fullscreen", "slide " + Options + "Panel/Gameplay/UIScale 1");
+            Assert.Contains("Label [UILabel text=\"Low\"]", GameRun.Show(Options + "Panel/Graphics/Quality"));
+            GameRun.Do("click " + Options + "ApplyOptions", "wait 0.6");
             Assert.False(OptionsMenu.OptionsOpen);
             Assert.False(Timer.Paused);
             Assert.Equal(0.3f, Source("MusicSource").volume, 3);
             Assert.Equal(AudioSpeakerMode.Mono, AudioSettings.speakerMode);
             Assert.Equal(1, QualitySettings.GetQualityLevel());
-            Assert.Equal(850, Player.FindPath("OptionsMenu").GetComponent<UIRoot>().manualHeight);
+            Assert.Equal(850, Player.FindPath("HQ_Menu/UI").GetComponent<UIRoot>().manualHeight);
             Assert.Contains("Camera [BloomAndLensFlares disabled]", GameRun.Show("HQ_Menu/World/Camera"));
             Assert.Contains("returns in 10 seconds", GameRun.Show("PromptHolder"));
             Assert.True(Screen.fullScreen);
             GameRun.Do("wait 11");
             Assert.False(Screen.fullScreen);
 
-            GameRun.Do("key Escape", "wait 0.6", "slide OptionsMenu/Panel/Audio/Music/Level 0.9", "click OptionsMenu/CancelOptions", "wait 0.6");
+            GameRun.Do("key Escape", "wait 0.6", "slide " + Options + "Panel/Audio/Music/Level 0.9", "click " + Options + "CancelOptions", "wait 0.6");
             Assert.False(OptionsMenu.OptionsOpen);
             Assert.Equal(0.3f, Source("MusicSource").volume, 3);
+            Assert.Contains("Level [UISlider value=0.3]", GameRun.Do("key Escape", "wait 0.6", "show " + Options + "Panel/Audio/Music"));
 
             string hostDll = Path.Combine(Path.GetDirectoryName(typeof(SceneTable).Assembly.Location), "host.dll");
             ProcessStartInfo info = new ProcessStartInfo("dotnet", "exec \"" + hostDll + "\" --scene HQ_Menu");
@@ -274,7 +277,7 @@ namespace Game.Tests
             info.RedirectStandardOutput = true;
             using (Process restart = Process.Start(info))
             {
-                restart.StandardInput.Write("frames 2\nshow OptionsMenu/Panel/Audio\nquit\n");
+                restart.StandardInput.Write("frames 2\nshow HQ_Menu/UI/OptionsMenu/Panel/Audio\nquit\n");
                 restart.StandardInput.Close();
                 string screen = restart.StandardOutput.ReadToEnd();
                 restart.WaitForExit();
@@ -354,12 +357,22 @@ namespace Game.Tests
             float level = AudioSettingsManager.GetAudioLevel(AudioSettingsManager.AudioChannel.Music);
             Assert.Equal(level * 0.5f, music.volume, 3);
 
-            GameRun.Do("slide OptionsMenu/Panel/Audio/Music/Level 0.4", "click OptionsMenu/Panel/Audio/Music/Mute", "click OptionsMenu/ApplyOptions", "wait 0.5");
+            GameRun.Do("slide " + Options + "Panel/Audio/Music/Level 0.4", "click " + Options + "Panel/Audio/Music/Mute", "click " + Options + "ApplyOptions", "wait 0.5");
             Assert.Equal("ClosePanel", Source("UISource").clip.name);
             Assert.Equal(0.4f, music.volume, 3);
             Assert.True(music.mute);
-            GameRun.Do("click " + Menu + "Bar/Options", "wait 0.6", "click OptionsMenu/Panel/Audio/Music/Mute", "click OptionsMenu/ApplyOptions", "wait 0.6");
+            GameRun.Do("click " + Menu + "Bar/Options", "wait 0.6", "click " + Options + "Panel/Audio/Music/Mute", "click " + Options + "ApplyOptions", "wait 0.6");
             Assert.False(music.mute);
+
+            // A repair mission plays its music and its scenery's ambience; the menu its own music again.
+            GameRun.Do("click HQ_Menu/World/Workshop", "click " + Menu + "Mission/Grid/MissionListItem(Clone)[0]", "click " + Menu + "Mission/Info/Enter", "frames 2");
+            Assert.Equal("MissionMusic", music.clip.name);
+            Assert.Equal("AmbientCountryside", Source("AmbientSource ").clip.name);
+            Assert.True(Source("AmbientSource ").isPlaying);
+            LoadingController.LoadScene(LoadingController.Scene.Menu, true);
+            GameRun.Do("frames 2");
+            Assert.Equal("MapMusic", music.clip.name);
+            Assert.False(Source("AmbientSource ").isPlaying);
         }
 
         [Fact]
@@ -393,7 +406,7 @@ namespace Game.Tests
             Assert.Contains("[Application.Quit]", GameRun.Do("click " + Menu + "MainMenu/Grid/Quit"));
 
             Start(false);
-            GameRun.Do("click " + Menu + "MainMenu/Grid/Options", "wait 0.6", "click OptionsMenu/QuitGame", "wait 0.6");
+            GameRun.Do("click " + Menu + "MainMenu/Grid/Options", "wait 0.6", "click " + Options + "QuitGame", "wait 0.6");
             Assert.Contains("Headline [UILabel text=\"Quit\"]", GameRun.Show("PromptHolder"));
             Assert.Contains("[Application.Quit]", GameRun.Do("click PromptHolder/Dialogue(Clone)/OK"));
 

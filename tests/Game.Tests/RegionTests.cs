@@ -491,6 +491,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void M9_M11_InAMonth_EscapeOpensTheOptions_TheHUDOpensTheHelp_TheClockAndCameraStop()
+        {
+            StartWithCar(1, 100);
+            GameRun.Do("wait 1", "key Escape", "wait 0.6");
+            int elapsed = Timer.MonthTicksElapsed;
+            Vector3 position = Camera.main.transform.position;
+            GameRun.Do("key LeftArrow", "wait 2");
+            Assert.True(OptionsMenu.OptionsOpen);
+            Assert.Equal(elapsed, Timer.MonthTicksElapsed);
+            Assert.Equal(position, Camera.main.transform.position);
+
+            GameRun.Do("key Escape", "wait 2", "click Region/UI/GameControl/Help");
+            Assert.True(HelpScreen.IsOpen);
+            elapsed = Timer.MonthTicksElapsed;
+            GameRun.Do("wait 2");
+            Assert.Equal(elapsed, Timer.MonthTicksElapsed);
+            GameRun.Do("click HelpScreen/Close", "wait 2");
+            Assert.True(Timer.MonthTicksElapsed > elapsed);
+        }
+
+        [Fact]
         public void R11_MonthEnd_ClosesTheMonth_ShowsTheScreen_BackToTheMenu_AndASecondMonthStartsClean()
         {
             Car car = StartWithCar(1, 190, Upgrade.Type.Mechanics);
