@@ -8,15 +8,6 @@ namespace UnityEngine
     {
         private Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
         private Dictionary<string, int> m_Integers = new Dictionary<string, int>();
-        private Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        private Dictionary<string, bool> m_Triggers = new Dictionary<string, bool>();
-        private float m_Speed = 1f;
-
-        public float speed
-        {
-            get { return m_Speed; }
-            set { m_Speed = value; }
-        }
 
         public void SetBool(string name, bool value)
         {
@@ -40,28 +31,6 @@ namespace UnityEngine
             int value;
             m_Integers.TryGetValue(name, out value);
             return value;
-        }
-
-        public void SetFloat(string name, float value)
-        {
-            m_Floats[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            float value;
-            m_Floats.TryGetValue(name, out value);
-            return value;
-        }
-
-        public void SetTrigger(string name)
-        {
-            m_Triggers[name] = true;
-        }
-
-        public void ResetTrigger(string name)
-        {
-            m_Triggers[name] = false;
         }
     }
 }

@@ -9,22 +9,15 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         private readonly Type _type0;
-        private readonly Type _type1;
 
         public RequireComponent(Type requiredComponent)
         {
             _type0 = requiredComponent;
         }
 
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            _type0 = requiredComponent;
-            _type1 = requiredComponent2;
-        }
-
         internal Type[] Types()
         {
-            return new Type[] { _type0, _type1 };
+            return new Type[] { _type0 };
         }
     }
 

@@ -4,10 +4,6 @@ namespace UnityEngine
     /// <summary>A sound asset; only its name is kept and its length is always 0.</summary>
     public class AudioClip : Object
     {
-        public float length
-        {
-            get { return 0f; }
-        }
     }
 
     /// <summary>Plays an AudioClip; here it only records its settings and playing flag.</summary>
@@ -15,11 +11,9 @@ namespace UnityEngine
     {
         private AudioClip m_Clip;
         private float m_Volume = 1f;
-        private float m_Pitch = 1f;
         private bool m_Loop;
         private bool m_Mute;
         private int m_Priority = 128;
-        private bool m_PlayOnAwake = true;
         private bool m_IsPlaying;
 
         public AudioClip clip
@@ -32,12 +26,6 @@ namespace UnityEngine
         {
             get { return m_Volume; }
             set { m_Volume = value; }
-        }
-
-        public float pitch
-        {
-            get { return m_Pitch; }
-            set { m_Pitch = value; }
         }
 
         public bool loop
@@ -58,12 +46,6 @@ namespace UnityEngine
             set { m_Priority = value; }
         }
 
-        public bool playOnAwake
-        {
-            get { return m_PlayOnAwake; }
-            set { m_PlayOnAwake = value; }
-        }
-
         public bool isPlaying
         {
             get { return m_IsPlaying; }
@@ -79,17 +61,8 @@ namespace UnityEngine
             m_IsPlaying = false;
         }
 
-        public void Pause()
-        {
-            m_IsPlaying = false;
-        }
-
         // One-shots leave no state behind.
         public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
         {
         }
     }
@@ -98,18 +71,11 @@ namespace UnityEngine
     public class AudioListener : Behaviour
     {
         private static float s_Volume = 1f;
-        private static bool s_Pause;
 
         public static float volume
         {
             get { return s_Volume; }
             set { s_Volume = value; }
-        }
-
-        public static bool pause
-        {
-            get { return s_Pause; }
-            set { s_Pause = value; }
         }
     }
 

@@ -51,21 +51,6 @@ namespace UnityEngine
             m_Center = lo + m_Extents;
         }
 
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.center - bounds.extents);
-            Encapsulate(bounds.center + bounds.extents);
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min;
-            Vector3 hi = max;
-            return point.x >= lo.x && point.x <= hi.x
-                && point.y >= lo.y && point.y <= hi.y
-                && point.z >= lo.z && point.z <= hi.z;
-        }
-
         // Slab test. A ray starting inside the box hits at distance 0.
         public bool IntersectRay(Ray ray, out float distance)
         {

@@ -53,18 +53,6 @@ namespace UnityEngine
             }
         }
 
-        public float fieldOfView
-        {
-            get { return _fieldOfView; }
-            set { _fieldOfView = value; }
-        }
-
-        public bool orthographic
-        {
-            get { return _orthographic; }
-            set { _orthographic = value; }
-        }
-
         public bool isOrthoGraphic
         {
             get { return _orthographic; }
@@ -256,19 +244,9 @@ namespace UnityEngine
             get { return _point; }
         }
 
-        public float distance
-        {
-            get { return _distance; }
-        }
-
         public Collider collider
         {
             get { return _collider; }
-        }
-
-        public Transform transform
-        {
-            get { return _collider == null ? null : _collider.transform; }
         }
     }
 

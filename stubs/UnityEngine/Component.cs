@@ -51,11 +51,6 @@ namespace UnityEngine
             get { return GetComponent<Collider>(); }
         }
 
-        public Renderer renderer
-        {
-            get { return GetComponent<Renderer>(); }
-        }
-
         public AudioSource audio
         {
             get { return GetComponent<AudioSource>(); }
@@ -84,11 +79,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>()
         {
             return _gameObject.GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return _gameObject.GetComponentsInChildren<T>(includeInactive);
         }
     }
 

@@ -13,19 +13,9 @@ namespace UnityEngine
             Console.Error.WriteLine("[Log] " + message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Log(message);
-        }
-
         public static void LogWarning(object message)
         {
             Console.Error.WriteLine("[Warning] " + message);
-        }
-
-        public static void LogWarning(object message, Object context)
-        {
-            LogWarning(message);
         }
 
         public static void LogError(object message)

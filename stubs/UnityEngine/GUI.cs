@@ -125,11 +125,6 @@ namespace UnityEngine
             Record("Label", text);
         }
 
-        public static bool Button(Rect position, string text)
-        {
-            return DoButton(text);
-        }
-
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             return DoButton(text);
@@ -141,11 +136,6 @@ namespace UnityEngine
         public static bool Button(Rect position, Texture image, GUIStyle style)
         {
             return DoButton(image == null ? string.Empty : image.name);
-        }
-
-        public static string TextField(Rect position, string text)
-        {
-            return DoTextField(text);
         }
 
         public static string TextField(Rect position, string text, GUIStyle style)

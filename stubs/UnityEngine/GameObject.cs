@@ -122,16 +122,6 @@ namespace UnityEngine
             get { return GetComponent<Renderer>(); }
         }
 
-        public AudioSource audio
-        {
-            get { return GetComponent<AudioSource>(); }
-        }
-
-        public GUITexture guiTexture
-        {
-            get { return GetComponent<GUITexture>(); }
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -218,11 +208,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             return (T)(object)GetComponentInChildren(typeof(T));
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)

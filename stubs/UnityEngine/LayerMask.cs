@@ -6,12 +6,6 @@ namespace UnityEngine
     {
         private int m_Mask;
 
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
         public static implicit operator int(LayerMask mask)
         {
             return mask.m_Mask;
@@ -22,16 +16,6 @@ namespace UnityEngine
             LayerMask mask = new LayerMask();
             mask.m_Mask = intVal;
             return mask;
-        }
-
-        // Only the "Default" layer (0) is known; any other name gives -1.
-        public static int NameToLayer(string layerName)
-        {
-            if (layerName == "Default")
-            {
-                return 0;
-            }
-            return -1;
         }
     }
 }

@@ -6,19 +6,12 @@ namespace UnityEngine
     {
         public const float PI = 3.14159274f;
         public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = 0.0174532924f;
         public const float Rad2Deg = 57.29578f;
-        public static readonly float Epsilon = float.Epsilon;
 
         public static float Abs(float f)
         {
             return System.Math.Abs(f);
-        }
-
-        public static int Abs(int value)
-        {
-            return System.Math.Abs(value);
         }
 
         // 1 for zero and positive values, -1 for negative ones.
@@ -37,40 +30,6 @@ namespace UnityEngine
             return a < b ? a : b;
         }
 
-        public static float Min(params float[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0f;
-            }
-            float m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] < m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
-        public static int Min(params int[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0;
-            }
-            int m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] < m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
         public static float Max(float a, float b)
         {
             return a > b ? a : b;
@@ -79,40 +38,6 @@ namespace UnityEngine
         public static int Max(int a, int b)
         {
             return a > b ? a : b;
-        }
-
-        public static float Max(params float[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0f;
-            }
-            float m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] > m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
-        public static int Max(params int[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0;
-            }
-            int m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] > m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
         }
 
         public static float Clamp(float value, float min, float max)
@@ -149,39 +74,6 @@ namespace UnityEngine
         public static float Lerp(float from, float to, float t)
         {
             return from + (to - from) * Clamp01(t);
-        }
-
-        public static float InverseLerp(float from, float to, float value)
-        {
-            if (from == to)
-            {
-                return 0f;
-            }
-            return Clamp01((value - from) / (to - from));
-        }
-
-        public static float MoveTowards(float current, float target, float maxDelta)
-        {
-            if (Abs(target - current) <= maxDelta)
-            {
-                return target;
-            }
-            return current + Sign(target - current) * maxDelta;
-        }
-
-        public static bool Approximately(float a, float b)
-        {
-            return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-        }
-
-        public static float Floor(float f)
-        {
-            return (float)System.Math.Floor(f);
-        }
-
-        public static float Ceil(float f)
-        {
-            return (float)System.Math.Ceiling(f);
         }
 
         // Halves round to the even neighbour, as in Unity.
@@ -231,52 +123,9 @@ namespace UnityEngine
             return (float)System.Math.Tan(f);
         }
 
-        public static float Atan(float f)
-        {
-            return (float)System.Math.Atan(f);
-        }
-
         public static float Atan2(float y, float x)
         {
             return (float)System.Math.Atan2(y, x);
-        }
-
-        public static float Acos(float f)
-        {
-            return (float)System.Math.Acos(f);
-        }
-
-        public static float Asin(float f)
-        {
-            return (float)System.Math.Asin(f);
-        }
-
-        public static float Exp(float power)
-        {
-            return (float)System.Math.Exp(power);
-        }
-
-        public static float Log(float f)
-        {
-            return (float)System.Math.Log(f);
-        }
-
-        public static float Log(float f, float p)
-        {
-            return (float)System.Math.Log(f, p);
-        }
-
-        // Wraps t into 0..length.
-        public static float Repeat(float t, float length)
-        {
-            return Clamp(t - Floor(t / length) * length, 0f, length);
-        }
-
-        // Moves t back and forth between 0 and length.
-        public static float PingPong(float t, float length)
-        {
-            t = Repeat(t, length * 2f);
-            return length - Abs(t - length);
         }
 
         public static float SmoothStep(float from, float to, float t)
@@ -284,17 +133,6 @@ namespace UnityEngine
             t = Clamp01(t);
             t = -2f * t * t * t + 3f * t * t;
             return to * t + from * (1f - t);
-        }
-
-        // Shortest signed difference between two angles in degrees (-180..180).
-        public static float DeltaAngle(float current, float target)
-        {
-            float num = Repeat(target - current, 360f);
-            if (num > 180f)
-            {
-                num -= 360f;
-            }
-            return num;
         }
     }
 }

@@ -66,17 +66,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines.ToArray())
-            {
-                if (c.IsRunning(routine))
-                {
-                    c.Stop();
-                }
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in coroutines.ToArray())
@@ -84,7 +73,6 @@ namespace UnityEngine
                 c.Stop();
             }
         }
-
     }
 
     /// <summary>
@@ -125,11 +113,6 @@ namespace UnityEngine
             this.owner = owner;
             this.methodName = methodName;
             _stack.Push(routine);
-        }
-
-        internal bool IsRunning(IEnumerator routine)
-        {
-            return _stack.Contains(routine);
         }
 
         internal void Stop()

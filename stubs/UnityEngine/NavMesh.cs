@@ -7,7 +7,6 @@ namespace UnityEngine
     public enum NavMeshPathStatus
     {
         PathComplete = 0,
-        PathPartial = 1,
         PathInvalid = 2
     }
 
@@ -15,7 +14,6 @@ namespace UnityEngine
     public struct NavMeshHit
     {
         private Vector3 m_Position;
-        private Vector3 m_Normal;
         private float m_Distance;
         private bool m_Hit;
 
@@ -23,12 +21,6 @@ namespace UnityEngine
         {
             get { return m_Position; }
             set { m_Position = value; }
-        }
-
-        public Vector3 normal
-        {
-            get { return m_Normal; }
-            set { m_Normal = value; }
         }
 
         public float distance
@@ -60,11 +52,6 @@ namespace UnityEngine
         {
             get { return m_Status; }
             internal set { m_Status = value; }
-        }
-
-        public void ClearCorners()
-        {
-            m_Corners = new Vector3[0];
         }
     }
 
@@ -110,11 +97,6 @@ namespace UnityEngine
                 return cost;
             }
             return 1f;
-        }
-
-        public static void SetLayerCost(int layer, float cost)
-        {
-            s_LayerCosts[layer] = cost;
         }
     }
 }

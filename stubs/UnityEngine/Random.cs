@@ -9,12 +9,7 @@ namespace UnityEngine
 
         public static int seed
         {
-            get { return s_Seed; }
-            set
-            {
-                s_Seed = value;
-                s_Generator = new System.Random(value);
-            }
+            set { s_Generator = new System.Random(value); }
         }
 
         // Random float in 0..1, both ends included.
@@ -42,36 +37,6 @@ namespace UnityEngine
                 return Mathf.Clamp(result, min, max);
             }
             return Mathf.Clamp(result, max, min);
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 p = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (p.sqrMagnitude <= 1f)
-                    {
-                        return p;
-                    }
-                }
-            }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                    if (p.sqrMagnitude <= 1f)
-                    {
-                        return p;
-                    }
-                }
-            }
         }
     }
 }

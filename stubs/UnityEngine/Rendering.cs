@@ -28,12 +28,6 @@ namespace UnityEngine
         public Texture2D()
         {
         }
-
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
     }
 
     /// <summary>A cube map texture with no pixels.</summary>
@@ -58,24 +52,9 @@ namespace UnityEngine
             set { m_AudioClip = value; }
         }
 
-        public bool isPlaying
-        {
-            get { return m_IsPlaying; }
-        }
-
         public void Play()
         {
             m_IsPlaying = true;
-        }
-
-        public void Stop()
-        {
-            m_IsPlaying = false;
-        }
-
-        public void Pause()
-        {
-            m_IsPlaying = false;
         }
     }
 
@@ -89,26 +68,6 @@ namespace UnityEngine
         public Material()
         {
             m_Colors["_Color"] = Color.white;
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            m_Floats = new Dictionary<string, float>(source.m_Floats);
-            m_Colors = new Dictionary<string, Color>(source.m_Colors);
-            m_Textures = new Dictionary<string, Texture>(source.m_Textures);
-        }
-
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
         }
 
         // True for "_Color", "_MainTex" and any property that was set.
@@ -125,35 +84,9 @@ namespace UnityEngine
             m_Floats[propertyName] = value;
         }
 
-        public float GetFloat(string propertyName)
-        {
-            float value;
-            m_Floats.TryGetValue(propertyName, out value);
-            return value;
-        }
-
-        public void SetColor(string propertyName, Color color)
-        {
-            m_Colors[propertyName] = color;
-        }
-
-        public Color GetColor(string propertyName)
-        {
-            Color value;
-            m_Colors.TryGetValue(propertyName, out value);
-            return value;
-        }
-
         public void SetTexture(string propertyName, Texture texture)
         {
             m_Textures[propertyName] = texture;
-        }
-
-        public Texture GetTexture(string propertyName)
-        {
-            Texture value;
-            m_Textures.TryGetValue(propertyName, out value);
-            return value;
         }
     }
 
@@ -181,8 +114,6 @@ namespace UnityEngine
     {
         private bool m_Enabled = true;
         private Material[] m_Materials = new Material[0];
-        private bool m_CastShadows = true;
-        private bool m_ReceiveShadows = true;
 
         public bool enabled
         {
@@ -202,19 +133,6 @@ namespace UnityEngine
                 }
                 m_Materials[0] = value;
             }
-        }
-
-        public Material sharedMaterial
-        {
-            get
-            {
-                if (m_Materials.Length == 0)
-                {
-                    return null;
-                }
-                return m_Materials[0];
-            }
-            set { material = value; }
         }
 
         // The getter returns the renderer's own array, creating one material if it is empty.
@@ -242,18 +160,6 @@ namespace UnityEngine
         public Bounds bounds
         {
             get { return new Bounds(transform.position, transform.lossyScale); }
-        }
-
-        public bool castShadows
-        {
-            get { return m_CastShadows; }
-            set { m_CastShadows = value; }
-        }
-
-        public bool receiveShadows
-        {
-            get { return m_ReceiveShadows; }
-            set { m_ReceiveShadows = value; }
         }
 
         private Material FirstMaterial()
@@ -286,13 +192,6 @@ namespace UnityEngine
         internal float m_EndWidth = 1f;
         internal Color m_StartColor = Color.white;
         internal Color m_EndColor = Color.white;
-        private bool m_UseWorldSpace = true;
-
-        public bool useWorldSpace
-        {
-            get { return m_UseWorldSpace; }
-            set { m_UseWorldSpace = value; }
-        }
 
         public void SetVertexCount(int count)
         {
@@ -324,44 +223,16 @@ namespace UnityEngine
     /// <summary>A light source; keeps colour, intensity and range.</summary>
     public class Light : Behaviour
     {
-        private Color m_Color = Color.white;
-        private float m_Intensity = 1f;
-        private float m_Range = 10f;
-
-        public Color color
-        {
-            get { return m_Color; }
-            set { m_Color = value; }
-        }
-
-        public float intensity
-        {
-            get { return m_Intensity; }
-            set { m_Intensity = value; }
-        }
-
-        public float range
-        {
-            get { return m_Range; }
-            set { m_Range = value; }
-        }
     }
 
     /// <summary>A particle system; keeps its playing flag and emission rate.</summary>
     public class ParticleSystem : Component
     {
         private bool m_IsPlaying;
-        private float m_EmissionRate = 10f;
 
         public bool isPlaying
         {
             get { return m_IsPlaying; }
-        }
-
-        public float emissionRate
-        {
-            get { return m_EmissionRate; }
-            set { m_EmissionRate = value; }
         }
 
         public void Play()
@@ -372,15 +243,6 @@ namespace UnityEngine
         public void Stop()
         {
             m_IsPlaying = false;
-        }
-
-        public void Pause()
-        {
-            m_IsPlaying = false;
-        }
-
-        public void Clear()
-        {
         }
     }
 
@@ -393,19 +255,12 @@ namespace UnityEngine
     public class GUITexture : GUIElement
     {
         private Texture m_Texture;
-        private Color m_Color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
         private Rect m_PixelInset;
 
         public Texture texture
         {
             get { return m_Texture; }
             set { m_Texture = value; }
-        }
-
-        public Color color
-        {
-            get { return m_Color; }
-            set { m_Color = value; }
         }
 
         public Rect pixelInset
@@ -421,7 +276,6 @@ namespace UnityEngine
         private static readonly string[] s_Names = new string[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
         private static int s_Level = 3;
         private static int s_VSyncCount = 1;
-        private static int s_AntiAliasing;
 
         public static string[] names
         {
@@ -432,12 +286,6 @@ namespace UnityEngine
         {
             get { return s_VSyncCount; }
             set { s_VSyncCount = value; }
-        }
-
-        public static int antiAliasing
-        {
-            get { return s_AntiAliasing; }
-            set { s_AntiAliasing = value; }
         }
 
         public static int GetQualityLevel()
@@ -473,8 +321,6 @@ namespace UnityEngine
             MakeResolution(1600, 900, 60),
             MakeResolution(1920, 1080, 60)
         };
-        private static bool s_ShowCursor = true;
-        private static bool s_LockCursor;
 
         public static int width
         {
@@ -500,23 +346,6 @@ namespace UnityEngine
         public static Resolution[] resolutions
         {
             get { return (Resolution[])s_Resolutions.Clone(); }
-        }
-
-        public static bool showCursor
-        {
-            get { return s_ShowCursor; }
-            set { s_ShowCursor = value; }
-        }
-
-        public static bool lockCursor
-        {
-            get { return s_LockCursor; }
-            set { s_LockCursor = value; }
-        }
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            SetResolution(width, height, fullscreen, 0);
         }
 
         // A refresh rate of 0 means 60 Hz.
@@ -559,40 +388,6 @@ namespace UnityEngine
 
         public static void DrawWireSphere(Vector3 center, float radius)
         {
-        }
-
-        public static void DrawSphere(Vector3 center, float radius)
-        {
-        }
-
-        public static void DrawCube(Vector3 center, Vector3 size)
-        {
-        }
-    }
-
-    /// <summary>Scene-wide render settings: fog, ambient light and skybox.</summary>
-    public static class RenderSettings
-    {
-        private static bool s_Fog;
-        private static Color s_AmbientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-        private static Material s_Skybox;
-
-        public static bool fog
-        {
-            get { return s_Fog; }
-            set { s_Fog = value; }
-        }
-
-        public static Color ambientLight
-        {
-            get { return s_AmbientLight; }
-            set { s_AmbientLight = value; }
-        }
-
-        public static Material skybox
-        {
-            get { return s_Skybox; }
-            set { s_Skybox = value; }
         }
     }
 }

@@ -9,18 +9,6 @@ namespace UnityEngine
     /// </summary>
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            ScriptableObject so = Create(type);
-            so.Enable();
-            return so;
-        }
-
         internal static ScriptableObject Create(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);

@@ -16,70 +16,15 @@ namespace UnityEngine
         }
 
         public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-        public static Vector2 one { get { return new Vector2(1f, 1f); } }
-
-        public float magnitude
-        {
-            get { return (float)System.Math.Sqrt(x * x + y * y); }
-        }
 
         public float sqrMagnitude
         {
             get { return x * x + y * y; }
         }
 
-        public Vector2 normalized
-        {
-            get
-            {
-                float mag = magnitude;
-                if (mag > 1E-05f)
-                {
-                    return this / mag;
-                }
-                return zero;
-            }
-        }
-
-        public static float Distance(Vector2 a, Vector2 b)
-        {
-            return (a - b).magnitude;
-        }
-
-        public static Vector2 Lerp(Vector2 from, Vector2 to, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector2(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t);
-        }
-
-        public static Vector2 operator +(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x + b.x, a.y + b.y);
-        }
-
         public static Vector2 operator -(Vector2 a, Vector2 b)
         {
             return new Vector2(a.x - b.x, a.y - b.y);
-        }
-
-        public static Vector2 operator -(Vector2 a)
-        {
-            return new Vector2(-a.x, -a.y);
-        }
-
-        public static Vector2 operator *(Vector2 a, float d)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
-        public static Vector2 operator *(float d, Vector2 a)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
-        public static Vector2 operator /(Vector2 a, float d)
-        {
-            return new Vector2(a.x / d, a.y / d);
         }
 
         // Approximate equality, as Unity: the squared length of the difference is tiny.

@@ -32,10 +32,6 @@ namespace UnityEngine
         private string _error;
         private string _text = string.Empty;
 
-        public WWW(string url) : this(url, null)
-        {
-        }
-
         public WWW(string url, WWWForm form)
         {
             _task = Send(url, form);

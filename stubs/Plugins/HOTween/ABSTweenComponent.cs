@@ -10,13 +10,6 @@ namespace Holoville.HOTween
     /// </summary>
     public interface IHOTweenComponent
     {
-        bool isComplete { get; }
-        bool isPaused { get; }
-        void Play();
-        void Pause();
-        void Rewind();
-        void Complete();
-        void Kill();
     }
 
     /// <summary>

@@ -254,11 +254,8 @@ public class UIInput : MonoBehaviour
 public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
-    public delegate void BoolDelegate(GameObject go, bool state);
 
     public VoidDelegate onClick;
-    public BoolDelegate onHover;
-    public BoolDelegate onPress;
 
     /// <summary>
     /// The object's listener, added when it has none.
@@ -278,22 +275,6 @@ public class UIEventListener : MonoBehaviour
         if (onClick != null)
         {
             onClick(gameObject);
-        }
-    }
-
-    private void OnHover(bool isOver)
-    {
-        if (onHover != null)
-        {
-            onHover(gameObject, isOver);
-        }
-    }
-
-    private void OnPress(bool isPressed)
-    {
-        if (onPress != null)
-        {
-            onPress(gameObject, isPressed);
         }
     }
 }

@@ -113,7 +113,6 @@ public class UILabel : UIWidget
     public enum Overflow
     {
         ShrinkContent,
-        ClampContent,
         ResizeFreely,
         ResizeHeight
     }
