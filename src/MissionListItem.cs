@@ -60,11 +60,11 @@ public class MissionListItem : MonoBehaviour
 		
 		_label.color = (mission.Available) ? availableColor : unavailableColor;
 		
-		// Stars fill cumulatively by rating: a rating above Two lights all three, above None only
+		// Stars fill cumulatively by rating: a rating above TwoStar lights all three, above Fail only
 		// the first.
-		star1.enabled = mission.MissionRating > DalneRia.Mission.Rating.None;
-		star2.enabled = mission.MissionRating > DalneRia.Mission.Rating.One;
-		star3.enabled = mission.MissionRating > DalneRia.Mission.Rating.Two;
+		star1.enabled = mission.MissionRating > DalneRia.Mission.Rating.Fail;
+		star2.enabled = mission.MissionRating > DalneRia.Mission.Rating.OneStar;
+		star3.enabled = mission.MissionRating > DalneRia.Mission.Rating.TwoStar;
 	}
 	
 	void OnButtonClick()

@@ -1,11 +1,10 @@
-using System;
 using System.Collections.Generic;
 using System.Text.Json;
 
 /// <summary>
 /// Parses the serial server's JSON reply into a dictionary: objects become
 /// Dictionary&lt;string, object&gt;, arrays List&lt;object&gt;, numbers long or double, and
-/// true, false and null their values. Text that is not a JSON object throws.
+/// true, false and null their values.
 /// </summary>
 public class WbJsonParser {
     private readonly string _json;
@@ -16,9 +15,6 @@ public class WbJsonParser {
 
     public Dictionary<string, object> Parse() {
         using (JsonDocument document = JsonDocument.Parse(_json)) {
-            if (document.RootElement.ValueKind != JsonValueKind.Object) {
-                throw new FormatException("The reply is not a JSON object.");
-            }
             return (Dictionary<string, object>)ToValue(document.RootElement);
         }
     }

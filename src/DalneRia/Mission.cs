@@ -33,11 +33,8 @@ namespace DalneRia
         public enum Rating
         {
             Fail = 0,
-            None = 0,
             OneStar = 1,
-            One = 1,
             TwoStar = 2,
-            Two = 2,
             Good = 3
         }
 

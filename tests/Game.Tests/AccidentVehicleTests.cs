@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using DalneRia.Core;
 using Xunit;
@@ -6,53 +5,11 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The vehicle the repair mission builds: its warning lights, its lookups and how it keeps the
-    /// breakdowns applied to it.
+    /// The vehicle the repair mission builds: its lookups, how it keeps the breakdowns applied to
+    /// it and how its engine starts.
     /// </summary>
     public class AccidentVehicleTests
     {
-        [Fact]
-        public void WarningLights_FollowTheVehicle()
-        {
-            AccidentVehicle vehicle = new AccidentVehicle();
-            ElectricalSystem electrical = vehicle.GetFirstObjectOfType<ElectricalSystem>();
-            BrakeSystem brakes = vehicle.GetFirstObjectOfType<BrakeSystem>();
-            CoolingSystem cooling = vehicle.GetFirstObjectOfType<CoolingSystem>();
-            WarningLights lights = vehicle.GetFirstObjectOfType<WarningLights>();
-            Assert.Same(electrical.WarningLights, lights);
-            int raised = 0;
-            lights.StatusChanged += delegate { raised++; };
-
-            electrical.Battery.Charge = 0.3f;
-            vehicle.GetFirstObjectOfType<FuelTank>().FluidLevel = 0.05f;
-            brakes.Handbrake.IsOn = true;
-            electrical.GetHeadlight(ElectricalSystem.LightPosition.Right).IsBroken = true;
-            brakes.BrakeFluidContainer.FluidLevel = 0.5f;
-            cooling.OilTank.FluidLevel = 0.85f;
-            cooling.CoolantFluidContainer.FluidLevel = 0.5f;
-            vehicle.GetFirstObjectOfType<FuelTank>().FluidLevel = 0.5f;
-            vehicle.GetFirstObjectOfType<Engine>().Start();
-            Assert.Equal(Engine.EngineStatus.RunningOK, vehicle.EngineStatus);
-            Assert.Equal(new[] { true, false, true, true, true, false, true, true }, Lit(lights));
-            Assert.Equal(8, raised);
-
-            electrical.Battery.Fill();
-            brakes.Handbrake.IsOn = false;
-            electrical.GetHeadlight(ElectricalSystem.LightPosition.Right).IsBroken = false;
-            brakes.BrakeFluidContainer.FluidLevel = 1;
-            cooling.OilTank.FluidLevel = 0.5f;
-            cooling.CoolantFluidContainer.FluidLevel = 1;
-            Assert.Equal(new[] { false, false, false, false, false, true, false, true }, Lit(lights));
-            vehicle.KillEngine();
-            Assert.False(lights.GetLight(WarningLights.Lights.TemperatureWarning));
-        }
-
-        private static bool[] Lit(WarningLights lights)
-        {
-            return Enum.GetValues(typeof(WarningLights.Lights)).Cast<WarningLights.Lights>()
-                .Where(light => light != WarningLights.Lights.None).Select(lights.GetLight).ToArray();
-        }
-
         [Fact]
         public void Vehicle_FindsBrakeHandbrakeAndWheelsInOrderAndKeepsAppliedBreakdowns()
         {

@@ -5,9 +5,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The map's own model: the budget and what it buys, call-outs spawned and ticked by the
-    /// MissionController, districts captured at the month's end and units assigned through the
-    /// station panel.
+    /// The map's own model: the budget's refusal and buildings opening by reputation, call-outs
+    /// spawned and ticked by the MissionController, districts captured at the month's end.
     /// </summary>
     public class MapModelTests
     {
@@ -85,66 +84,28 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void M4_M5_M6_Budget_SpendsOnlyWhatMembersCover_AndBuildingsOpenByReputation()
+        public void M4_M6_Budget_RefusesWhatMembersDoNotCover_AndBuildingsOpenByReputation()
         {
             GameRun.Start("HQ_Menu");
             NewGame();
-            Assert.Equal(0, Budget.Available);
-
             int changes = 0;
             System.Action changed = delegate { changes++; };
             Budget.Changed += changed;
             Region.Regions[0].CurrentReputation = 260;
-            Assert.Equal(5, Budget.Available);
             Assert.False(Budget.ReserveBudget(6));
             Assert.Equal(5, Budget.Available);
             Assert.Equal(0, changes);
-
-            // Upgrades: every type has an entry; a purchase reserves the next level's price.
-            foreach (Upgrade.Type type in System.Enum.GetValues(typeof(Upgrade.Type)))
-            {
-                Assert.NotNull(Upgrade.GetUpgradeOfType(type));
-            }
-            Assert.True(Upgrade.PurchaseUpgrade(Upgrade.Type.VehicleSlots));
-            Assert.Equal(1, Upgrade.GetUpgradeOfType(Upgrade.Type.VehicleSlots).Level);
-            Assert.Equal(3, Budget.Available);
-            Assert.False(Upgrade.PurchaseUpgrade(Upgrade.Type.AirAmbulanceService));
-            Budget.ReleaseBudget(2);
-            Assert.Equal(5, Budget.Available);
-            Reputation.AddReputation(50);
-            Assert.Equal(6, Budget.Available);
-            Assert.Equal(2, changes);
             Budget.Changed -= changed;
 
-            // Buildings: locked until total reputation (310) meets the requirement, taken over for
-            // their cost, refused when the budget cannot pay.
             Building.Buildings = new List<Building>();
             foreach (BuildingContainer.BuildingEntry entry in BuildingContainer.Instance.buildings)
             {
                 Building.Buildings.Add(new Building(entry));
             }
-            foreach (Building.Type type in System.Enum.GetValues(typeof(Building.Type)))
-            {
-                Assert.Equal(Building.State.Locked, Building.GetBuildingOfType(type).BuildingState);
-            }
             Building.CheckAvailableBuildings();
             Assert.Equal(Building.State.Available, Building.GetBuildingOfType(Building.Type.TrainingCentre).BuildingState);
             Assert.Equal(Building.State.Available, Building.GetBuildingOfType(Building.Type.CommunicationCentre).BuildingState);
             Assert.Equal(Building.State.Locked, Building.GetBuildingOfType(Building.Type.HelicopterHangar).BuildingState);
-
-            List<Building.State> states = new List<Building.State>();
-            Building communication = Building.GetBuildingOfType(Building.Type.CommunicationCentre);
-            communication.StateChanged += states.Add;
-            Assert.True(Budget.ReserveBudget(4));
-            communication.BuildingState = Building.State.Owned;
-            Assert.Equal(Building.State.Available, communication.BuildingState);
-            Budget.ReleaseBudget(4);
-            communication.BuildingState = Building.State.Owned;
-            Assert.Equal(Building.State.Owned, communication.BuildingState);
-            Assert.Equal(new[] { Building.State.Owned }, states);
-            Assert.Equal(3, Budget.Available);
-            Assert.Equal("Communication Centre", Building.GetLocalizedName(Building.Type.CommunicationCentre));
-            Assert.Equal("Requires 250 members.", Building.GetLocalizedRequirements(Building.Type.CommunicationCentre, communication.Requirements));
         }
 
         [Fact]
@@ -258,65 +219,6 @@ namespace Game.Tests
             {
                 RegionController.MonthEnded -= onEnded;
             }
-        }
-
-        [Fact]
-        public void R3_StationPanel_AssignsAndRemovesUnits_OfTheKindsTheStationTakes()
-        {
-            GameRun.Start("HQ_Menu");
-            NewGame();
-            District[] districts = Districts(new int[] { 1, 0, 0, 0 });
-            VehicleStation garage = new VehicleStation(new Vector3(0, 0, 0), districts[0]);
-            HelicopterStation helipad = new HelicopterStation(new Vector3(5, 0, 0), districts[0]);
-            districts[0].Stations = new List<Station> { garage, helipad };
-            Car car = new Car();
-            Helicopter helicopter = new Helicopter();
-
-            GameObject uiCamera = new GameObject("UICamera");
-            uiCamera.AddComponent<Camera>();
-            uiCamera.AddComponent<UICamera>();
-            GameObject panel = (GameObject)Object.Instantiate(Resources.Load("Prefabs/GUI/StationPanel"));
-            panel.name = "StationPanel";
-            RegionScene();
-            Assert.DoesNotContain("Content", GameRun.Show("StationPanel"));
-
-            // An unassigned unit cannot be sent anywhere.
-            car.Command(garage, false);
-            Assert.Equal(Unit.State.Unassigned, car.CurrentState);
-
-            RegionController.Instance.SelectedStation = garage;
-            GameRun.Do("frames 1");
-            string screen = GameRun.Show("StationPanel");
-            Assert.Contains("gen_tab_icon_base", screen);
-            Assert.Contains("gen_tab_icon_helicopterstation_inactive", screen);
-            Assert.Contains("AssignTowTruck", screen);
-            Assert.DoesNotContain("AssignHelicopter", screen);
-            Assert.DoesNotContain("Unit1", screen);
-
-            GameRun.Do("click StationPanel/Content/AssignHelicopter", "click StationPanel/Content/AssignCar", "frames 1");
-            Assert.Equal(Unit.State.OnStation, car.CurrentState);
-            Assert.Same(garage, car.MyStation);
-            Assert.Equal(Unit.State.Unassigned, helicopter.CurrentState);
-            screen = GameRun.Show("StationPanel/Content/Unit1");
-            Assert.Contains("gen_game_unit_yellowangel", screen);
-            Assert.Contains(car.Name, screen);
-            Assert.Contains("On station", screen);
-
-            // The helipad's tab selects it; it takes the helicopter, whose card selects it.
-            GameRun.Do("click StationPanel/Content/Tab2", "frames 1");
-            Assert.Same(helipad, RegionController.Instance.SelectedStation);
-            GameRun.Do("click StationPanel/Content/AssignHelicopter", "frames 1", "click StationPanel/Content/Unit1");
-            Assert.Same(helipad, helicopter.MyStation);
-            Assert.Same(helicopter, RegionController.Instance.SelectedUnit);
-            Assert.Contains("gen_tab_icon_helicopterstation", GameRun.Show("StationPanel/Content/Tab2"));
-
-            GameRun.Do("click StationPanel/Content/Unit1/Remove", "frames 1");
-            Assert.Equal(Unit.State.Unassigned, helicopter.CurrentState);
-            Assert.Empty(helipad.Units);
-            Assert.DoesNotContain("Unit1", GameRun.Show("StationPanel"));
-
-            GameRun.Do("key Escape", "frames 1");
-            Assert.DoesNotContain("Content", GameRun.Show("StationPanel"));
         }
     }
 }

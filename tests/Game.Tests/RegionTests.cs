@@ -181,6 +181,17 @@ namespace Game.Tests
             GameRun.Do("click " + Panel + "Unit1/Remove", "frames 1");
             Assert.Equal(Unit.State.Unassigned, car.CurrentState);
             Assert.Contains("Status [UILabel text=\"0/1\"]", GameRun.Show(Items + "VehicleStationItem(Clone)"));
+
+            // A garage takes no helicopter; the helipad's tab selects it, it takes one, whose card selects it.
+            NewGame(3, 2000);
+            PlayerData.Current.PurchaseUnit<Helicopter>(1);
+            Unit helicopter = Unit.GetUnits<Helicopter>()[0];
+            GameRun.Start("Region3");
+            GameRun.Do("frames 2", "click PromptHolder/Prompt(Clone)/OK", "click " + Items + "VehicleStationItem(Clone)", "frames 1");
+            Assert.DoesNotContain("AssignHelicopter", GameRun.Show(Panel));
+            GameRun.Do("click " + Panel + "Tab2", "frames 1", "click " + Panel + "AssignHelicopter", "frames 1", "click " + Panel + "Unit1");
+            Assert.IsType<HelicopterStation>(helicopter.MyStation);
+            Assert.Same(helicopter, RegionController.Instance.SelectedUnit);
         }
 
         [Fact]

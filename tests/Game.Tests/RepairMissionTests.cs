@@ -187,6 +187,24 @@ namespace Game.Tests
             Act("BrakeFluid", 0);
             Act("BrakeFluid", 0);
             Assert.Contains("Brakes [UISprite disabled]", GameRun.Show("Mission/UI/HUD/WarningLights"));
+
+            // Each other light follows its part; the temperature only while the engine runs hot.
+            AccidentVehicle vehicle = AccidentVehicle.Current;
+            ElectricalSystem electrical = vehicle.GetFirstObjectOfType<ElectricalSystem>();
+            electrical.Battery.Charge = 0.3f;
+            vehicle.GetFirstObjectOfType<FuelTank>().FluidLevel = 0.05f;
+            vehicle.GetFirstObjectOfType<BrakeSystem>().Handbrake.IsOn = true;
+            electrical.GetHeadlight(ElectricalSystem.LightPosition.Right).IsBroken = true;
+            vehicle.GetFirstObjectOfType<CoolingSystem>().OilTank.FluidLevel = 0.5f;
+            Assert.Equal("WarningLights\n  Battery\n  Oil\n  Lights\n  Coolant [UISprite disabled]\n"
+                + "  Handbrake\n  Brakes [UISprite disabled]\n  Temperature [UISprite disabled]\n  Fuel\n",
+                GameRun.Show("Mission/UI/HUD/WarningLights"));
+            vehicle.GetFirstObjectOfType<CoolingSystem>().CoolantFluidContainer.FluidLevel = 0.5f;
+            vehicle.GetFirstObjectOfType<FuelTank>().FluidLevel = 0.5f;
+            vehicle.GetFirstObjectOfType<Engine>().Start();
+            Assert.Contains("  Temperature\n", GameRun.Show("Mission/UI/HUD/WarningLights"));
+            vehicle.KillEngine();
+            Assert.Contains("Temperature [UISprite disabled]", GameRun.Show("Mission/UI/HUD/WarningLights"));
         }
 
         [Fact]

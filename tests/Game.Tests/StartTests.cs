@@ -1,12 +1,13 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// S1 and S2: the serial check and the intro.
+    /// S1 to S3: the serial check, the intro and the serial screen's language buttons.
     /// </summary>
     public class StartTests
     {
@@ -59,6 +60,22 @@ namespace Game.Tests
             GameRun.Start("Intro");
             GameRun.Do("key Escape");
             Assert.Equal("HQ_Menu\n", GameRun.Do("scene"));
+        }
+
+        [Fact]
+        public void S3_SerialLanguageButtons_SwitchLanguageAndReloadTheScene()
+        {
+            GameRun.Start(null);
+            GameRun.Do("frames 2");
+            GameObject before = Player.FindPath("Serial");
+
+            string screen = GameRun.Do("click Serial/UI/Languages/FR", "frames 2", "show");
+            Assert.Contains("Veuillez saisir votre numéro de série", screen);
+            Assert.Equal(LanguageCode.FR, Language.CurrentLanguage());
+            Assert.True(before == null, "the scene was reloaded");
+
+            screen = GameRun.Do("click Serial/UI/Languages/EN", "frames 2", "show");
+            Assert.Contains("Please enter your serial number", screen);
         }
     }
 }

@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// T1 and T2: the developer tools.
+    /// T1 to T3: the developer tools and a scene part that sizes itself.
     /// </summary>
     public class ToolTests
     {
@@ -62,6 +62,28 @@ namespace Game.Tests
             }
             Assert.Equal(40, counted);
             Assert.False(tester.RunningTest);
+        }
+
+        [Fact]
+        public void T3_ResizeWidgetContainer_FitsTheBoundsOfItsChildWidgetsPlusTheOffset()
+        {
+            GameRun.Start("Intro");
+            GameObject container = new GameObject("Container");
+            UIWidget widget = container.AddComponent<UIWidget>();
+            ResizeWidgetContainer resize = container.AddComponent<ResizeWidgetContainer>();
+            resize.offset = new Vector2(10, 20);
+            Vector3[] positions = { new Vector3(-50, 0, 0), new Vector3(70, 30, 0) };
+            foreach (Vector3 position in positions)
+            {
+                GameObject child = new GameObject("Child");
+                child.transform.parent = container.transform;
+                child.transform.localPosition = position;
+                child.AddComponent<UIWidget>();
+            }
+            resize.resizeNow = true;
+            GameRun.Do("frames 1");
+            Assert.Equal(230, widget.width);
+            Assert.Equal(150, widget.height);
         }
     }
 }
