@@ -8,16 +8,16 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        private readonly Type _type0;
+        private readonly Type _type;
 
         public RequireComponent(Type requiredComponent)
         {
-            _type0 = requiredComponent;
+            _type = requiredComponent;
         }
 
-        internal Type[] Types()
+        internal Type Type
         {
-            return new Type[] { _type0 };
+            get { return _type; }
         }
     }
 

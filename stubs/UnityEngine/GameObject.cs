@@ -135,12 +135,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type needed in req.Types())
+                if (GetComponent(req.Type) == null)
                 {
-                    if (needed != null && GetComponent(needed) == null)
-                    {
-                        AddComponent(needed);
-                    }
+                    AddComponent(req.Type);
                 }
             }
             Component component = (Component)Activator.CreateInstance(type, true);

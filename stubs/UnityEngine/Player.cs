@@ -439,7 +439,9 @@ namespace UnityEngine
                 GameObject clone = Cloner.CloneIntoScene(prefab, prefab.name);
                 if (parts.Length > 1)
                 {
+                    // Activated with the tree it is put under.
                     clone.transform.SetParent(FindPath(parts[1]).transform, false);
+                    continue;
                 }
                 built.Add(clone);
             }

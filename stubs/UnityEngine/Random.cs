@@ -4,8 +4,7 @@ namespace UnityEngine
     /// <summary>Pseudo-random numbers backed by a System.Random that is rebuilt whenever seed is set.</summary>
     public static class Random
     {
-        private static int s_Seed = System.Environment.TickCount;
-        private static System.Random s_Generator = new System.Random(s_Seed);
+        private static System.Random s_Generator = new System.Random(System.Environment.TickCount);
 
         public static int seed
         {
