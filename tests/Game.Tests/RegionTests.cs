@@ -538,6 +538,11 @@ namespace Game.Tests
             int budget = Budget.Available;
             Region.Current.MissionWeights[0] = 1;
 
+            // While the month runs the screen's Close can't be reached.
+            Assert.DoesNotContain("Close", GameRun.Show("Region/UI/MonthEndScreen"));
+            GameRun.Do("click Region/UI/MonthEndScreen/Slide/Close", "click Region/UI/MonthEndScreen/Close", "frames 1");
+            Assert.Equal("Region1\n", GameRun.Do("scene"));
+
             // The car is out again when the month runs out on its own.
             GameRun.Do("rclick " + Items + "BreakdownMissionItem(Clone)", "frames 1");
             Timer.MonthTicksElapsed = Timer.MonthTicksTotal - 2;
@@ -565,7 +570,7 @@ namespace Game.Tests
             Assert.DoesNotContain("InfoControl", screen);
 
             // Close: the menu, then the region list's way into the region again.
-            GameRun.Do("click Region/UI/MonthEndScreen/Close", "frames 1");
+            GameRun.Do("click Region/UI/MonthEndScreen/Slide/Close", "frames 1");
             Assert.Equal("HQ_Menu\n", GameRun.Do("scene"));
             Assert.Null(Region.Current);
             Assert.Null(Player.FindPath("Region"));
