@@ -137,7 +137,7 @@ public class DebugActions : MonoBehaviour
 		}
 		if (GUILayout.Button(" Complete all 11 missions."))
 		{
-			int num = MissionContainer.Instance.missions.Count;
+			int num = DalneRia.Mission.Missions.Length;
 			for (int missionIndex = 0; missionIndex < num; missionIndex++)
 			{
 				DalneRia.Mission.Missions[missionIndex].Complete(DalneRia.Mission.Rating.Good);

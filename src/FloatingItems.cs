@@ -91,6 +91,9 @@ public class FloatingItems : MonoBehaviour {
 	/// </summary>
 	private void CreateFloatingItem(AObject aObject) {
 		var prefab = Resources.Load(aObject.ItemPrefabPath);
+		if (prefab == null) {
+			return;
+		}
 		var go = Instantiate(prefab) as GameObject;
 		if (go == null) {
 			return;

@@ -89,10 +89,10 @@ public class MapCamera : MonoBehaviour {
     private void Init() {
         _zoomSize = camera.orthographicSize;
         _wantedRotation = transform.rotation;
-        // Halving the bounds puts the usable field at half the box's size, e.g. a max of (200, 0,
-        // 200) gives a field edge at x = 100.
-        _fieldMax = bounds.max * 0.5f;
-        _fieldMin = bounds.min * 0.5f;
+        // Halving the extents about the center puts the usable field at half the box's size, e.g.
+        // extents of (200, 0, 200) about the origin give a field edge at x = 100.
+        _fieldMax = bounds.center + bounds.extents * 0.5f;
+        _fieldMin = bounds.center - bounds.extents * 0.5f;
         SetCameraScrollSpeed(GameplaySettingManager.GetScrollSpeed());
     }
 
@@ -242,8 +242,8 @@ public class MapCamera : MonoBehaviour {
         }
         #endregion
 
-        transform.Translate(Vector3.right * _moveHorizontal * mousePanSpeed * modifier * deltaTime);
-        transform.Translate(Vector3.forward * _moveVertical * mousePanSpeed * modifier * deltaTime);
+        transform.Translate(Vector3.right * _moveHorizontal * mousePanSpeed * modifier * deltaTime, Space.World);
+        transform.Translate(Vector3.forward * _moveVertical * mousePanSpeed * modifier * deltaTime, Space.World);
 
         // Drag movement keeps decaying after the button is released, so the view slides briefly.
         _moveHorizontal *= mouseDampening;

@@ -15,7 +15,9 @@ public class MenuBuilding : MonoBehaviour
 		if(!collider)
 			Debug.LogError("Overview needs a collider! add one!");
 
-        _highlight = GetComponent<HighlightableObject>() ?? gameObject.AddComponent<HighlightableObject>();
+        _highlight = GetComponent<HighlightableObject>();
+		if(_highlight == null)
+			_highlight = gameObject.AddComponent<HighlightableObject>();
 		
 		MenuManager.StateChanged += OnStateChanged;
 	}

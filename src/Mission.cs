@@ -154,8 +154,8 @@ public abstract class Mission : Location
 	}
 
 	/// <summary>
-	/// Example with MaxTicks 30: 0 left is Bad if attended, 1..14 Ok, 16..30 Good; exactly 15 falls
-	/// through to Ok. An unattended, unfinished mission is Fail.
+	/// Example with MaxTicks 30: 0 left is Bad if attended, 1..15 Ok, 16..30 Good. An unattended,
+	/// unfinished mission is Fail.
 	/// </summary>
 	public Rating GetRating()
 	{
@@ -174,7 +174,7 @@ public abstract class Mission : Location
 			return _completed || _state == State.Increase ? Rating.Good : Rating.Fail;
 		}
 
-		return Rating.Ok;
+		return _completed || _state == State.Increase ? Rating.Ok : Rating.Fail;
 	}
 
 	public string GetLocalizedRating(Rating rating)

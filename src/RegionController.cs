@@ -560,6 +560,10 @@ public class RegionController : MonoSingleton<RegionController>
 				{
 					hoverLocation = floatingItem.MyObject;
 				}
+				else if (!(floatingItem.MyObject is Location))
+				{
+					hoverLocation = null;
+				}
 			}
 			else
 			{

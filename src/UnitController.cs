@@ -71,7 +71,9 @@ public class UnitController : MonoSingleton<UnitController>
 
 		// The prefab's UnitBehaviour is used if present, otherwise one is added.
 		var obj = Instantiate(Resources.Load(unit.PrefabPath)) as GameObject;
-		var behaviour = obj.GetComponent<UnitBehaviour>() ?? obj.AddComponent<UnitBehaviour>();
+		var behaviour = obj.GetComponent<UnitBehaviour>();
+		if (behaviour == null)
+			behaviour = obj.AddComponent<UnitBehaviour>();
 		behaviour.FollowerSpeed = unit.Speed;
 
 		obj.transform.parent = transform;

@@ -50,6 +50,11 @@ public class UpgradeBuilding : MenuBuilding
             return;
         }
 
+        if (_building != null)
+        {
+            _building.StateChanged -= SetState;
+        }
+
         _building = Building.GetBuildingOfType(type);
         if (_building != null)
         {
@@ -57,7 +62,7 @@ public class UpgradeBuilding : MenuBuilding
 
             BuildingItems.CreateBuildingItem(_building, transform);
 
-            // Each Init adds another StateChanged handler, and OnDestroy removes only one.
+            // One handler at a time: the one on the building taken before was removed above.
             _building.StateChanged += SetState;
         }
     }

@@ -196,9 +196,15 @@ namespace Game.Tests
             RegionController.MonthEnded += onEnded;
             try
             {
-                // The unanswered call-out is closed as failed: the month rates -0.5 and the
-                // region loses half its reputation per rating point (50).
+                // The unanswered call-outs (one with exactly half its 30 ticks left) are closed as
+                // failed: the month rates -0.5 and the region loses half its reputation per rating
+                // point (50).
                 MissionController.Instance.CreateMission(districts[0].Position, districts[0], Region.MissionType.Breakdown);
+                MissionController.Instance.CreateMission(districts[0].Position, districts[0], Region.MissionType.Breakdown);
+                for (int i = 0; i < 15; i++)
+                {
+                    region.Missions[1].OnTick();
+                }
                 RegionController.Instance.EndMonth(false);
                 Assert.Empty(region.Missions);
                 Assert.Equal(-0.5f, RegionController.Instance.Rating);

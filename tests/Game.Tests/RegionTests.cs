@@ -279,6 +279,8 @@ namespace Game.Tests
             Assert.Equal(Mission.State.Decrease, mission.MyState);
             Assert.IsType<WayPoint>(car.ActiveTarget);
             Assert.True(Vector3.Distance(point, car.ActiveTarget.Position) < 1f);
+            // A way point has no marker view: announced, it makes none.
+            AObject.Create(car.ActiveTarget);
 
             // Idle there for three ticks, it drives home and its marker goes.
             Until(delegate { return car.CurrentState == Unit.State.OnStation; }, 400);
@@ -499,6 +501,12 @@ namespace Game.Tests
             Assert.True(Region.ShowInfo);
             Assert.Contains("Info", GameRun.Show(Items + "BreakdownMissionItem(Clone)"));
             GameRun.Do("click " + controls + "Info", "frames 1");
+
+            // Facing west, screen up is world -x: a drag up with the middle button (key code 325)
+            // moves the camera to +x.
+            float x = camera.transform.position.x;
+            GameRun.Do("clickat 640 300", "clickat 325+640 400", "frames 10");
+            Assert.True(camera.transform.position.x > x + 10);
         }
 
         [Fact]
