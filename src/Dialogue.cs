@@ -22,6 +22,8 @@ public class Dialogue : Prompt
 
     protected virtual void OnCancelClick()
     {
+        if(_closed)
+            return;
         if(_closedDelegate != null)
             _closedDelegate(false);
         
@@ -32,7 +34,7 @@ public class Dialogue : Prompt
     {
         base.Update();
 	  
-        if(Input.GetKeyDown(KeyCode.Return))
+        if(!_closed && Input.GetKeyDown(KeyCode.Return))
         {
             if (_closedDelegate != null)
                 _closedDelegate(true);

@@ -233,7 +233,7 @@ public static class GraphicsSettingsManager
         {
             QualityState = Quality.High;
         }
-        else if (qualityState <= QualitySettings.names.Length)
+        else if (qualityState < QualitySettings.names.Length)
         {
             QualityState = (Quality)qualityState;
         }

@@ -88,8 +88,8 @@ public class HOTweenWidget : MonoBehaviour
 
     void OnDrawGizmos()
     {
-        // Draw tween target position given in local space.
-        Vector3 worldPosition = transform.TransformPoint(transform.position + vector3Field);
+        // Draw tween target position given in the parent's local space.
+        Vector3 worldPosition = transform.parent != null ? transform.parent.TransformPoint(transform.localPosition + vector3Field) : transform.localPosition + vector3Field;
         Gizmos.DrawWireSphere(worldPosition, 0.1f);
 
         Gizmos.DrawLine(worldPosition, transform.position);

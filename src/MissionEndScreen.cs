@@ -157,7 +157,10 @@ public class MissionEndScreen : MonoBehaviour
         {
             foreach (HOTweenWidget hoTweenWidget in tweenWidgets)
             {
-                hoTweenWidget.playSound = false;
+                if (hoTweenWidget != null)
+                {
+                    hoTweenWidget.playSound = false;
+                }
             }
 
             star1.playSound = false;

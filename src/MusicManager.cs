@@ -142,6 +142,14 @@ public class MusicManager : MonoSingleton<MusicManager> {
         }
 
         AudioSource source = GetChannelSource(channel);
+        // Fade and VolumeChanged recompute the channel with this clip's modifier.
+        if (channel == Channel.Music) {
+            _musicClipVolume = volumeModifier;
+        } else if (channel == Channel.Ambient) {
+            _ambientClipVolume = volumeModifier;
+        } else {
+            _uiClipVolume = volumeModifier;
+        }
         source.loop = loop;
         source.clip = clip;
         source.volume = GetChannelVolume(channel) * volumeModifier;
@@ -262,6 +270,10 @@ public class MusicManager : MonoSingleton<MusicManager> {
         // A zero duration applies the volume at once and avoids a division by zero.
         if (seconds == 0f) {
             volumeAdjustment = volume;
+            targetVolume = volume;
+            fadeLeft = 0f;
+            _musicSource.volume = AudioSettingsManager.GetAudioLevel(AudioSettingsManager.AudioChannel.Music) * volumeAdjustment * _musicClipVolume;
+            _ambientSource.volume = AudioSettingsManager.GetAudioLevel(AudioSettingsManager.AudioChannel.Music) * volumeAdjustment * _ambientClipVolume;
             return;
         }
 

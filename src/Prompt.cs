@@ -51,8 +51,9 @@ public class Prompt : MonoBehaviour {
     }
 
     protected virtual void Update() {
-        // Inactive prompts get no Update, so Escape closes only the displayed one.
-        if (Input.GetKeyDown(KeyCode.Escape)) {
+        // Inactive prompts get no Update and a closed one is only fading out, so Escape closes
+        // only the displayed one.
+        if (!_closed && Input.GetKeyDown(KeyCode.Escape)) {
             if (_closedDelegate != null) {
                 _closedDelegate(false);
             }
@@ -61,6 +62,9 @@ public class Prompt : MonoBehaviour {
     }
 
     protected virtual void OnOkClick() {
+        if (_closed) {
+            return;
+        }
         if (_closedDelegate != null) {
             _closedDelegate(true);
         }

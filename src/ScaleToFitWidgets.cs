@@ -56,7 +56,7 @@ public class ScaleToFitWidgets : MonoBehaviour
         // it 5 units left.
         transform.localPosition = bounds.center + new Vector3(
             margins.right - margins.left,
-            margins.bottom - margins.top)/2;
+            margins.top - margins.bottom)/2;
     }
 
     [System.Serializable]

@@ -15,9 +15,10 @@ public class Tutorial
         LoseDistrict,   // 6
         NewRegion,      // 7
         LoseRegion,     // 8
-        LoseGame1,      // 9
-        LoseGame2,      // 10
-        MapMission,     // 11
+        EndGame,        // 9
+        LoseGame1,      // 10
+        LoseGame2,      // 11
+        MapMission,     // 12
     }
 
     private const string TitlePrefix = "_TITLE";

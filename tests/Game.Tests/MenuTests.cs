@@ -343,6 +343,14 @@ namespace Game.Tests
             GameRun.Start("HQ_Menu");
             GameRun.Do("frames 2", "key W");
             Assert.Equal("PromptHolder\n", GameRun.Show("PromptHolder"));
+
+            // Escape again on a prompt still fading out leaves the next one open and tracked.
+            Tutorial.CreateTutorialPrompt(Tutorial.Type.NewGame1);
+            Tutorial.CreateTutorialPrompt(Tutorial.Type.NewGame2);
+            Tutorial.CreateTutorialPrompt(Tutorial.Type.MapMission);
+            GameRun.Do("key Escape", "frames 1", "key Escape", "wait 0.6");
+            Assert.True(Prompt.PromptOpen);
+            Assert.Contains("Headline [UILabel text=\"FIRST_MISSION_TEXTBOX_TITLE\"]", GameRun.Show("PromptHolder"));
         }
 
         [Fact]
@@ -363,6 +371,8 @@ namespace Game.Tests
             Assert.True(music.mute);
             GameRun.Do("click " + Menu + "Bar/Options", "wait 0.6", "click " + Options + "Panel/Audio/Music/Mute", "click " + Options + "ApplyOptions", "wait 0.6");
             Assert.False(music.mute);
+            MusicManager.Instance.SetFadeTo(0.5f, 0f);
+            Assert.Equal(0.2f, music.volume, 3);
 
             // A repair mission plays its music and its scenery's ambience; the menu its own music again.
             GameRun.Do("click HQ_Menu/World/Workshop", "click " + Menu + "Mission/Grid/MissionListItem(Clone)[0]", "click " + Menu + "Mission/Info/Enter", "frames 2");

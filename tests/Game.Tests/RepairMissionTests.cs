@@ -272,7 +272,10 @@ namespace Game.Tests
             GameRun.Do("click PromptHolder/Dialogue(Clone)/Cancel");
             Act("Alternator", 1);
 
-            GameRun.Do("click Mission/UI/HUD/MissionControl/Exit", "wait 3");
+            // A click skips the end sequence, with an empty slot among its widgets too.
+            Find("Mission/UI/EndScreen").GetComponent<MissionEndScreen>().tweenWidgets = new HOTweenWidget[1];
+            GameRun.Do("click Mission/UI/HUD/MissionControl/Exit", "frames 2", "click Mission/UI/EndScreen/Headline");
+            Assert.Equal(1f, Find("Mission/UI/EndScreen").GetComponent<UIPanel>().alpha);
             string end = GameRun.Show("Mission/UI/EndScreen");
             Assert.Contains("Headline [UILabel text=\"Mission accomplished\"]", end);
             Assert.Contains("ActionsPerformed [UILabel text=\"Actions taken: 3\"]", end);

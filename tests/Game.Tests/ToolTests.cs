@@ -72,7 +72,7 @@ namespace Game.Tests
             UIWidget widget = container.AddComponent<UIWidget>();
             ResizeWidgetContainer resize = container.AddComponent<ResizeWidgetContainer>();
             resize.offset = new Vector2(10, 20);
-            Vector3[] positions = { new Vector3(-50, 0, 0), new Vector3(70, 30, 0) };
+            Vector3[] positions = { new Vector3(150, 0, 0), new Vector3(270, 30, 0) };
             foreach (Vector3 position in positions)
             {
                 GameObject child = new GameObject("Child");
@@ -84,6 +84,16 @@ namespace Game.Tests
             GameRun.Do("frames 1");
             Assert.Equal(230, widget.width);
             Assert.Equal(150, widget.height);
+
+            // ScaleToFitWidgets: a larger top margin moves the frame up.
+            GameObject frame = new GameObject("Frame");
+            frame.SetActive(false);
+            ScaleToFitWidgets fit = frame.AddComponent<ScaleToFitWidgets>();
+            fit.widgetParent = container.transform.GetChild(0);
+            fit.margins = new ScaleToFitWidgets.Margins();
+            fit.margins.top = 20;
+            frame.SetActive(true);
+            Assert.Equal(10f, frame.transform.localPosition.y);
         }
     }
 }
