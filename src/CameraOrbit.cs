@@ -58,10 +58,14 @@ public class CameraOrbit : MonoBehaviour
       currentRotation = transform.rotation;
       desiredRotation = transform.rotation;
 
-      // Vector3.Angle is unsigned, so both start angles fall in 0..180 whatever the current
-      // orientation is.
-      xDeg = Vector3.Angle(Vector3.right, transform.right );
-      yDeg = Vector3.Angle(Vector3.up, transform.up );
+      // The start angles are the camera's own yaw and pitch, the pitch signed (-180..180) so
+      // that the limits and ClampAngle read it as the rotation does.
+      xDeg = transform.eulerAngles.y;
+      yDeg = transform.eulerAngles.x;
+      if (yDeg > 180)
+      {
+         yDeg -= 360;
+      }
       // Pan speed scales linearly with distance. With the defaults, a distance of 25.05 gives 0.48
       // * 0.5 + 0.02 = 0.26.
       panSpeed = ((maxPanSpeed - minPanSpeed) * ((currentDistance - minDistance) / (maxDistance - minDistance)) + minPanSpeed);

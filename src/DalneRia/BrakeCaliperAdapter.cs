@@ -6,7 +6,7 @@ using DalneRia.UI;
 namespace DalneRia
 {
     /// <summary>
-    /// Has no properties and offers only the unstick action. Observing the caliper lets
+    /// Has no properties and offers only the unstick action. Observing the wheel system lets
     /// UpdateProperties fire once the tire is back on.
     /// </summary>
     public class BrakeCaliperAdapter : VehicleObjectAdapter
@@ -25,6 +25,7 @@ namespace DalneRia
             _brakeCaliper = brakeSystem.GetBrakeCaliper(position);
             _brakeDisc = brakeSystem.GetBrakeDisc(position);
 
+            AddObservedObject(_wheelSystem);
             AddObservedObject(_brakeCaliper);
         }
 

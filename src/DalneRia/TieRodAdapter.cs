@@ -21,9 +21,10 @@ namespace DalneRia
             _wheelSystem = AccidentVehicle.Current.GetObjectByIndex<WheelSystem>(id);
             _tieRod = _wheelSystem.TieRod;
                 
-            // Only the tie rod is observed, so the tire check below runs only when the rod itself
-            // changes.
+            // The wheel system is observed too, so the tire check below runs when the tire goes
+            // back on.
             AddObservedObject(_tieRod);
+            AddObservedObject(_wheelSystem);
         }
 
         public override String PartName

@@ -106,6 +106,21 @@ namespace Game.Tests
             GameRun.Do("rclickat 0 0", "wait 1");
             Assert.False(Find(Car + "WheelRL/Rim").collider.enabled);
             Assert.True(Find(Car + "WheelRL").collider.enabled);
+
+            // A view merged into a top level whose GUI is not built yet: the top level's own GUI
+            // comes up with it.
+            GameObject other = new GameObject("Other");
+            other.SetActive(false);
+            UIView top = other.AddComponent<UIView>();
+            UIView merged = other.AddComponent<UIView>();
+            top.cameraMode = merged.cameraMode = UIView.CameraMode.Orbit;
+            top.guiPrefabs.Add(Resources.Load("Prefabs/GUI/BackButton") as GameObject);
+            DalneRiaUIManager manager = other.AddComponent<DalneRiaUIManager>();
+            manager.topLevelView = top;
+            other.SetActive(true);
+            manager.AddToTopLevelView(merged);
+            GameRun.Do("frames 1");
+            Assert.Contains("Other GUI\n    BackButton(Clone)", GameRun.Show("Mission/UI"));
         }
 
         [Fact]
@@ -113,7 +128,7 @@ namespace Game.Tests
         {
             Enter(0);
             GameRun.Do("hover " + Car + "FuelTank", "wait 0.6");
-            Assert.Equal("Tooltip\n  Name [UILabel text=\"Fuel tank\"]\n  Properties\n    00 name [UILabel text=\"Fuel\"]\n    01 value [UILabel text=\"<?>\"]\n  Actions\n",
+            Assert.Equal("Tooltip\n  Name [UILabel text=\"Fuel tank\"]\n  Properties\n    0000 name [UILabel text=\"Fuel\"]\n    0001 value [UILabel text=\"<?>\"]\n  Actions\n",
                 GameRun.Show("Mission/UI/Tooltip"));
             Assert.True(Find(Car + "FuelTank").GetComponent<HighlightableObject>().constantlyOn);
 
@@ -123,8 +138,20 @@ namespace Game.Tests
 
             Enter(1);
             GameRun.Do("hover " + Car + "Door", "wait 0.6");
-            Assert.Equal("Tooltip\n  Name [UILabel text=\"Door\"]\n  Properties\n    00 name [UILabel text=\"Door\"]\n    01 value [UILabel text=\"<?>\"]\n  Actions\n",
+            Assert.Equal("Tooltip\n  Name [UILabel text=\"Door\"]\n  Properties\n    0000 name [UILabel text=\"Door\"]\n    0001 value [UILabel text=\"<?>\"]\n  Actions\n",
                 GameRun.Show("Mission/UI/Tooltip"));
+
+            // In a table that lays its labels out by name, each name stays before its value, past
+            // ten rows and after a row is removed.
+            PropertyTable table = Find("Mission/UI/Tooltip/Properties").GetComponent<PropertyTable>();
+            table.Table.sorted = true;
+            BooleanProperty[] rows = Enumerable.Range(0, 11).Select(row => new BooleanProperty("DOOR", true)).ToArray();
+            Array.ForEach(rows, table.AddProperty);
+            table.RemoveProperty(rows[0]);
+            table.AddProperty(rows[0]);
+            GameRun.Do("frames 1");
+            Assert.Equal(string.Concat(Enumerable.Repeat("Door<?>", 12)),
+                string.Concat(table.GetComponentsInChildren<UILabel>().OrderBy(label => label.transform.localPosition.x).Select(label => label.text)));
         }
 
         [Fact]
@@ -171,6 +198,17 @@ namespace Game.Tests
             Assert.Contains("JackPoint [UILabel text=\"Jack attached\"]", GameRun.Show(Car + "WheelFL"));
             Assert.True(Find(Car + "WheelFL/Jack").activeSelf);
             Assert.True(Find(Car + "WheelFL/Caliper").collider.enabled);
+
+            // Refitting the tire closes the tooltip of a part behind it.
+            WheelSystem wheel = AccidentVehicle.Current.GetWheelSystem(0);
+            foreach (string part in new[] { "TieRod", "Caliper" })
+            {
+                GameRun.Do("click " + Car + "WheelFL/" + part);
+                Assert.NotEqual(string.Empty, GameRun.Show("Mission/UI/Tooltip"));
+                wheel.AttachTire();
+                Assert.Equal(string.Empty, GameRun.Show("Mission/UI/Tooltip"));
+                wheel.RemoveTire();
+            }
         }
 
         [Fact]

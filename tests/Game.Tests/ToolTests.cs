@@ -84,6 +84,16 @@ namespace Game.Tests
             GameRun.Do("frames 1");
             Assert.Equal(230, widget.width);
             Assert.Equal(150, widget.height);
+
+            // An orbit camera that starts looking up and to the left keeps its heading when the
+            // right button goes down with the pointer still.
+            GameRun.Do("rclickat 0 0");
+            GameObject orbit = new GameObject("Orbit");
+            orbit.transform.position = new Vector3(3, -2, -5);
+            orbit.AddComponent<CameraOrbit>();
+            Vector3 facing = orbit.transform.forward;
+            GameRun.Do("rclickat 0 0");
+            Assert.True(Vector3.Angle(facing, orbit.transform.forward) < 0.1f);
         }
     }
 }

@@ -34,14 +34,15 @@ namespace DalneRia.Actions
 
 		protected override bool InvokeInternal()
 		{
-			// When the wheel can't be removed at invoke time, nothing changes, yet it still
-			// returns true and gets logged.
+			// When the wheel can't be removed at invoke time, nothing changes and nothing is
+			// logged.
 			if (_target.CanWheelBeRemoved)
 			{
 				_target.RemoveTire();
 				MissionActionManager.Instance.JackAvailable = false;
+				return true;
 			}
-			return true;
+			return false;
 		}
 	}
 }

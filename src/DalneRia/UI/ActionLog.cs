@@ -186,9 +186,9 @@ namespace DalneRia.UI
         /// </param>
         private void AddToQueue(UILabel item)
         {
-            // When the queue is full, the oldest entry is dropped before the new one is added,
-            // keeping at most numberOfActionsShown entries.
-            if (_logItems.Count == numberOfActionsShown)
+            // While the queue is full, the oldest entry is dropped before the new one is added,
+            // keeping at most numberOfActionsShown entries (one when that is zero).
+            while (_logItems.Count > 0 && _logItems.Count >= numberOfActionsShown)
             {
                 // Remove oldest log entry
                 UILabel last = _logItems.Dequeue();

@@ -63,7 +63,8 @@ namespace DalneRia.UI
 
             // If no grid has been specified, try to locate a component in the 
             // children. If that fails, null will be assigned.
-            actionGrid = actionGrid ?? GetComponentInChildren<UIGrid>();
+            if (actionGrid == null)
+                actionGrid = GetComponentInChildren<UIGrid>();
             // The grid is forced to a vertical layout regardless of the inspector setting.
             actionGrid.arrangement = UIGrid.Arrangement.Vertical;
         }

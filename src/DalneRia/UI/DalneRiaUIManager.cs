@@ -392,6 +392,9 @@ namespace DalneRia.UI
             {
                 var parent = CreateGUIParent(TopLevelView);
                 _guiObjects.Add(TopLevelView, parent);
+                // The parent is new, so it takes all the top-level prefabs, not only the view's
+                // (Combine has already added those to them).
+                view = TopLevelView;
             }
 
             var topLevelGUIParent = _guiObjects[TopLevelView];

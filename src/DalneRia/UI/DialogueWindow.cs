@@ -340,7 +340,7 @@ namespace DalneRia.UI
         private void GetMainBreakdownResponse(LocalizedLabel label)
         {
             // Without a main breakdown the customer falls back to a random secondary line, which
-            // calls Talk itself, so Talk runs twice on this path.
+            // calls Talk itself.
             if (Vehicle.MainBreakdown != null)
             {
                 // The sheet is set before Text, because the Text setter localizes immediately
@@ -353,11 +353,11 @@ namespace DalneRia.UI
                     label.Text = Customer.DialogueKey + "_RESOLVED";
                 else
                     label.Text = GetResponseKey(Vehicle.MainBreakdown.DialogueKey);
+
+                Customer.Talk();
             }
             else
                 GetRandomSecondaryResponse(label);
-
-            Customer.Talk();
         }
 
         /// <summary>

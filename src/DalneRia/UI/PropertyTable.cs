@@ -33,6 +33,12 @@ namespace DalneRia.UI
         private List<PropertyEntry> _properties = new List<PropertyEntry>();
 
         /// <summary>
+        ///   The number of rows added since the table was last cleared; it
+        ///   names the labels of the next row.
+        /// </summary>
+        private int _rowsAdded;
+
+        /// <summary>
         ///   Gets a reference to the table.
         /// </summary>
         public UITable Table { get; private set; }
@@ -68,15 +74,17 @@ namespace DalneRia.UI
         {
             // Instantiate a prefab object for the property name.
             UILabel nameLabel = InstantiateLabel(propertyNameLabelPrefab,
-                PropertyCount + "0 name");
-            // Labels are named with the count followed by "0 name" or "1 value", so that for 2
-            // entries they read "20 name" and "21 value", keeping each name before its value when
-            // the table orders children by name.
+                _rowsAdded.ToString("D3") + "0 name");
+            // Labels are named with the row number in three digits followed by "0 name" or
+            // "1 value", so that the third row reads "0020 name" and "0021 value", keeping each
+            // name before its value, and the rows in the order added, when the table orders
+            // children by name. A removed row's number is not used again.
             nameLabel.text = Language.Get(property.Name, LocalizationSheets.Get(LocalizationSheets.Sheet.Parts));
 
             // Instantiate a prefab object for the property value.
             UILabel valueLabel = InstantiateLabel(propertyValueLabelPrefab,
-                PropertyCount + "1 value");
+                _rowsAdded.ToString("D3") + "1 value");
+            _rowsAdded++;
             // Only the value label is refreshed later by UpdateProperty. The name stays as it was
             // first set.
             valueLabel.text = property.ValueString;
@@ -150,6 +158,7 @@ namespace DalneRia.UI
                 RemoveLabels(entry);
 
             _properties.Clear();
+            _rowsAdded = 0;
             // The table is repositioned even when it was already empty.
             Table.Reposition();
         }

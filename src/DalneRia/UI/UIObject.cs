@@ -79,9 +79,11 @@ namespace DalneRia.UI
                 _gameObject.AddComponent<ConstantOutlineHighlighter>();
             }
 
-            _mouseEvents =
-                _gameObject.GetComponent<MouseEventSource>() ??
-                _gameObject.AddComponent<MouseEventSource>();
+            _mouseEvents = _gameObject.GetComponent<MouseEventSource>();
+            if (_mouseEvents == null)
+            {
+                _mouseEvents = _gameObject.AddComponent<MouseEventSource>();
+            }
 
             _mouseEvents.HoverStarted += OnHoverStarted;
             _mouseEvents.HoverEnded += OnHoverEnded;
@@ -104,6 +106,7 @@ namespace DalneRia.UI
             _mouseEvents.MouseUp -= OnMouseUp;
             _mouseEvents.Clicked -= OnClicked;
             _mouseEvents.DoubleClicked -= OnDoubleClicked;
+            UnregisterEventHandlers();
         }
 
         protected virtual void Start()
