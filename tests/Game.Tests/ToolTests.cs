@@ -94,6 +94,16 @@ namespace Game.Tests
             fit.margins.top = 20;
             frame.SetActive(true);
             Assert.Equal(10f, frame.transform.localPosition.y);
+
+            // An orbit camera that starts looking up and to the left keeps its heading when the
+            // right button goes down with the pointer still.
+            GameRun.Do("rclickat 0 0");
+            GameObject orbit = new GameObject("Orbit");
+            orbit.transform.position = new Vector3(3, -2, -5);
+            orbit.AddComponent<CameraOrbit>();
+            Vector3 facing = orbit.transform.forward;
+            GameRun.Do("rclickat 0 0");
+            Assert.True(Vector3.Angle(facing, orbit.transform.forward) < 0.1f);
         }
     }
 }
