@@ -342,11 +342,11 @@ namespace DalneRia.Core
 		{
 			// The lights are refreshed before base handling so any listener of the vehicle sees
 			// updated lights.
-			UpdateWarngingLights();
+			UpdateWarningLights();
 			base.OnChildStatusChanged(child);
 		}
 
-		private void UpdateWarngingLights()
+		private void UpdateWarningLights()
 		{
 			// All lights are recomputed from scratch on any child change, whichever child changed.
 			var lights = _electricalSystem.WarningLights;
