@@ -86,8 +86,8 @@ namespace DalneRia.Core
         /// </summary>
         private static Type GetPureRandom(BreakdownGroup group)
         {
-            var value = Random.Range(0, group.breakdowns.Count);
-            return group.breakdowns[value].Type;
+            var index = Random.Range(0, group.breakdowns.Count);
+            return group.breakdowns[index].Type;
         }
 
         /// <summary>
