@@ -41,7 +41,7 @@ namespace DalneRia
             _status.SetValueString(Tire.TireStatus.Punctured, "TIRE_STATUS_PUNCTURED");
             _status.SetValueString(Tire.TireStatus.Broken, "TIRE_STATUS_BROKEN");
 
-            _worn = new BooleanProperty("TREAD_STATUS", _tire.TreadsWorns)
+            _worn = new BooleanProperty("TREAD_STATUS", _tire.TreadsWorn)
                         {
                             TrueText = "TREAD_STATUS_WORN",
                             FalseText = "TREAD_STATUS_NOT_WORN",
@@ -60,7 +60,7 @@ namespace DalneRia
         {
             _status.Value = _tire.Status;
             _pressure.Value = _tire.Pressure;
-            _worn.Value = _tire.TreadsWorns;
+            _worn.Value = _tire.TreadsWorn;
         }
 
         protected override void CreateActions()

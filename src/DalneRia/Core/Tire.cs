@@ -18,7 +18,7 @@ namespace DalneRia.Core {
 
 		private TireStatus _status;
 		private float _pressure = 1;
-		private bool _treadsWorns;
+		private bool _treadsWorn;
 
 		public TireStatus Status {
 			get { return _status; }
@@ -45,11 +45,11 @@ namespace DalneRia.Core {
 			get { return Mathf.Abs( _pressure - 1 ) < PressureTolerance; }
 		}
 
-		public bool TreadsWorns {
-			get { return _treadsWorns; }
+		public bool TreadsWorn {
+			get { return _treadsWorn; }
 			set {
-				if( _treadsWorns == value ) return;
-				_treadsWorns = value;
+				if( _treadsWorn == value ) return;
+				_treadsWorn = value;
 				OnStatusChanged();
 			}
 		}

@@ -41,7 +41,7 @@ namespace DalneRia.Core
         public override bool IsFixed
         {
             // The breakdown is fixed once the tire's worn-tread flag is cleared.
-            get { return !Target.TreadsWorns; }
+            get { return !Target.TreadsWorn; }
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace DalneRia.Core
             SetContainer(target);
             // The flag is set unconditionally, so applying this to a tire that is already worn
             // still reports success.
-            Target.TreadsWorns = true;
+            Target.TreadsWorn = true;
 
             return true;
         }

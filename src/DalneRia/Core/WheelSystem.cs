@@ -69,7 +69,7 @@ namespace DalneRia.Core {
 		public void ReplaceTire() {
 			_tire.Status = Tire.TireStatus.OK;
 			_tire.Pressure = 1;
-			_tire.TreadsWorns = false;
+			_tire.TreadsWorn = false;
 			SetTireAttached( true );
 		}
 
