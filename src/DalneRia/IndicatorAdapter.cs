@@ -35,7 +35,7 @@ namespace DalneRia
                 TrueText = "INDICATOR_STATUS_BROKEN",
                 FalseText = "INDICATOR_STATUS_NOT_BROKEN",
                 ShowName = false,
-                ShowIfUnknwown = false
+                ShowIfUnknown = false
             };
             AddProperty(_lightBroken);
         }

@@ -32,7 +32,7 @@ namespace DalneRia
                 TrueText = "LIGHT_STATUS_BROKEN",
                 FalseText = "LIGHT_STATUS_NOT_BROKEN",
                 ShowName = false,
-                ShowIfUnknwown = false
+                ShowIfUnknown = false
             };
             AddProperty(_lightBroken);
         }

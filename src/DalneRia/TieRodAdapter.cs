@@ -45,7 +45,7 @@ namespace DalneRia
                             {
                                 TrueText = PartName + "_STATUS_REPORTED_YES",
                                 FalseText = PartName + "_STATUS_REPORTED_NO",
-                                ShowIfUnknwown = false,
+                                ShowIfUnknown = false,
                                 ShowIfFalse = false
                             };
 

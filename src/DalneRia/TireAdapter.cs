@@ -35,7 +35,7 @@ namespace DalneRia
             // The status stays hidden while unknown, so it appears only after inspection.
             _status = new EnumProperty<Tire.TireStatus>("TIRE_STATUS", _tire.Status)
                           {
-                              ShowIfUnknwown = false
+                              ShowIfUnknown = false
                           };
             _status.SetValueString(Tire.TireStatus.OK, "TIRE_STATUS_NOT_BROKEN");
             _status.SetValueString(Tire.TireStatus.Punctured, "TIRE_STATUS_PUNCTURED");
@@ -45,10 +45,10 @@ namespace DalneRia
                         {
                             TrueText = "TREAD_STATUS_WORN",
                             FalseText = "TREAD_STATUS_NOT_WORN",
-                            ShowIfUnknwown = false
+                            ShowIfUnknown = false
                         };
 
-            // Pressure has no ShowIfUnknwown override, unlike the status and tread properties.
+            // Pressure has no ShowIfUnknown override, unlike the status and tread properties.
             _pressure = new PercentageProperty("TIRE_PRESSURE", _tire.Pressure);
 
             AddProperty(_status);

@@ -31,7 +31,7 @@ namespace DalneRia
             // The status stays hidden until inspected, because unknown values are not shown.
             _status = new EnumProperty<WindscreenWipers.WiperStatus>(PartName + "_STATUS", _windscreenWipers.Status)
                           {
-                              ShowIfUnknwown = false
+                              ShowIfUnknown = false
                           };
 
             _status.SetValueString(WindscreenWipers.WiperStatus.OK, PartName + "_STATUS_NOT_WORN");

@@ -80,7 +80,7 @@ namespace DalneRia.UI
 			{
 				FalseText = "BATTERY_STATUS_NOT_BROKEN", 
 				TrueText = "BATTERY_STATUS_BROKEN",
-				ShowIfUnknwown = false,
+				ShowIfUnknown = false,
 				ShowIfFalse = true,
 				ShowIfTrue = true,
 				ShowName = false

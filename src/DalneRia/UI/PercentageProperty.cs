@@ -5,7 +5,7 @@ namespace DalneRia.UI
         public PercentageProperty(string name, float value)
             : base(name, value)
         {
-            ShowIfUnknwown = true;
+            ShowIfUnknown = true;
             ShowName = true;
         }
 

@@ -25,7 +25,7 @@ namespace DalneRia.UI
         {
             _status = new EnumProperty<SerpentineBelt.BeltStatus>(PartName + "_STATUS", _serpentineBelt.Status)
             {
-                ShowIfUnknwown = false
+                ShowIfUnknown = false
             };
             // Each belt state needs a text; a new state without one has no display string.
             _status.SetValueString(SerpentineBelt.BeltStatus.OK, PartName + "_STATUS_NOT_SNAPPED");

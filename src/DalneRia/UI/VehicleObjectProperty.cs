@@ -60,7 +60,7 @@ namespace DalneRia.UI
             set { _showName = value; }
         }
 
-        public bool ShowIfUnknwown
+        public bool ShowIfUnknown
         {
             get { return _showUnknown; }
             set { _showUnknown = value; }
