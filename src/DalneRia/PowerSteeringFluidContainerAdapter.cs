@@ -14,27 +14,27 @@ namespace DalneRia
         /// </summary>
         private const float MaxLevelToAddTo = 0.9f;
         private const float AddToLevel = 1f;
-        private readonly PowerSteeringFluidContainer _powerCoolantFluidContainer;
+        private readonly PowerSteeringFluidContainer _powerSteeringFluidContainer;
         private PercentageProperty _fluidLevel;
         private bool _fluidAdded;
 
         public PowerSteeringFluidContainerAdapter()
         {
-            _powerCoolantFluidContainer = AccidentVehicle.Current.GetFirstObjectOfType<PowerSteeringFluidContainer>();
-            AddObservedObject(_powerCoolantFluidContainer);
+            _powerSteeringFluidContainer = AccidentVehicle.Current.GetFirstObjectOfType<PowerSteeringFluidContainer>();
+            AddObservedObject(_powerSteeringFluidContainer);
         }
 
         public override string PartName { get { return "STEERING_FLUID_TANK"; } }
 
         protected override void CreateProperties()
         {
-            _fluidLevel = new PercentageProperty("STEERING_FLUID_LEVEL", _powerCoolantFluidContainer.FluidLevel);
+            _fluidLevel = new PercentageProperty("STEERING_FLUID_LEVEL", _powerSteeringFluidContainer.FluidLevel);
             AddProperty(_fluidLevel);
         }
 
         protected override void UpdateProperties()
         {
-            _fluidLevel.Value = _powerCoolantFluidContainer.FluidLevel;
+            _fluidLevel.Value = _powerSteeringFluidContainer.FluidLevel;
         }
 
         protected override void CreateActions()
@@ -49,7 +49,7 @@ namespace DalneRia
             {
                 // All three conditions must hold; once filled, the action stays unavailable even
                 // if the level falls again.
-                return _fluidLevel.IsRevealed && _powerCoolantFluidContainer.FluidLevel < MaxLevelToAddTo && !_fluidAdded;
+                return _fluidLevel.IsRevealed && _powerSteeringFluidContainer.FluidLevel < MaxLevelToAddTo && !_fluidAdded;
             }
         }
 
@@ -57,7 +57,7 @@ namespace DalneRia
         {
             // Filling always sets the container to full (1.0), whatever the prior level.
             _fluidAdded = true;
-            _powerCoolantFluidContainer.FluidLevel = AddToLevel;
+            _powerSteeringFluidContainer.FluidLevel = AddToLevel;
         }
     }
 }
