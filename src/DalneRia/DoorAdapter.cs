@@ -10,7 +10,7 @@ namespace DalneRia
 	public class DoorAdapter : VehicleObjectAdapter, IUnlockable
 	{
 		readonly Door _door;
-		private BooleanProperty _open;
+		private BooleanProperty _unlocked;
 
 		public DoorAdapter()
 		{
@@ -25,17 +25,17 @@ namespace DalneRia
 
 		protected override void CreateProperties()
 		{
-			_open = new BooleanProperty(PartName + "_STATUS", !_door.IsLocked)
+			_unlocked = new BooleanProperty(PartName + "_STATUS", !_door.IsLocked)
 			{
 				FalseText = PartName + "_LOCKED",
 				TrueText = PartName + "_UNLOCKED"
 			};
-			AddProperty(_open);
+			AddProperty(_unlocked);
 		}
 
 		protected override void UpdateProperties()
 		{
-			_open.Value = !_door.IsLocked;
+			_unlocked.Value = !_door.IsLocked;
 		} 
 
 		protected override void CreateActions()
