@@ -63,8 +63,7 @@ namespace DalneRia
         {
             get
             {
-                MissionActionManager actionManager = MonoSingleton<MissionActionManager>.Instance;
-                return actionManager;
+                return MonoSingleton<MissionActionManager>.Instance;
             }
         }
 
