@@ -38,7 +38,7 @@ namespace DalneRia
         {
             foreach (var lightObject in Enum.GetValues(typeof (WarningLights.Lights)))
             {
-                var light = (WarningLights.Lights)(int)lightObject;
+                var light = (WarningLights.Lights)lightObject;
                 // None is not a real light, so it is never sent to the dashboard.
                 if (light == WarningLights.Lights.None)
                     continue;
