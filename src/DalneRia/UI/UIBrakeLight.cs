@@ -9,7 +9,7 @@ namespace DalneRia.UI
     [AddComponentMenu("CYNOLIN/Vehicle parts/Brake Light")]
     public class UIBrakeLight : UIVehiclePart
     {
-        protected const string EmissiveStrenthProperty = "_EmissiveStrength";
+        protected const string EmissiveStrengthProperty = "_EmissiveStrength";
 
         public DalneRia.Core.ElectricalSystem.LightPosition position;
 
@@ -52,7 +52,7 @@ namespace DalneRia.UI
 
             if (_lightMaterial != null)
             {
-                _lightMaterial.SetFloat(EmissiveStrenthProperty, isOn ? 1 : 0);
+                _lightMaterial.SetFloat(EmissiveStrengthProperty, isOn ? 1 : 0);
             }
         }
 
@@ -64,7 +64,7 @@ namespace DalneRia.UI
         {
             foreach (var material in materials)
             {
-                if (material.HasProperty(EmissiveStrenthProperty))
+                if (material.HasProperty(EmissiveStrengthProperty))
                 {
                     return material;
                 }

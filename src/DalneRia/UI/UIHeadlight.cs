@@ -12,7 +12,7 @@ namespace DalneRia.UI
 		/// Shader property used both to find the lit material and to drive its glow between 0 and
 		/// 1.
 		/// </summary>
-		protected const string EmissiveStrenthProperty = "_EmissiveStrength";
+		protected const string EmissiveStrengthProperty = "_EmissiveStrength";
 
 		public LightPosition position;
 
@@ -73,7 +73,7 @@ namespace DalneRia.UI
 
 			if ( _lightMaterial != null )
 			{
-				_lightMaterial.SetFloat( EmissiveStrenthProperty, isOn ? 1f : 0f );
+				_lightMaterial.SetFloat( EmissiveStrengthProperty, isOn ? 1f : 0f );
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace DalneRia.UI
 		{
 			foreach ( var material in materials )
 			{
-				if ( material.HasProperty(EmissiveStrenthProperty) )
+				if ( material.HasProperty(EmissiveStrengthProperty) )
 				{
 					return material;
 				}
