@@ -453,11 +453,11 @@ namespace DalneRia.UI
 
             var prefabTransform = prefab.transform;
 
-            var transformParent = obj.transform;
-            transformParent.parent = parent;
-            transformParent.localPosition = prefabTransform.localPosition;
-            transformParent.localRotation = prefabTransform.localRotation;
-            transformParent.localScale = prefabTransform.localScale;
+            var objTransform = obj.transform;
+            objTransform.parent = parent;
+            objTransform.localPosition = prefabTransform.localPosition;
+            objTransform.localRotation = prefabTransform.localRotation;
+            objTransform.localScale = prefabTransform.localScale;
 
             return obj;
         }
