@@ -330,8 +330,7 @@ namespace DalneRia.UI
         private string GetResponseKey(string subKey)
         {
             // For example, a customer key of "C" and a subkey of "MIRROR" give "C_MIRROR".
-            var key = Customer.DialogueKey + "_" + subKey;
-            return key;
+            return Customer.DialogueKey + "_" + subKey;
         }
 
         /// <summary>
