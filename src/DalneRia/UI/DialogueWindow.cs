@@ -74,7 +74,7 @@ namespace DalneRia.UI
         /// <summary>
         ///   Label displayed on the main info button.
         /// </summary>
-        private LocalizedLabel _mainInfolabel;
+        private LocalizedLabel _mainInfoLabel;
 
         /// <summary>
         ///   Label displayed on the more info button.
@@ -234,7 +234,7 @@ namespace DalneRia.UI
                 };
 
             // Get localized label components from buttons
-            _mainInfolabel = GetLabelComponent(mainInfoButton.gameObject);
+            _mainInfoLabel = GetLabelComponent(mainInfoButton.gameObject);
             // These labels are looked up once in Awake, so replacing the button children later
             // goes unnoticed.
             _moreInfoLabel = GetLabelComponent(moreInfoButton.gameObject);
@@ -318,7 +318,7 @@ namespace DalneRia.UI
         {
             // These are localization keys, not display text. LocalizedLabel resolves them against
             // each label's own sheet.
-            _mainInfolabel.Text = MainInfoKey;
+            _mainInfoLabel.Text = MainInfoKey;
             _moreInfoLabel.Text = MoreInfoKey;
             _closeLabel.Text = CloseDialogueKey;
         }
