@@ -191,8 +191,8 @@ namespace DalneRia.UI
             while (_logItems.Count > 0 && _logItems.Count >= numberOfActionsShown)
             {
                 // Remove oldest log entry
-                UILabel last = _logItems.Dequeue();
-                Destroy(last.gameObject);
+                UILabel oldest = _logItems.Dequeue();
+                Destroy(oldest.gameObject);
             }
 
             // Add new entiry
