@@ -35,20 +35,20 @@ namespace DalneRia
             // The status stays hidden while unknown, so it appears only after inspection.
             _status = new EnumProperty<Tire.TireStatus>("TIRE_STATUS", _tire.Status)
                           {
-                              ShowIfUnknwown = false
+                              ShowIfUnknown = false
                           };
             _status.SetValueString(Tire.TireStatus.OK, "TIRE_STATUS_NOT_BROKEN");
             _status.SetValueString(Tire.TireStatus.Punctured, "TIRE_STATUS_PUNCTURED");
             _status.SetValueString(Tire.TireStatus.Broken, "TIRE_STATUS_BROKEN");
 
-            _worn = new BooleanProperty("TREAD_STATUS", _tire.TreadsWorns)
+            _worn = new BooleanProperty("TREAD_STATUS", _tire.TreadsWorn)
                         {
                             TrueText = "TREAD_STATUS_WORN",
                             FalseText = "TREAD_STATUS_NOT_WORN",
-                            ShowIfUnknwown = false
+                            ShowIfUnknown = false
                         };
 
-            // Pressure has no ShowIfUnknwown override, unlike the status and tread properties.
+            // Pressure has no ShowIfUnknown override, unlike the status and tread properties.
             _pressure = new PercentageProperty("TIRE_PRESSURE", _tire.Pressure);
 
             AddProperty(_status);
@@ -60,7 +60,7 @@ namespace DalneRia
         {
             _status.Value = _tire.Status;
             _pressure.Value = _tire.Pressure;
-            _worn.Value = _tire.TreadsWorns;
+            _worn.Value = _tire.TreadsWorn;
         }
 
         protected override void CreateActions()
