@@ -17,7 +17,7 @@ public class FloatingItems : MonoBehaviour {
 	}
 
 	private void OnDestroy() {
-		UnegisterEventHandlers();
+		UnregisterEventHandlers();
 		RegionController.MonthEnded -= RegionController_MonthEnded;
 	}
 
@@ -28,7 +28,7 @@ public class FloatingItems : MonoBehaviour {
 		AObject.Removed += RemoveFloatingItem;
 	}
 
-	private void UnegisterEventHandlers() {
+	private void UnregisterEventHandlers() {
 		RegionController.WorldClick -= CreateFloatingMenu;
 		AObject.Created -= CreateFloatingItem;
 		AObject.Removed -= RemoveFloatingItem;
