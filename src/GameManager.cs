@@ -69,21 +69,21 @@ public class GameManager : MonoSingleton<GameManager>
    private void ChangeState(State next)
    {
       // True for both mission and menu targets.
-      bool wasMenu = next == State.Mission || next == State.Menu;
+      bool showLoadingScreen = next == State.Mission || next == State.Menu;
    
       if (next == State.Mission)
       {
          DalneRia.Mission.Scenery scenery = DalneRia.Mission.CurrentMission.MissionScenery;
-         LoadingController.LoadMissionScene(scenery, wasMenu);
+         LoadingController.LoadMissionScene(scenery, showLoadingScreen);
       }
       else if (next == State.Region)
       {
-         LoadingController.LoadScene(Region.Current.SceneName, wasMenu);
+         LoadingController.LoadScene(Region.Current.SceneName, showLoadingScreen);
       }
       else
       {
          Region.Current = null;
-         LoadingController.LoadScene(LoadingController.Scene.Menu, wasMenu);
+         LoadingController.LoadScene(LoadingController.Scene.Menu, showLoadingScreen);
       }
    }
 
