@@ -137,8 +137,8 @@ public class DebugActions : MonoBehaviour
 		}
 		if (GUILayout.Button(" Complete all 11 missions."))
 		{
-			int num = DalneRia.Mission.Missions.Length;
-			for (int missionIndex = 0; missionIndex < num; missionIndex++)
+			int missionCount = DalneRia.Mission.Missions.Length;
+			for (int missionIndex = 0; missionIndex < missionCount; missionIndex++)
 			{
 				DalneRia.Mission.Missions[missionIndex].Complete(DalneRia.Mission.Rating.Good);
 			}
