@@ -107,46 +107,46 @@ public class Credits : MonoBehaviour
     }
     
     /// <summary>
-    /// Child names encode their order: block num*1000, section index*10, then name index, e.g.
+    /// Child names encode their order: block*1000, section index*10, then name index, e.g.
     /// section 2, name 3 of block 1 gives 1023.
     /// </summary>
-    private void CreateCreditsWidgets(int num, string headlineKey, IEnumerable<string> keys)
+    private void CreateCreditsWidgets(int block, string headlineKey, IEnumerable<string> keys)
     {
-        num *= 1000;
+        block *= 1000;
         
-        UILabel empty = CreateCreditsLabel(headlinePrefab, num + " _empty",       scrollContents.transform);
+        UILabel empty = CreateCreditsLabel(headlinePrefab, block + " _empty",       scrollContents.transform);
         empty.text = " ";
         
-        UILabel sep = CreateCreditsLabel(headlinePrefab, num + " _seperator",     scrollContents.transform);
+        UILabel sep = CreateCreditsLabel(headlinePrefab, block + " _seperator",     scrollContents.transform);
         sep.text = "- - -";
 
-        UILabel headline = CreateCreditsLabel(headlinePrefab, num + " headline",      scrollContents.transform);
+        UILabel headline = CreateCreditsLabel(headlinePrefab, block + " headline",      scrollContents.transform);
         headline.text = Language.Get(headlineKey, Sheet);
         
         
-        int fragIndex = 1;
+        int sectionIndex = 1;
         foreach (var key in keys)
         {
             // Over 9 names in one section would overlap the next section's index range.
-            int index = fragIndex * 10;
+            int index = sectionIndex * 10;
             
             string title = Language.Get(key + "_TITLE", Sheet);
             // Every key starting with key_NAME is taken as a name, so the localization sheet
             // decides the people listed and their count.
             IEnumerable<string> names = Language.GetKeysBeginningWith(key + "_NAME", Sheet);
             
-            UILabel fTitle = CreateCreditsLabel(titlePrefab, num + index + " title", scrollContents.transform);
-            fTitle.text = title;
+            UILabel titleLabel = CreateCreditsLabel(titlePrefab, block + index + " title", scrollContents.transform);
+            titleLabel.text = title;
 
             int nameIndex = 1;
             foreach (var name in names)
             {
-                UILabel fName = CreateCreditsLabel(namePrefab, num + index + nameIndex + " name", scrollContents.transform);
-                fName.text = Language.Get(name, Sheet);
+                UILabel nameLabel = CreateCreditsLabel(namePrefab, block + index + nameIndex + " name", scrollContents.transform);
+                nameLabel.text = Language.Get(name, Sheet);
 
                 nameIndex++;
             }
-            fragIndex++;
+            sectionIndex++;
             
         }
 		_scrollGrid.Reposition();
