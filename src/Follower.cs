@@ -106,9 +106,8 @@ public class Follower
    private float ArriveIn(FollowerPath path)
    {
       float pathDist = path.RemainingDistance(_transform.position);
-      float t = pathDist / speed;
       
-      return t;
+      return pathDist / speed;
    }
    
    public void Move()
