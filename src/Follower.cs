@@ -125,10 +125,10 @@ public class Follower
          _speed = speed * Time.deltaTime * _layerSpeedModifier;
          
          float t = _path.PassedNode.Distance / _speed;
-         float pos = 1 / t;
+         float stepFraction = 1 / t;
          // This equals (segment - remaining + step) / segment. For segment 10, remaining 6 and
          // step 0.5, lerp = 0.45, i.e. 4.5 units along.
-         float lerp = 1 - (_dist / _path.PassedNode.Distance - pos);
+         float lerp = 1 - (_dist / _path.PassedNode.Distance - stepFraction);
          
          _transform.position = _path.NextPosition(lerp);
       }
