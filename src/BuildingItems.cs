@@ -22,13 +22,13 @@ public class BuildingItems : MonoBehaviour
 	
 	private void OnBuildingItemCreated(Building building, Transform bTransform)
 	{
-        GameObject prefab = Instantiate(Resources.Load("Prefabs/GUI/Menu/BuildingItem")) as GameObject;
+        GameObject go = Instantiate(Resources.Load("Prefabs/GUI/Menu/BuildingItem")) as GameObject;
 		
-		prefab.transform.parent        = transform;
-		prefab.transform.localPosition = Vector3.zero;
-		prefab.transform.localScale    = Vector3.one;
+		go.transform.parent        = transform;
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localScale    = Vector3.one;
 		
-		BuildingItem item = prefab.GetComponent<BuildingItem>();
+		BuildingItem item = go.GetComponent<BuildingItem>();
 		
 		item.SetButton(building, bTransform);
 	}
