@@ -59,18 +59,18 @@ public class MapCamera : MonoBehaviour {
     }
 
     private void RegisterEventHandlers() {
-        GameplaySettingManager.ScrollSpeedChanged += OnScreedSpeedChanged;
+        GameplaySettingManager.ScrollSpeedChanged += OnScrollSpeedChanged;
         MapControls.ZoomPressed += OnZoomPressed;
         MapControls.RotatePressed += OnRotatePressed;
     }
 
     private void UnregisterEventHandlers() {
-        GameplaySettingManager.ScrollSpeedChanged -= OnScreedSpeedChanged;
+        GameplaySettingManager.ScrollSpeedChanged -= OnScrollSpeedChanged;
         MapControls.ZoomPressed -= OnZoomPressed;
         MapControls.RotatePressed -= OnRotatePressed;
     }
 
-    private void OnScreedSpeedChanged(float value) {
+    private void OnScrollSpeedChanged(float value) {
         SetCameraScrollSpeed(value);
     }
 
