@@ -166,25 +166,25 @@ public class MapCamera : MonoBehaviour {
 
         // Screen-edge panning is suspended while dragging, because the cursor often reaches the
         // border mid-drag.
-        bool _panningAllowed = !_isPanning && _panOnBorders;
+        bool panningAllowed = !_isPanning && _panOnBorders;
         // Pan speed scales inversely with zoom size; with size 20 and a 0.33 modifier this is 100
         // / 20 / 0.67, about 7.5.
         float modifier = 100f / _zoomSize / (1 - minMoveSpeedModifier);
 
         if (Input.GetButton("Camera Left") || Input.GetKey(KeyCode.LeftArrow) ||
-            Input.mousePosition.x < screenBorderForMoving && _panningAllowed) {
+            Input.mousePosition.x < screenBorderForMoving && panningAllowed) {
             _newPos -= predictabiltyFactorRight * panSpeed * modifier * deltaTime;
         } 
         if (Input.GetButton("Camera Right") || Input.GetKey(KeyCode.RightArrow) ||
-            Input.mousePosition.x > Screen.width - screenBorderForMoving && _panningAllowed) {
+            Input.mousePosition.x > Screen.width - screenBorderForMoving && panningAllowed) {
             _newPos += predictabiltyFactorRight * panSpeed * modifier * deltaTime;
         } 
         if (Input.GetButton("Camera Up") || Input.GetKey(KeyCode.UpArrow) ||
-            Input.mousePosition.y > Screen.height - screenBorderForMoving && _panningAllowed) {
+            Input.mousePosition.y > Screen.height - screenBorderForMoving && panningAllowed) {
             _newPos += predictabiltyFactorUp * panSpeed * modifier * deltaTime;
         }
         if (Input.GetButton("Camera Down") || Input.GetKey(KeyCode.DownArrow) ||
-            Input.mousePosition.y < screenBorderForMoving && _panningAllowed) {
+            Input.mousePosition.y < screenBorderForMoving && panningAllowed) {
             _newPos -= predictabiltyFactorUp * panSpeed * modifier * deltaTime;
         }
         // Caps the accumulated velocity before applying it; the damping afterwards makes the
