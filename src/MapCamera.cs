@@ -157,12 +157,12 @@ public class MapCamera : MonoBehaviour {
         
         // Flattening the camera axes onto the ground keeps panning level, so the tilted view does
         // not push the camera up or down.
-        Vector3 predictabiltyFactorRight = transform.right;
-        predictabiltyFactorRight.y = 0;
-        predictabiltyFactorRight = predictabiltyFactorRight.normalized;
-        Vector3 predictabiltyFactorUp = transform.up;
-        predictabiltyFactorUp.y = 0;
-        predictabiltyFactorUp = predictabiltyFactorUp.normalized;
+        Vector3 groundRight = transform.right;
+        groundRight.y = 0;
+        groundRight = groundRight.normalized;
+        Vector3 groundUp = transform.up;
+        groundUp.y = 0;
+        groundUp = groundUp.normalized;
 
         // Screen-edge panning is suspended while dragging, because the cursor often reaches the
         // border mid-drag.
@@ -173,19 +173,19 @@ public class MapCamera : MonoBehaviour {
 
         if (Input.GetButton("Camera Left") || Input.GetKey(KeyCode.LeftArrow) ||
             Input.mousePosition.x < screenBorderForMoving && panningAllowed) {
-            _newPos -= predictabiltyFactorRight * panSpeed * modifier * deltaTime;
+            _newPos -= groundRight * panSpeed * modifier * deltaTime;
         } 
         if (Input.GetButton("Camera Right") || Input.GetKey(KeyCode.RightArrow) ||
             Input.mousePosition.x > Screen.width - screenBorderForMoving && panningAllowed) {
-            _newPos += predictabiltyFactorRight * panSpeed * modifier * deltaTime;
+            _newPos += groundRight * panSpeed * modifier * deltaTime;
         } 
         if (Input.GetButton("Camera Up") || Input.GetKey(KeyCode.UpArrow) ||
             Input.mousePosition.y > Screen.height - screenBorderForMoving && panningAllowed) {
-            _newPos += predictabiltyFactorUp * panSpeed * modifier * deltaTime;
+            _newPos += groundUp * panSpeed * modifier * deltaTime;
         }
         if (Input.GetButton("Camera Down") || Input.GetKey(KeyCode.DownArrow) ||
             Input.mousePosition.y < screenBorderForMoving && panningAllowed) {
-            _newPos -= predictabiltyFactorUp * panSpeed * modifier * deltaTime;
+            _newPos -= groundUp * panSpeed * modifier * deltaTime;
         }
         // Caps the accumulated velocity before applying it; the damping afterwards makes the
         // camera glide to a stop.
