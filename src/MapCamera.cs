@@ -228,15 +228,15 @@ public class MapCamera : MonoBehaviour {
             float xAxisMouse = Input.GetAxis("Mouse X");
             float yAxisMouse = Input.GetAxis("Mouse Y");
 
-            bool xIsSouth = _cameraDirection == CardinalDirection.South;
-            bool xIsNorth = _cameraDirection == CardinalDirection.North;
-            bool xIsEast = _cameraDirection == CardinalDirection.East;
-            bool xIsWest = _cameraDirection == CardinalDirection.West;
+            bool facingSouth = _cameraDirection == CardinalDirection.South;
+            bool facingNorth = _cameraDirection == CardinalDirection.North;
+            bool facingEast = _cameraDirection == CardinalDirection.East;
+            bool facingWest = _cameraDirection == CardinalDirection.West;
 
             // Converts mouse delta into movement for each quarter-turn, so dragging follows the
             // cursor whatever way the map faces.
-            _moveHorizontal = xIsNorth || xIsSouth ? xIsNorth ? -xAxisMouse : xAxisMouse : xIsWest ? yAxisMouse : -yAxisMouse;
-            _moveVertical = xIsEast || xIsWest ? xIsWest ? -xAxisMouse : xAxisMouse : xIsNorth ? -yAxisMouse : yAxisMouse;
+            _moveHorizontal = facingNorth || facingSouth ? facingNorth ? -xAxisMouse : xAxisMouse : facingWest ? yAxisMouse : -yAxisMouse;
+            _moveVertical = facingEast || facingWest ? facingWest ? -xAxisMouse : xAxisMouse : facingNorth ? -yAxisMouse : yAxisMouse;
         } else {
             _isPanning = false;
         }
