@@ -71,12 +71,12 @@ public class MeshPointRandomizer {
             vertB = matrix.MultiplyPoint3x4(vertB);
             vertC = matrix.MultiplyPoint3x4(vertC);
 
-            Vector3 crossABC = vertB - vertA;
-            Vector3 crossACB = vertC - vertA;
+            Vector3 edgeAB = vertB - vertA;
+            Vector3 edgeAC = vertC - vertA;
 
             // This is twice the triangle's area; every triangle has the same factor, so the
             // relative weights are unaffected.
-            float area = Vector3.Cross(crossABC, crossACB).magnitude;
+            float area = Vector3.Cross(edgeAB, edgeAC).magnitude;
             _triangles[i] = new Triangle(new Vector3[] { vertA, vertB, vertC }, area);
             _meshSize += area;
         }
