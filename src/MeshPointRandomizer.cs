@@ -47,8 +47,7 @@ public class MeshPointRandomizer {
                 Vector3 AB = B - A;
                 Vector3 AC = C - A;
 
-                Vector3 positionOfPoint = (A)+(r1 * AB) + (r2 * AC);
-                return positionOfPoint;
+                return (A)+(r1 * AB) + (r2 * AC);
             }
             prevArea = nextArea;
         }
