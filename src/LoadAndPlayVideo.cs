@@ -12,7 +12,7 @@ public class LoadAndPlayVideo : MonoBehaviour {
 	}
 	
 	void PlayVideo(MovieTexture movieTexture) {
-		guiTexture.texture = (Texture)movieTexture;
+		guiTexture.texture = movieTexture;
 		GUITextureScaling.Scale (guiTexture, scaling);
 
 		audio.clip = movieTexture.audioClip;
