@@ -15,7 +15,7 @@ public class ModeButton : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		HObject = (gameObject.GetComponent<HighlightableObject>() as HighlightableObject) ?? 
+		HObject = gameObject.GetComponent<HighlightableObject>() ?? 
 		gameObject.AddComponent<HighlightableObject>();
 	}
 	

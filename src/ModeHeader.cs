@@ -43,7 +43,7 @@ public class ModeHeader : MenuStateButton
 	
 	void SetButton()
 	{
-		_button = (worldObject.GetComponent<ModeButton>() as ModeButton) ??
+		_button = worldObject.GetComponent<ModeButton>() ??
 				worldObject.AddComponent<ModeButton>();
 		
 		_button.MenuState = menuState;
