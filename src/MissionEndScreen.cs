@@ -95,8 +95,8 @@ public class MissionEndScreen : MonoBehaviour
             }
         }
 
-        // Star 1 appears for any rating above zero, star 2 above one star, star 3 above two stars.
-        if (rating > 0)
+        // Star 1 appears for any rating above Fail, star 2 above one star, star 3 above two stars.
+        if (rating > DalneRia.Mission.Rating.Fail)
         {
             _endScreenSequence.Append(star1.WidgetTweener);
             _endScreenSequence.AppendCallback(star1.PlaySound);
