@@ -83,10 +83,10 @@ public class MissionControl : MonoBehaviour
     {
         if (!MonoSingleton<DalneRia.MissionActionManager>.Instance.IsCompleted)
         {
-            string text = LocalizationSheets.Get(LocalizationSheets.Sheet.PopUpTexts);
+            string sheet = LocalizationSheets.Get(LocalizationSheets.Sheet.PopUpTexts);
             PromptHolder.CreateDialogue(
-                Language.Get("END_MISSION_PREMATURELY_TITLE", text),
-                Language.Get("END_MISSION_PREMATURELY_INFO", text),
+                Language.Get("END_MISSION_PREMATURELY_TITLE", sheet),
+                Language.Get("END_MISSION_PREMATURELY_INFO", sheet),
                 EndMission);
             return;
         }
@@ -109,10 +109,10 @@ public class MissionControl : MonoBehaviour
                 Steamworks.SteamInterface.Stats.StoreStats();
             }
 
-            string text = LocalizationSheets.Get(LocalizationSheets.Sheet.PopUpTexts);
+            string sheet = LocalizationSheets.Get(LocalizationSheets.Sheet.PopUpTexts);
             PromptHolder.CreateDialogue(
-                Language.Get("END_MISSION_MISSINGPARTS_TITLE", text),
-                Language.Get("END_MISSION_MISSINGPARTS_INFO", text),
+                Language.Get("END_MISSION_MISSINGPARTS_TITLE", sheet),
+                Language.Get("END_MISSION_MISSINGPARTS_INFO", sheet),
                 EndMission);
             return;
         }
