@@ -45,15 +45,15 @@ public class RegionController : MonoSingleton<RegionController>
         // by 4, so these two blocks must stay matched.
         if (Weather.CurrentWeather == Weather.Condition.Foggy)
         {
-            Region.Current.MissionWeights[2] *= 4;
+            Region.Current.MissionWeights[(int)Region.MissionType.Medical] *= 4;
         }
         if (Weather.CurrentWeather == Weather.Condition.Rainy)
         {
-            Region.Current.MissionWeights[1] *= 4;
+            Region.Current.MissionWeights[(int)Region.MissionType.Tow] *= 4;
         }
         if (Weather.CurrentWeather == Weather.Condition.Cloudy)
         {
-            Region.Current.MissionWeights[3] *= 4;
+            Region.Current.MissionWeights[(int)Region.MissionType.Truck] *= 4;
         }
 
 		Init();
@@ -349,15 +349,15 @@ public class RegionController : MonoSingleton<RegionController>
 		// the slot that was multiplied.
 		if (Weather.CurrentWeather == Weather.Condition.Foggy)
         {
-            Region.Current.MissionWeights[2] /= 4;
+            Region.Current.MissionWeights[(int)Region.MissionType.Medical] /= 4;
         }
         if (Weather.CurrentWeather == Weather.Condition.Rainy)
         {
-            Region.Current.MissionWeights[1] /= 4;
+            Region.Current.MissionWeights[(int)Region.MissionType.Tow] /= 4;
         }
         if (Weather.CurrentWeather == Weather.Condition.Cloudy)
         {
-            Region.Current.MissionWeights[3] /= 4;
+            Region.Current.MissionWeights[(int)Region.MissionType.Truck] /= 4;
         }
 
 		Timer.SetNextMonth();
