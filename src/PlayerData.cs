@@ -38,7 +38,7 @@ public class PlayerData {
         Unit.Init();
 
         _data.InitializeUpgradeLevels();
-        _data.IntializeTutorials();
+        _data.InitializeTutorials();
         _data.InitializeBuildings();
 
         if (DataCreated != null) {
@@ -107,7 +107,7 @@ public class PlayerData {
         return true;
     }
 
-    private void IntializeTutorials() {
+    private void InitializeTutorials() {
         _tutorials = new bool[Enum.GetValues(typeof(Tutorial.Type)).Length];
         for (int i = 0; i < _tutorials.Length; i++) {
             _tutorials[i] = false;
