@@ -15,7 +15,7 @@ public static class Reputation {
         _additionalReputation += amount;
     }
 
-    public static int GetReputatation() {
+    public static int GetReputation() {
         // Rounds toward zero and covers only the extra reputation, not the regions.
         return (int)_additionalReputation;
     }

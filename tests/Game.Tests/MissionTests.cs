@@ -99,7 +99,7 @@ namespace Game.Tests
             Assert.Equal(Mission.Rating.TwoStar, manager.GetRating());
 
             Assert.Equal(2 * mission.Reward, manager.GetMissionEndInfo().members);
-            Assert.Equal(2 * mission.Reward, Reputation.GetReputatation());
+            Assert.Equal(2 * mission.Reward, Reputation.GetReputation());
             mission.Complete(manager.GetRating());
             Assert.Equal(0, manager.GetMissionEndInfo().members);
         }
