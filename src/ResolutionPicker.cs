@@ -83,10 +83,10 @@ public class ResolutionPicker : MonoBehaviour
 		int height = 0;
 		int refreshRate = 0;
 		
-		char[] seperators = new char[]{'x', '@'};
+		char[] separators = new char[]{'x', '@'};
 		// Also splits on '@' so a trailing refresh rate such as "1280x720@60" is cut off; refresh
 		// rate is always returned as 0.
-		string[] sizes = resolutionString.Split(seperators);
+		string[] sizes = resolutionString.Split(separators);
 		
 		if(!int.TryParse(sizes[0], out width) || !int.TryParse(sizes[1], out height))
 		{
