@@ -59,16 +59,16 @@ public class ResizeWidgetContainer : MonoBehaviour
 
                 var corners = childWidgets[index].worldCorners;
 
-                for (int index2 = 0; index2 < 4; ++index2)
+                for (int corner = 0; corner < 4; ++corner)
                 {
                     // Corners are converted into this transform's local space so the bounds match
                     // the widget's own size units.
-                    corners[index2] = localMat.MultiplyPoint3x4(corners[index2]);
+                    corners[corner] = localMat.MultiplyPoint3x4(corners[corner]);
 
                     if (empty)
-                        result = new Bounds(corners[index2], Vector3.zero);
+                        result = new Bounds(corners[corner], Vector3.zero);
                     else
-                        result.Encapsulate(corners[index2]);
+                        result.Encapsulate(corners[corner]);
                     empty = false;
                 }
             }
