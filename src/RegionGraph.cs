@@ -77,23 +77,23 @@ public class RegionGraph : MonoBehaviour
 
             foreach (var station in editorDistrict.stations)
 			{
-				Station stationGo = null;
+				Station newStation = null;
 				switch(station.type)
 				{
 					case EditorStation.StationType.Regular:
-					stationGo = new VehicleStation(station.Position, district);
+					newStation = new VehicleStation(station.Position, district);
 						break;
 					case EditorStation.StationType.Truck:
-					stationGo = new TruckStation(station.Position, district);
+					newStation = new TruckStation(station.Position, district);
 						break;
 					case EditorStation.StationType.Helicopter:
-					stationGo = new HelicopterStation(station.Position, district);
+					newStation = new HelicopterStation(station.Position, district);
 						break;
 					case EditorStation.StationType.Service:
-					stationGo = new ServiceStation(station.Position, district);
+					newStation = new ServiceStation(station.Position, district);
 						break;
 				}
-				stations.Add(stationGo);
+				stations.Add(newStation);
 			}
 
             district.Stations = stations;
