@@ -86,43 +86,43 @@ public class ToastDisplay : MonoBehaviour {
 
         // The fade-in runs from 0 to 0.5 s and each fade-out from 2 to 2.5 s, so a toast is
         // visible for about 2.5 s.
-        var t = new TweenParms();
-        t.Prop("color", _originalColor);
-        t.Ease(EaseType.EaseOutSine);
-        t.Delay(0);
-        HOTween.To(_toastLabel, 0.5f, t);
+        var labelFadeIn = new TweenParms();
+        labelFadeIn.Prop("color", _originalColor);
+        labelFadeIn.Ease(EaseType.EaseOutSine);
+        labelFadeIn.Delay(0);
+        HOTween.To(_toastLabel, 0.5f, labelFadeIn);
 
-        var t1 = new TweenParms();
-        t1.Prop("color", _fadeColor);
-        t1.Ease(EaseType.EaseOutSine);
-        t1.Delay(2.0f);
-        HOTween.To(_toastLabel, 0.5f, t1);
+        var labelFadeOut = new TweenParms();
+        labelFadeOut.Prop("color", _fadeColor);
+        labelFadeOut.Ease(EaseType.EaseOutSine);
+        labelFadeOut.Delay(2.0f);
+        HOTween.To(_toastLabel, 0.5f, labelFadeOut);
 
-        var t2 = new TweenParms();
-        t2.Prop("color", _originalColor);
-        t2.Ease(EaseType.EaseOutSine);
-        t2.Delay(0);
-        HOTween.To(_toastBg, 0.5f, t2);
+        var bgFadeIn = new TweenParms();
+        bgFadeIn.Prop("color", _originalColor);
+        bgFadeIn.Ease(EaseType.EaseOutSine);
+        bgFadeIn.Delay(0);
+        HOTween.To(_toastBg, 0.5f, bgFadeIn);
 
-        var t11 = new TweenParms();
-        t11.Prop("color", _fadeColor);
-        t11.Ease(EaseType.EaseOutSine);
-        t11.Delay(2.0f);
-        HOTween.To(_toastBg, 0.5f, t11);
+        var bgFadeOut = new TweenParms();
+        bgFadeOut.Prop("color", _fadeColor);
+        bgFadeOut.Ease(EaseType.EaseOutSine);
+        bgFadeOut.Delay(2.0f);
+        HOTween.To(_toastBg, 0.5f, bgFadeOut);
 
-        var t3 = new TweenParms();
-        t3.Prop("color", _originalColor);
-        t3.Ease(EaseType.EaseOutSine);
-        t3.Delay(0);
-        HOTween.To(_toastIcon, 0.5f, t3);
+        var iconFadeIn = new TweenParms();
+        iconFadeIn.Prop("color", _originalColor);
+        iconFadeIn.Ease(EaseType.EaseOutSine);
+        iconFadeIn.Delay(0);
+        HOTween.To(_toastIcon, 0.5f, iconFadeIn);
 
-        var t12 = new TweenParms();
-        t12.Prop("color", _fadeColor);
-        t12.Ease(EaseType.EaseOutSine);
-        t12.Delay(2.0f);
+        var iconFadeOut = new TweenParms();
+        iconFadeOut.Prop("color", _fadeColor);
+        iconFadeOut.Ease(EaseType.EaseOutSine);
+        iconFadeOut.Delay(2.0f);
         // Only the icon's fade-out calls Toasted. Toasted ends this toast and starts the next one.
-        t12.OnComplete(Toasted);
-        HOTween.To(_toastIcon, 0.5f, t12);
+        iconFadeOut.OnComplete(Toasted);
+        HOTween.To(_toastIcon, 0.5f, iconFadeOut);
                 
     }
 
