@@ -135,12 +135,12 @@ public class UnitItem : ObjectItem
 		
 		for(int i = 0; i < _slots.Length; i++)
 		{
-			GameObject slotPrefb = Instantiate(Resources.Load(SlotPrefabPath)) as GameObject;
-			slotPrefb.transform.parent = _capacity.transform;
-			slotPrefb.transform.localScale = Vector3.one;
-			slotPrefb.transform.localPosition = Vector3.zero;
+			GameObject slotObject = Instantiate(Resources.Load(SlotPrefabPath)) as GameObject;
+			slotObject.transform.parent = _capacity.transform;
+			slotObject.transform.localScale = Vector3.one;
+			slotObject.transform.localPosition = Vector3.zero;
 			
-			_slots[i] = slotPrefb.GetComponent<CapacitySlot>();
+			_slots[i] = slotObject.GetComponent<CapacitySlot>();
 		}
 		
 		_capacity.Reposition();
@@ -155,12 +155,12 @@ public class UnitItem : ObjectItem
 		
 		for(int i = 0; i < _points.Length; i++)
 		{
-			GameObject pointPrefb = Instantiate(Resources.Load(UsagePrefabPath)) as GameObject;
-			pointPrefb.transform.parent = _usage.transform;
-			pointPrefb.transform.localScale = Vector3.one;
-			pointPrefb.transform.localPosition = Vector3.zero;
+			GameObject pointObject = Instantiate(Resources.Load(UsagePrefabPath)) as GameObject;
+			pointObject.transform.parent = _usage.transform;
+			pointObject.transform.localScale = Vector3.one;
+			pointObject.transform.localPosition = Vector3.zero;
 			
-			_points[i] = pointPrefb.GetComponent<UsagePoint>();
+			_points[i] = pointObject.GetComponent<UsagePoint>();
 		}
 		
 		_usage.Reposition();
