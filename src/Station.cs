@@ -127,14 +127,14 @@ public abstract class Station : Location
 	public bool Assign<T>() where T: Unit
 	{
 		// Picks the first unassigned unit of type T, if any.
-		Unit[] ufs = Unit.GetUnitsInState<T>(Unit.State.Unassigned);
+		Unit[] unassigned = Unit.GetUnitsInState<T>(Unit.State.Unassigned);
 
-		if (ufs == null || ufs.Length == 0)
+		if (unassigned == null || unassigned.Length == 0)
 		{
 			return false;
 		}
 
-		return AssignUnit(ufs[0]);
+		return AssignUnit(unassigned[0]);
 	}
 
 	public bool AssignUnit(Unit unit)
