@@ -70,8 +70,7 @@ public static class Timer
             // For example, 0 gives 120 ticks, 1750 gives 180 ticks, and 3500 or more gives 240
             // ticks.
             var value = 120f + 120f*Mathf.Min(Reputation.GetTotalReputation()/3500f, 1f);
-            var monthTicks = Mathf.RoundToInt(value);
-            return monthTicks;
+            return Mathf.RoundToInt(value);
         }
     }
 
