@@ -26,7 +26,7 @@ public class UnitBehaviour : MonoBehaviour
 	{
         // Heading in degrees around Y from the next path point toward the unit; it is 0 when both
         // points match.
-        return Mathf.Atan2(from.x - to.x, from.z - to.z) * 180 / 3.1415927f;
+        return Mathf.Atan2(from.x - to.x, from.z - to.z) * 180 / Mathf.PI;
     }
 	#endregion
 
