@@ -75,8 +75,8 @@ public class TruckMission : Mission, IContainable
 		{
 			if (unit.CurrentState != Unit.State.OnMission)
 			{
-				string l = Language.Get("LOG_EVENT_UNIT_ONSITE", LocalizationSheets.Get(LocalizationSheets.Sheet.Map));
-				EventLog.CreateEvent(string.Format(l, unit.Name), Color.green, 5f);
+				string logText = Language.Get("LOG_EVENT_UNIT_ONSITE", LocalizationSheets.Get(LocalizationSheets.Sheet.Map));
+				EventLog.CreateEvent(string.Format(logText, unit.Name), Color.green, 5f);
 			}
 
 			unit.CurrentState = Unit.State.OnMission;
