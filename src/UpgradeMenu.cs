@@ -82,8 +82,8 @@ public class UpgradeMenu : MonoBehaviour
 
         if (!available)
         {
-            string text = LocalizationSheets.Get(LocalizationSheets.Sheet.Buildings);
-            string stringFormat = Language.Get("UPGRADE_AVAILABLE", text);
+            string buildingsSheet = LocalizationSheets.Get(LocalizationSheets.Sheet.Buildings);
+            string stringFormat = Language.Get("UPGRADE_AVAILABLE", buildingsSheet);
 
             // The localized text takes the required reputation as its first format argument.
             _unlockLabel.text = string.Format(stringFormat, minimumReputation);
