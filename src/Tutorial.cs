@@ -21,8 +21,8 @@ public class Tutorial
         MapMission,     // 12
     }
 
-    private const string TitlePrefix = "_TITLE";
-    private const string InfoPrefix = "_INFO";
+    private const string TitleSuffix = "_TITLE";
+    private const string InfoSuffix = "_INFO";
     private const LocalizationSheets.Sheet Sheet = LocalizationSheets.Sheet.PopUpTexts;
 
     /// <summary>
@@ -48,11 +48,11 @@ public class Tutorial
     
     private static string GetTutorialTitleKey(Type tutorial)
     {
-        return TutorialKeys[(int) tutorial] + TitlePrefix;
+        return TutorialKeys[(int) tutorial] + TitleSuffix;
     }
     private static string GetTutorialInfoKey(Type tutorial)
     {
-        return TutorialKeys[(int)tutorial] + InfoPrefix;
+        return TutorialKeys[(int)tutorial] + InfoSuffix;
     }
 
     public static void ShowTutorial(Type type, bool condition = true)
