@@ -8,7 +8,7 @@ using UnityEngine;
     /// </summary>
     public class UpgradeContainer : ScriptableObject
     {
-        public const float DefaultUpradeValue = 1f;
+        public const float DefaultUpgradeValue = 1f;
         public const string Path = "Scriptable Objects";
         public const string AssetName = "UpgradeContainer";
         
