@@ -44,7 +44,7 @@ public abstract class Mission : Location
 
 	protected Mission(Vector3 position, District district) : base(district)
 	{
-		// Rating field starts at -2 and is not read elsewhere.
+		// Rating field starts at -2 and is never read.
 		_rating = -2;
 		_completedTicks = 0;
 
