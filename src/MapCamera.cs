@@ -59,18 +59,18 @@ public class MapCamera : MonoBehaviour {
     }
 
     private void RegisterEventHandlers() {
-        GameplaySettingManager.ScrollSpeedChanged += OnScreedSpeedChanged;
+        GameplaySettingManager.ScrollSpeedChanged += OnScrollSpeedChanged;
         MapControls.ZoomPressed += OnZoomPressed;
         MapControls.RotatePressed += OnRotatePressed;
     }
 
     private void UnregisterEventHandlers() {
-        GameplaySettingManager.ScrollSpeedChanged -= OnScreedSpeedChanged;
+        GameplaySettingManager.ScrollSpeedChanged -= OnScrollSpeedChanged;
         MapControls.ZoomPressed -= OnZoomPressed;
         MapControls.RotatePressed -= OnRotatePressed;
     }
 
-    private void OnScreedSpeedChanged(float value) {
+    private void OnScrollSpeedChanged(float value) {
         SetCameraScrollSpeed(value);
     }
 
@@ -157,35 +157,35 @@ public class MapCamera : MonoBehaviour {
         
         // Flattening the camera axes onto the ground keeps panning level, so the tilted view does
         // not push the camera up or down.
-        Vector3 predictabiltyFactorRight = transform.right;
-        predictabiltyFactorRight.y = 0;
-        predictabiltyFactorRight = predictabiltyFactorRight.normalized;
-        Vector3 predictabiltyFactorUp = transform.up;
-        predictabiltyFactorUp.y = 0;
-        predictabiltyFactorUp = predictabiltyFactorUp.normalized;
+        Vector3 groundRight = transform.right;
+        groundRight.y = 0;
+        groundRight = groundRight.normalized;
+        Vector3 groundUp = transform.up;
+        groundUp.y = 0;
+        groundUp = groundUp.normalized;
 
         // Screen-edge panning is suspended while dragging, because the cursor often reaches the
         // border mid-drag.
-        bool _panningAllowed = !_isPanning && _panOnBorders;
+        bool panningAllowed = !_isPanning && _panOnBorders;
         // Pan speed scales inversely with zoom size; with size 20 and a 0.33 modifier this is 100
         // / 20 / 0.67, about 7.5.
         float modifier = 100f / _zoomSize / (1 - minMoveSpeedModifier);
 
         if (Input.GetButton("Camera Left") || Input.GetKey(KeyCode.LeftArrow) ||
-            Input.mousePosition.x < screenBorderForMoving && _panningAllowed) {
-            _newPos -= predictabiltyFactorRight * panSpeed * modifier * deltaTime;
+            Input.mousePosition.x < screenBorderForMoving && panningAllowed) {
+            _newPos -= groundRight * panSpeed * modifier * deltaTime;
         } 
         if (Input.GetButton("Camera Right") || Input.GetKey(KeyCode.RightArrow) ||
-            Input.mousePosition.x > Screen.width - screenBorderForMoving && _panningAllowed) {
-            _newPos += predictabiltyFactorRight * panSpeed * modifier * deltaTime;
+            Input.mousePosition.x > Screen.width - screenBorderForMoving && panningAllowed) {
+            _newPos += groundRight * panSpeed * modifier * deltaTime;
         } 
         if (Input.GetButton("Camera Up") || Input.GetKey(KeyCode.UpArrow) ||
-            Input.mousePosition.y > Screen.height - screenBorderForMoving && _panningAllowed) {
-            _newPos += predictabiltyFactorUp * panSpeed * modifier * deltaTime;
+            Input.mousePosition.y > Screen.height - screenBorderForMoving && panningAllowed) {
+            _newPos += groundUp * panSpeed * modifier * deltaTime;
         }
         if (Input.GetButton("Camera Down") || Input.GetKey(KeyCode.DownArrow) ||
-            Input.mousePosition.y < screenBorderForMoving && _panningAllowed) {
-            _newPos -= predictabiltyFactorUp * panSpeed * modifier * deltaTime;
+            Input.mousePosition.y < screenBorderForMoving && panningAllowed) {
+            _newPos -= groundUp * panSpeed * modifier * deltaTime;
         }
         // Caps the accumulated velocity before applying it; the damping afterwards makes the
         // camera glide to a stop.
@@ -228,15 +228,15 @@ public class MapCamera : MonoBehaviour {
             float xAxisMouse = Input.GetAxis("Mouse X");
             float yAxisMouse = Input.GetAxis("Mouse Y");
 
-            bool xIsSouth = _cameraDirection == CardinalDirection.South;
-            bool xIsNorth = _cameraDirection == CardinalDirection.North;
-            bool xIsEast = _cameraDirection == CardinalDirection.East;
-            bool xIsWest = _cameraDirection == CardinalDirection.West;
+            bool facingSouth = _cameraDirection == CardinalDirection.South;
+            bool facingNorth = _cameraDirection == CardinalDirection.North;
+            bool facingEast = _cameraDirection == CardinalDirection.East;
+            bool facingWest = _cameraDirection == CardinalDirection.West;
 
             // Converts mouse delta into movement for each quarter-turn, so dragging follows the
             // cursor whatever way the map faces.
-            _moveHorizontal = xIsNorth || xIsSouth ? xIsNorth ? -xAxisMouse : xAxisMouse : xIsWest ? yAxisMouse : -yAxisMouse;
-            _moveVertical = xIsEast || xIsWest ? xIsWest ? -xAxisMouse : xAxisMouse : xIsNorth ? -yAxisMouse : yAxisMouse;
+            _moveHorizontal = facingNorth || facingSouth ? facingNorth ? -xAxisMouse : xAxisMouse : facingWest ? yAxisMouse : -yAxisMouse;
+            _moveVertical = facingEast || facingWest ? facingWest ? -xAxisMouse : xAxisMouse : facingNorth ? -yAxisMouse : yAxisMouse;
         } else {
             _isPanning = false;
         }
